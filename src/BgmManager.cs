@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class BgmManager : MonoBehaviour {
+	public AudioSource bgm;
+	public AudioSource Se;
+
+	public Slider SeSlider;
+	public Slider BgmSlider;
+
+	void Start()
+	{
+		// Missing keys fall back to 1, full volume.
+		SeSlider.Percentage = PlayerPrefs.GetFloat (SeSlider.SaveName, 1f);
+		BgmSlider.Percentage = PlayerPrefs.GetFloat ("BgmVolume", 1f);
+	}
+
+	void Update (){
+		// Copied each frame so slider moves apply at once.
+		Se.volume = SeSlider.Percentage;
+		bgm.volume = BgmSlider.Percentage;
+	}
+
+	public void SeShot (){
+		Se.PlayOneShot (Se.clip);
+	}
+}
