@@ -693,6 +693,11 @@ public class AdManager : MonoBehaviour
         Application.OpenURL( "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL( _text + " #消しゴム落とし" ) );
     }
 
+    public void ShowShareTwitter( string _text, string _url, string _hashtag )
+    {
+        Application.OpenURL( "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL( _text + _url + " #" + _hashtag ) );
+    }
+
 
     public void ShowReviewDialog()
     {

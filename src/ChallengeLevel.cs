@@ -9,7 +9,7 @@ using System.Collections;
 public class ChallengeLevel : MonoBehaviour
 {
 		const int STAGE_NUM = 9;
-		const int CLEAR_STAGE_NUM = 6;
+		public const int CLEAR_STAGE_NUM = 6;
 
 		public GameObject releaseEffect;
 

@@ -18,7 +18,7 @@ public class ChallengeProduction : MonoBehaviour
 
 	public GameObject 	TouchManager;											//タッチマネージャー
 	public GameObject 	ChallengeRule;											//ルール表示ターゲット
-	public ResizeAnimation ResizeAnimation;										//リサイズアニメーション			
+	public ResultWindowResize ResizeAnimation;										//リサイズアニメーション			
 	public int			ResultState;											//アニメーションステート確認用
 	public ResultFade	ResultFade;												//リザルトウインドウ用フェード
 	public int			ResultFadeState;										//リザルトでの操作ステート変更用
@@ -51,6 +51,10 @@ public class ChallengeProduction : MonoBehaviour
 	public bool NextButttonInput = false;											//初期化時の入力
 
 	bool MissionBgAchAnimSet = false;												//アニメーションをセットしたかどうか
+
+	// GameState values under the names other scripts use.
+	public static class State { public const int play = 4, clear = 5, exit = 6; }
+	public enum GameStates { Judgment = 4 }
 
 	void Start ()
 	{

@@ -34,7 +34,7 @@ public class ChallengeRules : MonoBehaviour
 	public Vector3[] BallCoordinate;								//画面内の玉の数だけ初期配置を格納する配列
 
 
-	public ReseFade ReseFade;										//リセットフェードスクリプト
+	public ResultFade ReseFade;										//リセットフェードスクリプト
 
 	public int JudgementState = 0;									//判定用ステート
 

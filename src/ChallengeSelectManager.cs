@@ -21,6 +21,7 @@ public class ChallengeSelectManager : MonoBehaviour
 		const float POPUP_TIME = 0.5f;
 		const float POPCLOSE_TIME = 0.5f;
 		const float FADE_ALPHA = 0.7f;
+		const int CLEAR_STAGE_NUM = ChallengeLevel.CLEAR_STAGE_NUM;
 
 		const float SCROLL_LENGH_MAX = 1.5f;
 

@@ -84,7 +84,7 @@ public class EightBallRules : MonoBehaviour {
 	public MultipleAchAnim[]		ReplacementSprite = new MultipleAchAnim[4];
 	public int			RackGetSpriteState;
 	
-	public AchSpriteAnim[]		RackGetSprite = new AchSpriteAnim[4];
+	public MultipleAchAnim[]		RackGetSprite = new MultipleAchAnim[4];
 	
 	
 	//スリーファウルガット
@@ -108,7 +108,7 @@ public class EightBallRules : MonoBehaviour {
 	//配列// GameMaster.PlayerNumberPeopleで判別可能
 	
 	// 配列は [配列番号= パブリック数-1] //
-	public AchSpriteAnim[]			GamesetSprite = new AchSpriteAnim[4];
+	public MultipleAchAnim[]			GamesetSprite = new MultipleAchAnim[4];
 	
 	//結果処理
 	public 	NineBallResultMaster 	Result;

@@ -53,7 +53,7 @@ public class ExternalAccessButton : MonoBehaviour {
 			
 			// Parts are joined with single spaces in a fixed order: tagline, store link, studio
 			// line, homepage.
-			ShareManager.Instance.ShowShare ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty);
+			AdManager.Instance.ShowShare ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty);
 		}
 	}
 
@@ -100,7 +100,7 @@ public class ExternalAccessButton : MonoBehaviour {
 			}
 			
 			// The third argument is the short game title, localized separately from the post body.
-			ShareManager.Instance.ShowShareTwitter ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty,text5);
+			AdManager.Instance.ShowShareTwitter ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty,text5);
 
 			break;
 		case "challenge":
@@ -138,7 +138,7 @@ public class ExternalAccessButton : MonoBehaviour {
 				text9 = "Studio Example:";
 			}
 			
-			ShareManager.Instance.ShowShareTwitter ((text6 + " " + text8 + " " + text9 + " " + text10), string.Empty,text7);
+			AdManager.Instance.ShowShareTwitter ((text6 + " " + text8 + " " + text9 + " " + text10), string.Empty,text7);
 			
 			break;
 		}
@@ -184,7 +184,7 @@ public class ExternalAccessButton : MonoBehaviour {
 				text3 = "Studio Example:";
 			}
 			
-			ShareManager.Instance.ShowShareLine ((text1 + " " + text2 + " " + text3 + " " + text4));
+			AdManager.Instance.ShowShareLine ((text1 + " " + text2 + " " + text3 + " " + text4));
 
 			break;
 		case "challenge":
@@ -218,7 +218,7 @@ public class ExternalAccessButton : MonoBehaviour {
 				text7 = "Studio Example:";
 			}
 			
-			ShareManager.Instance.ShowShareLine ((text5 + " " + text6 + " " + text7 + " " + text8));
+			AdManager.Instance.ShowShareLine ((text5 + " " + text6 + " " + text7 + " " + text8));
 			
 			break;
 		}

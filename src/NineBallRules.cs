@@ -56,7 +56,7 @@ public class NineBallRules : MonoBehaviour
 	public int NoHitSpriteState = 0;
 	public MultipleAchAnim ScratchSprite;
 	public int ScratchSpriteState = 0;
-	public AchSpriteAnim[] RackGetSprite = new AchSpriteAnim[4];
+	public MultipleAchAnim[] RackGetSprite = new MultipleAchAnim[4];
 	public int RackGetSpriteState = 0;
 	public int PlayerReplacement = 0;
 
@@ -64,7 +64,7 @@ public class NineBallRules : MonoBehaviour
 
 	public MultipleAchAnim GameSetSprite;
 	private int GameSetState;
-	public AchSpriteAnim[] GamesetSprite = new AchSpriteAnim[4];
+	public MultipleAchAnim[] GamesetSprite = new MultipleAchAnim[4];
 	public int GamesetSpriteState = 0;
 	
 	public NineBallResultMaster Result;

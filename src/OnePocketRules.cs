@@ -80,20 +80,20 @@ public class OnePocketRules : MonoBehaviour {
 	public int ProductionType;
 
 	
-	public AchSpriteAnim GameStartSprite;
+	public MultipleAchAnim GameStartSprite;
 	public int GameStartState;
 	public int NormalReplacementState;
 	public int ReplacementState;
-	public AchSpriteAnim[] ReplacementSprite = new AchSpriteAnim[4];
-	public AchSpriteAnim[] RackGetSprite = new AchSpriteAnim[4];
-	public AchSpriteAnim[] GamesetSprite = new AchSpriteAnim[4];
-	public AchSpriteAnim ContinuationSprite;
+	public MultipleAchAnim[] ReplacementSprite = new MultipleAchAnim[4];
+	public MultipleAchAnim[] RackGetSprite = new MultipleAchAnim[4];
+	public MultipleAchAnim[] GamesetSprite = new MultipleAchAnim[4];
+	public MultipleAchAnim ContinuationSprite;
 	public int ContinuationSpriteState;
-	public AchSpriteAnim NoCushionSprite;
+	public MultipleAchAnim NoCushionSprite;
 	public int NoCushionSpriteState;
-	public AchSpriteAnim NoHitSprite;
+	public MultipleAchAnim NoHitSprite;
 	public int NoHitSpriteState;
-	public AchSpriteAnim ScratchSprite;
+	public MultipleAchAnim ScratchSprite;
 	public int ScratchSpriteState;
 	public int RackGetSpriteState;
 	public int PlayerReplacement;

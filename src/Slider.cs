@@ -57,6 +57,11 @@ public class Slider : MonoBehaviour {
     /// </summary>
     public int AnchorPosAdjustmentType;
 
+    /// <summary>
+    /// AnchorPosAdjustmentType の値（0:XとY、1:Xのみ）
+    /// </summary>
+    public static class AnchorPosAdjustments { public const int XandY = 0, OnlyX = 1; }
+
     public Transform[] SliderObjPos = new Transform[3];
 
 

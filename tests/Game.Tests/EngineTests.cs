@@ -1,0 +1,8 @@
+using UnityEngine;
+using Xunit;
+
+public class EngineTests
+{
+    [Fact]
+    public void Smoke() { Assert.True(true); }
+}
