@@ -81,7 +81,7 @@ public class TitleScene
 
         // The button bar slides down when a panel opens; the back button slides in beside it.
         Title.TitleButtonStartPos = Obj("TitleButtonStartPos", null, 0, 0);
-        Title.TitleButtonEndPos = Obj("TitleButtonEndPos", null, 0, -300);
+        Title.TitleButtonEndPos = Obj("TitleButtonEndPos", null, -400, -300);
         ButtonBar = Title.TitleButtonObjMaster_Splitemove = Obj("TitleButtonObjMaster").AddComponent<Splitemove>();
         ButtonBar.target = Title.TitleButtonStartPos;
         Transform bar = ButtonBar.transform;
