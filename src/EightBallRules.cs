@@ -164,8 +164,7 @@ public class EightBallRules : MonoBehaviour {
 	
 	void Start () 
 	{
-		// Caches BallManager for all 16 balls (0..15) from GameMaster.BallObj; NineBallReset and
-		// PlayerSubstitution read only entries 0..9 of this cache.
+		// Caches BallManager for all 16 balls (0..15) from GameMaster.BallObj.
 		for(int i = 0; i <= 15; i++) 
 		{
 			BallManager[i] = GameMaster.BallObj[i].GetComponent<BallManager>();
@@ -898,7 +897,7 @@ public class EightBallRules : MonoBehaviour {
 		Debug.Log ("NineBallReset");
 		
 		//コール文を取りこぼしてプレイヤー受け持ち変更を継続しているので、ここでフラグリセット//
-		for(int i = 0; i <= 9; i++)
+		for(int i = 0; i <= 15; i++)
 		{
 			BallManager[i].WallHitFlg = false;
 		}
@@ -924,6 +923,7 @@ public class EightBallRules : MonoBehaviour {
 		
 		//速度が遅いとき同士//
 		GameMaster.BallManager[0].FastHit = false;
+		GameMaster.BallManager[0].FirstHitBallName = string.Empty;
 		//なかったためリセット//
 		GameMaster.BallManager[0].YoungNumberObjHit = false;
 		
@@ -972,7 +972,7 @@ public class EightBallRules : MonoBehaviour {
 	
 
 		//コール文を取りこぼしてプレイヤー受け持ち変更を継続しているので、ここでフラグリセット//
-		for(int i = 0; i <= 9; i++)
+		for(int i = 0; i <= 15; i++)
 		{
 			BallManager[i].WallHitFlg = false;
 		}

@@ -35,7 +35,7 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
                 {
                     if (GameMaster.LifeObj[i].GetComponent<BallManager>().LifeFlg == false)
                     {
-                        BallNumberLog = i;
+                        BallNumberLog = System.Array.IndexOf(GameMaster.BallObj, GameMaster.LifeObj[i]);
                         CurrentPlayerLog = GameMaster.CurrentPlayer;
                         i= GameMaster.LifeObj.Count-1;
                         SetEnd = true;

@@ -110,8 +110,8 @@ namespace UnityEngine
                 if (t2 < tmax) tmax = t2;
             }
             distance = 0; normal = Vector3.zero;
-            if (tmin > tmax || tmax < 0f) return false;
-            if (tmin < 0f) { distance = 0f; normal = -ray.direction; return true; }
+            // As in Unity, a ray that starts inside a collider does not hit it.
+            if (tmin > tmax || tmin < 0f) return false;
             distance = tmin;
             Vector3 n = Vector3.zero;
             if (axis >= 0) n[axis] = sign;
@@ -143,10 +143,10 @@ namespace UnityEngine
             distance = 0; normal = Vector3.zero;
             if (disc < 0f) return false;
             float t = -b - (float)Math.Sqrt(disc);
-            if (t < 0f) t = q <= 0f ? 0f : -b + (float)Math.Sqrt(disc);
+            // As in Unity, a ray that starts inside a collider does not hit it.
             if (t < 0f) return false;
             distance = t;
-            normal = t == 0f ? -ray.direction : (ray.GetPoint(t) - c).normalized;
+            normal = (ray.GetPoint(t) - c).normalized;
             return true;
         }
     }

@@ -85,6 +85,10 @@ namespace UnityEngine
                 .SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         }
 
+        internal static IEnumerable<Object> AllComponents(Type type) =>
+            objects.Where(g => !g.destroyed).SelectMany(g => g.components)
+                .Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+
         static IEnumerable<MonoBehaviour> Runnable() =>
             behaviours.ToArray().Where(mb => !mb.destroyed && mb.started && mb.enabled && mb.go.activeInHierarchy);
 

@@ -224,6 +224,12 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
     }
 
+    public static class Resources
+    {
+        /// <summary>Every live component of the type, on active and inactive objects alike.</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type) => PlayerLoop.AllComponents(type).ToArray();
+    }
+
     public static class WWW
     {
         public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");

@@ -1,0 +1,367 @@
+// The match scene (EightBall) as a test builds it: the table, sixteen balls, GameMaster with the
+// rules, the touch and shot scripts, the HUD, the pause board and the result screen, wired as the
+// scene would wire them. Blank objects fill the references no job here reads.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public class MatchScene
+{
+    public GameMaster GM;
+    public EightBallRules Rules;
+    public NineBallRules NineRules;
+    public OnePocketRules OneRules;
+    public GameObject[] Balls = new GameObject[16];
+    public BallTouchManager Touch;
+    public BallShot Shot;
+    public BallControlUIMaster Control;
+    public EightBall_AI EightAI;
+    public NineBall_AI NineAI;
+    public RayScan Scan;
+    public CuesManagerScript Cues;
+    public PlayerDateUI_EightBall Hud;
+    public NineBallResultMaster Result;
+    public GamePauseState Pause;
+    public PoseManager PoseMenu;
+    public Pausable Board;
+    public GameObject Wall, Hole, Floor;
+    public AudioManager Audio;
+    public FadeManager Fade;
+    public Camera Cam;
+
+    public static readonly Vector3[] Pockets =
+    {
+        new Vector3(-330, 0, -660), new Vector3(330, 0, -660), new Vector3(-345, 0, 0),
+        new Vector3(345, 0, 0), new Vector3(-330, 0, 660), new Vector3(330, 0, 660),
+    };
+
+    static readonly List<GameObject> blanks = new List<GameObject>();
+
+    public static GameObject Obj(string name, Transform parent = null, Vector3 pos = default)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent;
+        go.transform.position = pos;
+        return go;
+    }
+
+    static MultipleAchAnim Banner(string name, Transform parent)
+    {
+        GameObject go = Obj(name, parent);
+        var anim = go.AddComponent<MultipleAchAnim>();
+        anim.MySprite = new[] { go.AddComponent<tk2dSprite>() };
+        go.SetActive(false);
+        return anim;
+    }
+
+    /// <summary>Builds a match of the saved game type; settings come from PlayerPrefs as the title left them.</summary>
+    public static MatchScene Build(Action<MatchScene> extra = null)
+    {
+        var s = new MatchScene();
+        PlayerLoop.BuildScene(() =>
+        {
+            s.Make();
+            extra?.Invoke(s);
+            foreach (Component c in Resources.FindObjectsOfTypeAll(typeof(MonoBehaviour)).Cast<Component>().ToArray()) Fill(c);
+        });
+        return s;
+    }
+
+    void Make()
+    {
+        UnityEngine.SceneManagement.SceneManager.SetActiveSceneName("EightBall");
+        Audio = TitleScene.Managers(out Fade, out _);
+        GameObject cam = Obj("Main Camera", null, new Vector3(0, 1000, 0));
+        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+        cam.tag = "MainCamera";
+        Cam = cam.AddComponent<Camera>();
+        Cam.orthographicSize = 700;
+
+        // The pause board carries the play field, so pausing freezes it.
+        GameObject board = Obj("PausaMaster");
+        Board = board.AddComponent<Pausable>();
+        Transform field = board.transform;
+        Floor = Obj("Yuka", field, new Vector3(0, -5, 0));
+        Floor.tag = "Yuka";
+        Floor.layer = 11;
+        Floor.transform.localScale = new Vector3(800, 10, 1500);
+        Floor.AddComponent<BoxCollider>();
+        Wall = Obj("Wall", field, new Vector3(0, 25, 700));
+        Wall.tag = "Wall";
+        Wall.transform.localScale = new Vector3(800, 50, 20);
+        Wall.AddComponent<BoxCollider>();
+        Hole = Obj("Hole", field, new Vector3(0, -200, 0));
+        Hole.tag = "Hole";
+        Hole.AddComponent<BoxCollider>().isTrigger = true;
+        Hole.SetActive(false);
+
+        GameObject gmObj = Obj("GameMaster", field);
+        GM = gmObj.AddComponent<GameMaster>();
+        GM.HoleAnchor = Pockets.Select((p, i) => Obj("HoleAnchor_" + i, field, p)).ToArray();
+        GM.stageColor = new[] { Color.white };
+        GM.stageColor_CPU = new[] { Color.red };
+        GM.FloorColor = new[] { Color.green };
+
+        GameObject controlObj = Obj("BallControlWindowMaster");
+        Control = controlObj.AddComponent<BallControlUIMaster>();
+
+        for (int i = 0; i < 16; i++)
+        {
+            GameObject ball = Obj("biriyadoBall_" + i.ToString("00"), field, new Vector3(-300 + 40 * i, 25, 300));
+            ball.tag = "Ball";
+            ball.layer = 11;
+            ball.AddComponent<SphereCollider>().radius = 25;
+            ball.AddComponent<Rigidbody>();
+            ball.AddComponent<AudioSource>();
+            var manager = ball.AddComponent<BallManager>();
+            manager.GameMaster = GM;
+            manager.LifeFlg = true;
+            manager.StopBall = true;
+            ball.AddComponent<GravitySensor>();
+            ball.AddComponent<BallNumberData>().BallNumber = i;
+            ball.AddComponent<MeshRenderer>();
+            Balls[i] = ball;
+            GM.BallObj[i] = ball;
+            GM.BallManager[i] = manager;
+        }
+        Shot = Balls[0].AddComponent<BallShot>();
+        Shot.GameMaster = GM;
+        Shot.BallControlUIMaster = Control;
+        Shot.BallCam = Cam;
+        Set(GM, "WhiteBallTextures", new[] { new Material { name = "WhiteBall_0" }, new Material { name = "WhiteBall_1" }, new Material { name = "WhiteBall_2" } });
+        GM.CursorAch = Obj("DummyBall_CursorAch", field).AddComponent<PlayerIconAch>();
+        GM.CursorAch.gameObject.AddComponent<tk2dSprite>();
+
+        // Touch input: a drag on the table aims, its length sets the power.
+        GameObject touchObj = Obj("BallTouchManager", field);
+        Touch = touchObj.AddComponent<BallTouchManager>();
+        touchObj.AddComponent<AudioSource>().clip = AudioClip.Create("shot", 0.5f);
+        Touch.Shot = Shot;
+        Touch.GameMaster = GM;
+        Touch.Mask = 1 << 11;
+        Touch.MinDistance = 20;
+        Touch.myCamera = Cam;
+        Touch.ArrowIcon = Obj("ArrowIcon", field);
+        Touch.ArrowIcon.AddComponent<MeshRenderer>();
+        GM.BallTouchManager = Touch;
+
+        // The dummy cue ball of ball in hand, and the probe that finds a free spot for the 8.
+        GameObject dummy = Obj("WhiteBallDummy", field, new Vector3(0, 7, -361));
+        dummy.AddComponent<SphereCollider>().radius = 25;
+        dummy.AddComponent<MeshRenderer>();
+        GM.dummyHit = dummy.AddComponent<DummyHit>();
+        GM.dummyHit.GameMaster = GM;
+        GM.dummyHit.StartActive = true;
+        dummy.AddComponent<Splitemove>().enabled = false;
+        GM.WhiteBallDummy = dummy;
+        GM.OKButton_SpriteMaster = Obj("OKButton_SpriteMaster", field, new Vector3(0, 30, -500));
+        GM.OKButton = Obj("OKButton", GM.OKButton_SpriteMaster.transform);
+        var okButton = GM.OKButton.AddComponent<tk2dButton>();
+        okButton.targetObject = gmObj;
+        okButton.messageName = "BallReInstallationButtonOn";
+        GM.OKButton_ButtonScript = okButton;
+
+        GameObject rulesObj = Obj("EightBallRules", field);
+        Rules = rulesObj.AddComponent<EightBallRules>();
+        Rules.GameMaster = GM;
+        Rules.bcum = Control;
+        Rules.TouchManager = touchObj;
+        GM.EightBallRules = Rules;
+        foreach (FieldInfo f in typeof(EightBallRules).GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim)))
+            f.SetValue(Rules, Banner(f.Name, rulesObj.transform));
+        foreach (FieldInfo f in typeof(EightBallRules).GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim[])))
+            f.SetValue(Rules, Enumerable.Range(1, 4).Select(p => Banner(f.Name + p, rulesObj.transform)).ToArray());
+        var search = Obj("RealtimeNotLifeObjSearch", field).AddComponent<RealtimeNotLifeObjSearch>();
+        search.GameMaster = GM;
+        Rules.RealtimeNotLifeObjSearch = search;
+        var marker = Obj("EightBallTargetMaercer", field).AddComponent<EightBallTargetMaercer>();
+        marker.GameMaster = GM;
+        marker.RealtimeNotLifeObjSearch = search;
+        marker.BallTarget_Rend = Enumerable.Range(0, 7).Select(i => Obj("BallTarget" + i, field).AddComponent<MeshRenderer>()).ToArray();
+        Rules.EightBallTargetMaercer = marker;
+        var setSearch = Obj("BallSetSearch", field).AddComponent<BallSetSearch>();
+        GameObject probe = Obj("BallSetSearch_DummyHit", field);
+        probe.AddComponent<SphereCollider>().radius = 25;
+        setSearch.DummyHit = probe.AddComponent<DummyHit>();
+        setSearch.DummyHit.GameMaster = GM;
+        setSearch.DummyHit.EightBallSet = true;
+        Set(setSearch, "SetPos", new[] { new Vector3(0, 25, 330), new Vector3(0, 25, 400), new Vector3(100, 25, 400), new Vector3(-100, 25, 400) }
+                .Select((p, i) => Obj("SetPos" + i, field, p).transform).ToArray());
+        Rules.BallSetSearch = setSearch;
+
+        // The CPU's scripts (off until GameMaster hands the CPU its turn).
+        GameObject aiObj = Obj("CPU", field);
+        Scan = aiObj.AddComponent<RayScan>();
+        Scan.GameMaster = GM;
+        GM.RayScan = Scan;
+        Cues = Obj("Cues", field).AddComponent<CuesManagerScript>();
+        Cues.WhiteBall = Balls[0];
+        EightAI = aiObj.AddComponent<EightBall_AI>();
+        EightAI.enabled = false;
+        EightAI.GameMaster = GM; EightAI.BallShot = Shot; EightAI.BallTouchManager = Touch; EightAI.EightBallRules = Rules;
+        EightAI.CuesManagerScript = Cues; EightAI.RayScan = Scan; EightAI.BallControlUIMaster = Control;
+        EightAI.RealtimeNotLifeObjSearch = search;
+        GM.EightBall_AI = EightAI;
+        NineAI = aiObj.AddComponent<NineBall_AI>();
+        NineAI.enabled = false;
+        NineAI.GameMaster = GM; NineAI.BallShot = Shot; NineAI.BallTouchManager = Touch;
+        NineAI.CuesManagerScript = Cues; NineAI.RayScan = Scan; NineAI.BallControlUIMaster = Control;
+        GM.NineBall_AI = NineAI;
+
+        // HUD.
+        Hud = Obj("PlayerDateUI", null).AddComponent<PlayerDateUI_EightBall>();
+        Hud.GameMaster = GM;
+        Hud.PlayerIcon = new GameObject[5];
+        Hud.PlayerFont = new GameObject[5];
+        var timing = Obj("EightBallButtonTiming").AddComponent<EightBallButtonTiming>();
+        timing.Rules = Rules; timing.BallControlUI = Control; timing.GM = GM; timing.BallTouchManager = Touch;
+        foreach (int type in new[] { 0, 1 })
+        {
+            var particle = Obj("ShotOkParticle" + type, null).AddComponent<ShotOkParticlePosEightBall>();
+            particle.gameObject.AddComponent<ParticleSystem>();
+            particle.GM = GM;
+            particle.TargetObj = Balls[0];
+            particle.EffecType = type;
+        }
+
+        // Pause: the pause window outside the board, and its tabs.
+        GameObject pauseObj = Obj("GamePauseState");
+        Pause = pauseObj.AddComponent<GamePauseState>();
+        Pause.Pausable = Board;
+        Pause.HelpWindow = Obj("PauseWindow");
+        GameObject fade = Obj("ResultFade");
+        Pause.ResultFade = fade.AddComponent<ResultFade>();
+        Pause.ResultFade.MySprite = fade.AddComponent<tk2dSprite>();
+        fade.SetActive(false);
+        Pause.PauseButton = timing.Pausebutton = Obj("PauseButton").AddComponent<tk2dButton>();
+        Pause.PauseButton.targetObject = pauseObj;
+        Pause.PauseButton.messageName = "PauseOn";
+        Pause.BreakingBallButton = timing.BreakingBallButton = Obj("BreakingBallButton").AddComponent<tk2dButton>();
+        PoseMenu = Obj("PoseManager", Pause.HelpWindow.transform).AddComponent<PoseManager>();
+        PoseMenu.PoseMode = new[] { Obj("SoundPage", PoseMenu.transform), Obj("RulePage", PoseMenu.transform), Obj("OptionPage", PoseMenu.transform) };
+        PoseMenu.ButtonSpriteChange = PoseMenu.PoseMode.Select(p => p.AddComponent<ButtonSpriteChange>()).ToArray();
+        Pause.HelpWindow.SetActive(false);
+
+        // The result screen, shown when the rules hand it the winner.
+        GameObject result = Obj("NineBallResultMaster");
+        Result = result.AddComponent<NineBallResultMaster>();
+        Result.Pausable = Board;
+        foreach (string name in new[] { "textResult", "textWinner", "textPlayer", "imgStarWing" })
+        {
+            GameObject part = Obj(name, result.transform);
+            part.AddComponent<tk2dSprite>();
+            typeof(NineBallResultMaster).GetField(name).SetValue(Result, part);
+        }
+        result.SetActive(false);
+        Rules.Result = Result;
+
+        // Racks the fifteen balls; made last so its Start follows the rules' Start.
+        var rack = Obj("StartTheBallPlacement_8Ball", field).AddComponent<StartTheBallPlacement_8Ball>();
+        Vector3 apex = new Vector3(0, 25, 330);
+        var slots = new List<Vector3>();
+        for (int row = 0; row < 5; row++)
+            for (int k = 0; k <= row; k++)
+                slots.Add(apex + new Vector3((k - row / 2f) * 52, 0, row * 46));
+        for (int i = 1; i <= 15; i++)
+        {
+            Balls[i].transform.position = slots[i - 1];
+            rack.Pos.Add(Balls[i]);
+        }
+    }
+
+    /// <summary>Every ball stopped, the shooter may shoot and no banner is playing.</summary>
+    public bool Ready => GM.ShotFlg && Rules.GameState == 1 && !Rules.ProductionFlg && Balls[0].activeSelf;
+
+    /// <summary>Runs frames until the condition has held for half a second (a banner or a search in between restarts the wait).</summary>
+    public void WaitUntil(Func<bool> condition, float timeout = 30f)
+    {
+        int held = 0;
+        for (float t = 0; held < 30; t += 1f / 60f)
+        {
+            if (t > timeout) throw new TimeoutException("the match did not reach the expected state");
+            held = condition() ? held + 1 : 0;
+            if (held < 30) PlayerLoop.RunFrame();
+        }
+    }
+
+    /// <summary>Fires the cue ball as a shot does: BallShot's velocity and spin, then RealLaunchTiming hands it to GameMaster.</summary>
+    public void Shoot(Vector2 dir, float power = 100f)
+    {
+        Shot.ShotInitialVelocity(dir.normalized, power);
+        Shot.AxisRotation(power);
+        Touch.RealLaunchTiming = true;
+        PlayerLoop.RunFrame();
+    }
+
+    /// <summary>The contact messages the physics engine sends both balls.</summary>
+    public void Collide(GameObject a, GameObject b)
+    {
+        a.SendMessage("OnCollisionEnter", new Collision(b));
+        b.SendMessage("OnCollisionEnter", new Collision(a));
+    }
+
+    public void Cushion(GameObject ball) => ball.SendMessage("OnCollisionEnter", new Collision(Wall));
+
+    /// <summary>The ball enters a pocket's trigger and falls below the table.</summary>
+    public void Pocket(GameObject ball)
+    {
+        ball.SendMessage("OnTriggerEnter", Hole.GetComponent<Collider>());
+        ball.transform.position = new Vector3(ball.transform.position.x, -200, ball.transform.position.z);
+    }
+
+    /// <summary>All balls come to rest; runs until the rules have judged the shot and play can go on (or the match ends).</summary>
+    public void Settle(Func<bool> until = null)
+    {
+        foreach (GameObject b in Balls) b.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        PlayerLoop.RunSeconds(0.5f);
+        WaitUntil(until ?? (() => Ready || Rules.GameState == 3 || (Rules.GameState == 0 && !Rules.ProductionFlg)));
+    }
+
+    /// <summary>Sets an inspector field the script keeps private ([SerializeField]).</summary>
+    public static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+
+    public static T Get<T>(object target, string field) =>
+        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
+    /// <summary>Gives every still-empty inspector reference of a script a blank object, as a scene's
+    /// unused references would hold some object. Blank scripts of the game stay asleep on an inactive object.</summary>
+    static void Fill(Component c)
+    {
+        if (c.GetType().Assembly != typeof(GameMaster).Assembly) return;
+        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+            Type t = f.FieldType;
+            if (t.IsArray && Blankable(t.GetElementType()))
+            {
+                var array = (Array)f.GetValue(c);
+                if (array == null) f.SetValue(c, array = Array.CreateInstance(t.GetElementType(), 1));
+                for (int i = 0; i < array.Length; i++)
+                    if (array.GetValue(i) == null || array.GetValue(i).Equals(null)) array.SetValue(Blank(t.GetElementType(), f.Name + i), i);
+            }
+            else if (Blankable(t))
+            {
+                object v = f.GetValue(c);
+                if (v == null || v.Equals(null)) f.SetValue(c, Blank(t, f.Name));
+            }
+        }
+    }
+
+    static bool Blankable(Type t) => typeof(GameObject) == t || typeof(Component).IsAssignableFrom(t) || typeof(Material) == t || typeof(PhysicMaterial) == t || typeof(AudioClip) == t;
+
+    static object Blank(Type t, string name)
+    {
+        if (t == typeof(Material)) return new Material { name = name };
+        if (t == typeof(PhysicMaterial)) return new PhysicMaterial(name);
+        if (t == typeof(AudioClip)) return AudioClip.Create(name, 0.5f);
+        GameObject go = new GameObject(name);
+        if (t == typeof(GameObject)) return go;
+        if (t == typeof(Transform)) return go.transform;
+        bool game = t.Assembly == typeof(GameMaster).Assembly;
+        if (game) go.SetActive(false);
+        return go.AddComponent(t);
+    }
+}
