@@ -55,7 +55,11 @@ public class BillingManager : MonoBehaviour {
     public void ShowBillingWindow( string _sku ){
         for( int i=0; i<mBillingSettings.Length; ++i ){
             if( mBillingSettings[i].SKU == _sku ){
-                
+                int point = mBillingSettings[i].GetPoint;
+                // Only a paid purchase adds the SKU's points.
+                Singleton<InAppBilling>.instance.purchase( _sku, delegate( BillingResult result ){
+                    if( result.isSuccess ){ ShopPoint += point; }
+                } );
                 return;
             }
         }

@@ -155,7 +155,10 @@ public class IMobileNativeAdObject
     public void setClickListener(GameObject tapArea) => clickListeners.Add(tapArea);
 }
 
-/// <summary>Stand-in only: the object getNativeAdData returns; it delivers the ad on its first frame.</summary>
+/// <summary>
+/// Stand-in only: the object getNativeAdData returns; it delivers the ad in its first Update, so a
+/// request made during an Update (a retry after a failed load) is answered in the next frame.
+/// </summary>
 public class IMobileNativeAdReceiver : MonoBehaviour
 {
     public string spotId;
@@ -163,7 +166,7 @@ public class IMobileNativeAdReceiver : MonoBehaviour
     /// <summary>True once the callback was made.</summary>
     public bool delivered;
 
-    void Start()
+    void Update()
     {
         if (delivered) return;
         delivered = true;

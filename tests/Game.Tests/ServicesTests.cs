@@ -1,0 +1,251 @@
+// The outside services: the review prompt after challenge clears, share and links, billing, and
+// leaderboards and achievements, each run through the game's scripts to its stand-in.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ServicesTests : Host
+{
+    /// <summary>One challenge ends: its result window opens (clear or failure), then closes.</summary>
+    static void EndStage(bool clear)
+    {
+        ChallengeResultWindowAnimMaster window = null;
+        PlayerLoop.BuildScene(() =>
+        {
+            GameObject go = TitleScene.Obj("ResultWindow");
+            window = go.AddComponent<ChallengeResultWindowAnimMaster>();
+            window.ButtonCheck = clear ? 1 : 0;
+            window.Pausable = TitleScene.Obj("Pausable", go.transform).AddComponent<Pausable>();
+            foreach (var field in typeof(ChallengeResultWindowAnimMaster).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+            {
+                GameObject part = TitleScene.Obj(field.Name, go.transform);
+                part.AddComponent<tk2dSprite>();
+                part.AddComponent<tk2dButton>();
+                field.SetValue(window, part);
+            }
+        });
+        PlayerLoop.RunFrame();
+        UnityEngine.Object.Destroy(window.gameObject);
+        PlayerLoop.RunFrame();
+    }
+
+    static void ClearStagesUntil(int clears)
+    {
+        while (PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT0") < clears) EndStage(true);
+    }
+
+    [Theory]
+    [InlineData(SystemLanguage.Japanese, "ビリヤード８をプレイしていただきありがとうございます！", "今すぐ評価！")]
+    [InlineData(SystemLanguage.English, "If you enjoy playing Billiards8,", "Rate Now")]
+    public void TheReviewIsAskedOnTheThirdClearAndEveryTenthUntilTheOfferIsTaken(SystemLanguage language, string opening, string rateLabel)
+    {
+        AdsTests.StartAds(language);
+        DialogManager dialogs = DialogManager.Instance;
+        EndStage(true);
+        EndStage(false);                              // a failure does not count
+        EndStage(true);
+        Assert.Empty(dialogs.shown);
+
+        ClearStagesUntil(3);
+        DialogManager.Dialog asked = Assert.Single(dialogs.shown);
+        Assert.StartsWith(opening, asked.message);
+        Assert.Equal(rateLabel, asked.decideLabel);
+        dialogs.Answer(false);
+        ClearStagesUntil(9);
+        Assert.Single(dialogs.shown);
+        ClearStagesUntil(10);
+        dialogs.Answer(false);
+        ClearStagesUntil(20);
+        Assert.Equal(3, dialogs.shown.Count);
+        Assert.Empty(Application.openedURLs);
+
+        dialogs.Answer(true);
+        Assert.Equal(new[] { "market://details?id=jp.co.dravito.lormerio.Billiards8" }, Application.openedURLs);
+        Assert.Equal(1, PlayerPrefs.GetInt("SAVE_REVIEW_FLG0"));
+        for (int i = 0; i < 10; i++) EndStage(true);
+        Assert.Equal(3, dialogs.shown.Count);         // rated: never asked again, no longer counted
+        Assert.Equal(20, PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT0"));
+    }
+
+    const string PlayStore = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+
+    [Theory]
+    [InlineData(SystemLanguage.English, "「Billiards8」Come on Let's Play! " + PlayStore + " Studio Example: http://studio.example")]
+    [InlineData(SystemLanguage.Japanese, "「ビリヤード８」変化球を駆使してポケットイン! " + PlayStore + " 文房具系アプリでおなじみのStudio Example！ホームページもチェック！ http://studio.example")]
+    public void TheTitleShareButtonPassesItsPostToTheShareSheet(SystemLanguage language, string post)
+    {
+        PlayerPrefs.SetInt("FirstStart_Title", 1);
+        Application.systemLanguage = language;
+        TitleScene s = TitleScene.Build();
+        PlayerLoop.RunFrame();
+        ExternalAccessButton share = TitleScene.Obj("ShareButton").AddComponent<ExternalAccessButton>();
+        share.ShareButtonOn();
+        Assert.Empty(AndroidSocialGate.shares);       // no title menu to share from
+
+        share.TitleMaster = s.Title;
+        share.ShareButtonOn();
+        Assert.Equal((post, "", ""), Assert.Single(AndroidSocialGate.shares));
+        Assert.Equal("se_ok", s.Audio.SeSource.played.Last());
+
+        s.Title.LORMERIOButton_On();                  // the studio's page in the store
+        Assert.Equal(new[] { "https://play.google.com/store/apps/dev?id=DEVELOPER_ID" }, Application.openedURLs);
+    }
+
+    [Fact]
+    public void TwitterAndLinePostsFollowTheSceneAndOpenTheirAddresses()
+    {
+        AdsTests.StartAds(SystemLanguage.English);
+        ExternalAccessButton share = TitleScene.Obj("ShareButtons").AddComponent<ExternalAccessButton>();
+        SceneManager.SetActiveSceneName("challenge");
+        share.TwitterButtonOn();
+        share.LineButtonOn();
+        SceneManager.SetActiveSceneName("EightBall");
+        share.TwitterButtonOn();
+        SceneManager.SetActiveSceneName("Select");   // any other scene: only the sound
+        share.TwitterButtonOn();
+        share.LineButtonOn();
+
+        string challenge = "「Billiards8」Let's challenge to various missions! " + PlayStore + " Studio Example: http://studio.example";
+        string eightBall = "「Billiards8」Come on Let's EightBall! " + PlayStore + " Studio Example: http://studio.example";
+        Assert.Equal(new[]
+        {
+            "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(challenge + " #Billiards8"),
+            "http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(challenge),
+            "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(eightBall + " #Billiards8"),
+        }, Application.openedURLs);
+        Assert.Equal(5, AudioManager.Instance.SeSource.played.Count(n => n == "se_ok"));
+    }
+
+    static BillingManager Billing()
+    {
+        BillingManager billing = null;
+        PlayerLoop.BuildScene(() =>
+        {
+            billing = TitleScene.Obj("BillingManager").AddComponent<BillingManager>();
+            billing.PointPrefsKey = "ShopPoint";
+            billing.mBillingSettings = new[]
+            {
+                new BillingManager.BillingSetting { SKU = "point_100", GetPoint = 100 },
+                new BillingManager.BillingSetting { SKU = "point_500", GetPoint = 500 },
+            };
+        });
+        return billing;
+    }
+
+    [Fact]
+    public void BillingKeepsOneInstanceAcrossLoadsAndItsPointsInPlayerPrefs()
+    {
+        BillingManager billing = Billing();
+        Assert.Equal(0, billing.ShopPoint);
+        billing.ShopPoint = 30;
+        Assert.Equal(30, PlayerPrefs.GetInt("ShopPoint"));
+
+        BillingManager copy = Billing();              // its scene loaded again
+        SceneManager.LoadScene("Select");
+        PlayerLoop.RunFrame();
+        Assert.True(copy == null);
+        Assert.Same(billing, BillingManager.instance);
+        Assert.Equal(30, BillingManager.instance.ShopPoint);
+    }
+
+    [Fact]
+    public void OnlyAPaidPurchaseOfAKnownSkuAddsItsPoints()
+    {
+        BillingManager billing = Billing();
+        billing.ShopPoint = 30;
+        InAppBilling store = Singleton<InAppBilling>.instance;
+        billing.ShowBillingWindow("point_500");       // the player does not pay
+        Assert.Equal(30, billing.ShopPoint);
+
+        store.PayNext("point_500");
+        store.PayNext("point_1000");
+        billing.ShowBillingWindow("point_1000");      // not on sale: nothing is asked
+        billing.ShowBillingWindow("point_500");
+        Assert.Equal(530, billing.ShopPoint);
+        Assert.Equal(new[] { "point_500", "point_500" }, store.purchaseRequests);
+    }
+
+    static GameCenterManagerCustom GameServices()
+    {
+        GameCenterManagerCustom services = null;
+        PlayerLoop.BuildScene(() =>
+        {
+            services = TitleScene.Obj("GameCenterManager").AddComponent<GameCenterManagerCustom>();
+            services.ANDROID_LEADERBOARD_ID = new[] { "android-0", "android-1" };
+            services.IOS_LEADERBOARD_ID = new[] { "ios-0" };
+        });
+        PlayerLoop.RunFrame();
+        return services;
+    }
+
+    [Fact]
+    public void GameCenterStartsOnceAndItsScreensWaitForTheGooglePlayConnection()
+    {
+        GameCenterManagerCustom services = GameServices();
+        Assert.True(GameCenterManager.IsInitialized);
+        Assert.True(GameServices() == null);           // a second copy leaves
+        Assert.Same(services, GameCenterManagerCustom.instance);
+
+        GooglePlayManager play = Singleton<GooglePlayManager>.instance;
+        Assert.False(services.IsConnect());
+        services.ShowAchivement();
+        services.ShowLeaderBoard();
+        services.ShowLeaderBoard(1);
+        Assert.Equal(0, GameCenterManager.achievementsShown + play.leaderBoardsUIShown + play.leaderBoardsShown.Count);
+
+        services.Connect();
+        Assert.True(services.IsConnect());
+        services.ShowAchivement();
+        services.ShowLeaderBoard();
+        services.ShowLeaderBoard(1);
+        Assert.Equal(1, GameCenterManager.achievementsShown);
+        Assert.Equal(1, play.leaderBoardsUIShown);
+        Assert.Equal(new[] { "android-1" }, play.leaderBoardsShown);
+
+        services.DisConnect();
+        Assert.False(services.IsConnect());
+    }
+
+    [Fact]
+    public void ScoresAndAchievementsReachEachPlatformUnderTheirIds()
+    {
+        GameCenterManagerCustom services = GameServices();
+        services.SubmitLeaderBoard(0, 120);           // Google Play is not connected yet
+        services.Connect();
+        services.SubmitLeaderBoard(0, 150);
+        services.SubmitLeaderBoard(1, 90);            // no Game Center board at index 1
+        services.ReportAchievement(30);
+        services.ReportAchievement(80);               // past the table: nothing
+        services.ReportAchievement("achievement_named");
+
+        Assert.Equal(new[] { ("ios-0", 120L), ("ios-0", 150L) }, GameCenterManager.submittedScores);
+        Assert.Equal(new[] { ("android-0", 150L), ("android-1", 90L) }, Singleton<GooglePlayManager>.instance.submittedScores);
+        Assert.Equal(new[] { "strikegate.Play.5.missions", "achievement_named" }, GameCenterManager.reportedAchievements);
+    }
+
+    [Fact]
+    public void AchievementIdsAreCopiedQuotedFromTheGooglePlayResources()
+    {
+        string saved = Application.dataPath;
+        Application.dataPath = Path.Combine(Path.GetTempPath(), "game-tests-data-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            Directory.CreateDirectory(Application.dataPath + "/Plugins/Android/res/values");
+            Directory.CreateDirectory(Application.dataPath + "/Manager/GoogleManager");
+            File.WriteAllText(Application.dataPath + "/Plugins/Android/res/values/ids.xml",
+                "<resources>\n  <string name=\"app_id\">1234</string>\n  <string name=\"achievement_play_5\">CgkI_a</string>\n" +
+                "  <string name=\"leaderboard_score\">CgkI_b</string>\n  <string name=\"achievement_clear_3\">CgkI_c</string>\n</resources>\n");
+            GameCenterManagerCustom.OutPutAchievementString();
+            Assert.Equal(new[] { "\"achievement_play_5\",", "\"achievement_clear_3\"," },
+                File.ReadAllLines(Application.dataPath + "/Manager/GoogleManager/achievementdata.txt"));
+        }
+        finally
+        {
+            Directory.Delete(Application.dataPath, true);
+            Application.dataPath = saved;
+        }
+    }
+}
