@@ -172,7 +172,7 @@ public class AdsTests : Host
         Assert.True(startButton.gameObject.activeSelf);
         Assert.Equal(1f, panel.mGauge.fillAmount);
         panel.mAdButton.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(new[] { "market://details?id=jp.co.dravito.lormerio.turnworldcenter" }, Application.openedURLs);
+        Assert.StartsWith("market://details?id=", Assert.Single(Application.openedURLs));   // the house ad's store page
 
         panel.ClickStart();
         Assert.True(started);

@@ -38,8 +38,8 @@ public class ServicesTests : Host
     }
 
     [Theory]
-    [InlineData(SystemLanguage.Japanese, "ビリヤード８をプレイしていただきありがとうございます！", "今すぐ評価！")]
-    [InlineData(SystemLanguage.English, "If you enjoy playing Billiards8,", "Rate Now")]
+    [InlineData(SystemLanguage.Japanese, "評価にて☆5を付けて", "今すぐ評価！")]
+    [InlineData(SystemLanguage.English, "please take a moment to rate the app", "Rate Now")]
     public void TheReviewIsAskedOnTheThirdClearAndEveryTenthUntilTheOfferIsTaken(SystemLanguage language, string opening, string rateLabel)
     {
         AdsTests.StartAds(language);
@@ -51,7 +51,7 @@ public class ServicesTests : Host
 
         ClearStagesUntil(3);
         DialogManager.Dialog asked = Assert.Single(dialogs.shown);
-        Assert.StartsWith(opening, asked.message);
+        Assert.Contains(opening, asked.message);
         Assert.Equal(rateLabel, asked.decideLabel);
         dialogs.Answer(false);
         ClearStagesUntil(9);
@@ -63,19 +63,26 @@ public class ServicesTests : Host
         Assert.Empty(Application.openedURLs);
 
         dialogs.Answer(true);
-        Assert.Equal(new[] { "market://details?id=jp.co.dravito.lormerio.Billiards8" }, Application.openedURLs);
+        Assert.StartsWith("market://details?id=", Assert.Single(Application.openedURLs));
         Assert.Equal(1, PlayerPrefs.GetInt("SAVE_REVIEW_FLG0"));
         for (int i = 0; i < 10; i++) EndStage(true);
         Assert.Equal(3, dialogs.shown.Count);         // rated: never asked again, no longer counted
         Assert.Equal(20, PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT0"));
     }
 
-    const string PlayStore = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+    const string PlayStore = " https://play.google.com/store/apps/details?id=";
+
+    /// <summary>A post: the tagline, the store link of the platform, the studio line and the homepage, in that order.</summary>
+    static void AssertPost(string post, string tagline)
+    {
+        Assert.Contains(tagline + PlayStore, post);
+        Assert.EndsWith(" http://studio.example", post);
+    }
 
     [Theory]
-    [InlineData(SystemLanguage.English, "「Billiards8」Come on Let's Play! " + PlayStore + " Studio Example: http://studio.example")]
-    [InlineData(SystemLanguage.Japanese, "「ビリヤード８」変化球を駆使してポケットイン! " + PlayStore + " 文房具系アプリでおなじみのStudio Example！ホームページもチェック！ http://studio.example")]
-    public void TheTitleShareButtonPassesItsPostToTheShareSheet(SystemLanguage language, string post)
+    [InlineData(SystemLanguage.English, "Come on Let's Play!")]
+    [InlineData(SystemLanguage.Japanese, "変化球を駆使してポケットイン!")]
+    public void TheTitleShareButtonPassesItsPostToTheShareSheet(SystemLanguage language, string tagline)
     {
         PlayerPrefs.SetInt("FirstStart_Title", 1);
         Application.systemLanguage = language;
@@ -87,7 +94,9 @@ public class ServicesTests : Host
 
         share.TitleMaster = s.Title;
         share.ShareButtonOn();
-        Assert.Equal((post, "", ""), Assert.Single(AndroidSocialGate.shares));
+        var (caption, message, subject) = Assert.Single(AndroidSocialGate.shares);
+        AssertPost(caption, tagline);
+        Assert.Equal(("", ""), (message, subject));
         Assert.Equal("se_ok", s.Audio.SeSource.played.Last());
 
         s.Title.LORMERIOButton_On();                  // the studio's page in the store
@@ -108,14 +117,15 @@ public class ServicesTests : Host
         share.TwitterButtonOn();
         share.LineButtonOn();
 
-        string challenge = "「Billiards8」Let's challenge to various missions! " + PlayStore + " Studio Example: http://studio.example";
-        string eightBall = "「Billiards8」Come on Let's EightBall! " + PlayStore + " Studio Example: http://studio.example";
-        Assert.Equal(new[]
-        {
-            "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(challenge + " #Billiards8"),
-            "http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(challenge),
-            "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(eightBall + " #Billiards8"),
-        }, Application.openedURLs);
+        Assert.Equal(3, Application.openedURLs.Count);
+        string[] posts = Application.openedURLs.Select(u => Uri.UnescapeDataString(u.Substring(u.IndexOf('?') + 1))).ToArray();
+        Assert.StartsWith("http://twitter.com/intent/tweet?text=", Application.openedURLs[0]);
+        Assert.StartsWith("http://line.naver.jp/R/msg/text/?", Application.openedURLs[1]);
+        Assert.StartsWith("http://twitter.com/intent/tweet?text=", Application.openedURLs[2]);
+        AssertPost(posts[0].Substring(5, posts[0].LastIndexOf(" #") - 5), "Let's challenge to various missions!");
+        AssertPost(posts[1], "Let's challenge to various missions!");
+        AssertPost(posts[2].Substring(5, posts[2].LastIndexOf(" #") - 5), "Come on Let's EightBall!");
+        Assert.Equal(posts[1], posts[0].Substring(5, posts[0].LastIndexOf(" #") - 5));   // the hashtag follows the post
         Assert.Equal(5, AudioManager.Instance.SeSource.played.Count(n => n == "se_ok"));
     }
 

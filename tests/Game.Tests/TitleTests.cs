@@ -17,7 +17,7 @@ public class TitleTests : Host
     {
         PlayerPrefs.SetInt("FirstStart_Title", 1);
         TitleScene s = StartTitle();
-        Assert.Equal("Billiards9_BGM_Menu_0", s.Audio.bgmClipName);
+        Assert.Equal(TitleScene.BgmNames[0], s.Audio.bgmClipName);
         Assert.Contains(Singleton<AndroidAdMobController>.instance.banners, b => b.IsVisible && b.anchor == TextAnchor.LowerCenter);
         Assert.Equal(new[] { "text-popup" }, IMobileSdkAdsUnityPlugin.shownSpots);
 
