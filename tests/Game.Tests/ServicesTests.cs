@@ -233,7 +233,8 @@ public class ServicesTests : Host
 
         Assert.Equal(new[] { ("ios-0", 120L), ("ios-0", 150L) }, GameCenterManager.submittedScores);
         Assert.Equal(new[] { ("android-0", 150L), ("android-1", 90L) }, Singleton<GooglePlayManager>.instance.submittedScores);
-        Assert.Equal(new[] { "strikegate.Play.5.missions", "achievement_named" }, GameCenterManager.reportedAchievements);
+        string[] table = MatchScene.Get<string[]>(services, "ACHIEVEMENT_ID");
+        Assert.Equal(new[] { table[30], "achievement_named" }, GameCenterManager.reportedAchievements);
     }
 
     [Fact]
