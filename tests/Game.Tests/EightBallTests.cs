@@ -183,4 +183,143 @@ public class EightBallTests : Host
         Assert.Equal(1, s.GM.FoulCount[1]);
         Assert.Equal(1, s.GM.CurrentPlayer);
     }
+
+    static void Drag(MatchScene s, Vector2 from, Vector2 to, int steps = 5)
+    {
+        Input.mousePosition = from;
+        Input.SetMouseButton(0, true);
+        PlayerLoop.RunFrame();
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = Vector2.Lerp(from, to, i / (float)steps);
+            PlayerLoop.RunFrame();
+        }
+        Input.SetMouseButton(0, false);
+        PlayerLoop.RunFrame();
+    }
+
+    [Fact]
+    public void ADragAimsAgainstItsDirectionWithPowerFromItsLength()
+    {
+        MatchScene s = TwoPlayers();
+        Drag(s, new Vector2(320, 400), new Vector2(320, 340));     // inside the dead zone
+        PlayerLoop.RunSeconds(0.2f);
+        Assert.Equal(0, s.Touch.ShotNumber);
+        Assert.Equal(Vector3.zero, s.Shot.rigidbody.velocity);
+
+        Drag(s, new Vector2(320, 400), new Vector2(320, 240));     // 160 pixels toward the player
+        PlayerLoop.RunSeconds(0.1f);
+        Assert.Equal(1, s.Touch.ShotNumber);
+        Vector3 v = s.Shot.rigidbody.velocity;
+        Assert.Equal(0f, v.x, 2);
+        Assert.Equal(15.4f * 1.14f * (160 - 100 + 10.5f - 20 * 0.8f), v.z, 1);
+        Assert.False(s.GM.ShotFlg);
+        Assert.Equal(BallShot.ShotType.NORMAL_SHOT, s.Shot.shotType);
+
+        s.Collide(s.Balls[0], s.Balls[1]);
+        s.Cushion(s.Balls[1]);
+        s.Settle();
+        s.Control.GyroSetting(4);                                  // a back-spin strike, far past the cap
+        Drag(s, new Vector2(100, 100), new Vector2(500, 500));
+        PlayerLoop.RunSeconds(0.1f);
+        Assert.Equal(BallShot.ShotType.BACK_SHOT, s.Shot.shotType);
+        v = s.Shot.rigidbody.velocity;
+        Assert.Equal(9.2862f * 0.9f * (150 - 16), v.magnitude, 0);
+        Assert.True(v.x < 0 && v.z < 0);
+        Assert.NotEqual(Vector3.zero, s.Shot.rigidbody.angularVelocity);
+    }
+
+    [Fact]
+    public void BallInHandIsDraggedToAFreeSpotAndPlacedWithTheOkButton()
+    {
+        MatchScene s = TwoPlayers();
+        s.Shoot(Vector2.up);                                       // player 2 scratches
+        s.Collide(s.Balls[0], s.Balls[1]);
+        s.Cushion(s.Balls[1]);
+        s.Pocket(s.Balls[0]);
+        s.Settle();
+        Assert.True(s.GM.Dialog.activeSelf);
+        Assert.False(s.GM.OKButton_SpriteMaster.activeSelf);
+        Vector3 start = s.GM.WhiteBallDummy.transform.position;
+
+        Vector3 ball1 = s.Balls[1].transform.position;             // onto the 1: refused
+        Vector2 screen = s.Cam.WorldToScreenPoint(start);
+        Drag(s, screen, s.Cam.WorldToScreenPoint(new Vector3(ball1.x, 7, ball1.z)), 10);
+        PlayerLoop.RunSeconds(0.2f);
+        Assert.Equal(ball1.x, s.GM.WhiteBallDummy.transform.position.x, 0);
+        Assert.False(s.GM.dummyHit.InstallationOkFlg);
+        Assert.True(s.GM.NotBallIcon.activeSelf);
+        Assert.False(s.GM.OKButton_SpriteMaster.activeSelf);
+
+        Drag(s, s.Cam.WorldToScreenPoint(ball1), s.Cam.WorldToScreenPoint(new Vector3(0, 7, -200)), 10);
+        PlayerLoop.RunSeconds(0.2f);
+        Assert.True(s.GM.dummyHit.InstallationOkFlg);
+        Assert.False(s.GM.Dialog.activeSelf);
+        Assert.True(s.GM.OKButton.GetComponent<tk2dButton>().Press());
+        s.WaitUntil(() => s.Ready);
+        Assert.Equal(0f, s.Balls[0].transform.position.x, 0);
+        Assert.Equal(-200f, s.Balls[0].transform.position.z, 0);
+        Assert.False(s.GM.WhiteBallDummy.activeSelf);
+        Assert.Equal(1, s.GM.CurrentPlayer);
+    }
+
+    [Fact]
+    public void TheHudShowsTheTurnTheFoulMarksAndTheShotMarker()
+    {
+        MatchScene s = TwoPlayers();
+        GameObject[] fonts = s.Hud.PlayerFont, fouls = s.Hud.FoulPoint;
+        var markers = Object.FindObjectsOfType(typeof(ShotOkParticlePosEightBall)).Cast<ShotOkParticlePosEightBall>().ToArray();
+        Assert.True(fonts[1].activeSelf && !fonts[0].activeSelf);
+        Assert.Equal(new[] { true, false, false }, fouls.Select(f => f.activeSelf));
+        Assert.Equal(s.Balls[0].transform.position, markers.Single(m => m.EffecType == 0).transform.position);
+        Assert.Equal(-100f, markers.Single(m => m.EffecType == 1).transform.position.y);
+        Assert.False(s.Hud.PlayerIcon[2].activeSelf);              // two players: seats 3 and 4 hidden
+
+        LegalPocket(s, 1, 1);
+        s.Shoot(Vector2.up);                                       // player 2 misses everything
+        Assert.Equal(-100f, markers.Single(m => m.EffecType == 0).transform.position.y);
+        s.Settle();
+        PlaceCueBall(s, new Vector3(0, 7, -300));
+        Assert.True(fonts[0].activeSelf && !fonts[1].activeSelf);
+        LegalPocket(s, 12);                                        // player 1 misses legally
+        Assert.True(fonts[1].activeSelf);
+        Assert.Equal(new[] { true, true, false }, fouls.Select(f => f.activeSelf));
+
+        var icon = s.GM.CursorAch.GetComponent<tk2dSprite>();
+        float[] alphas = Enumerable.Range(0, 12).Select(_ => { PlayerLoop.RunFrame(); return icon.color.a; }).ToArray();
+        Assert.Contains(0.5f, alphas);
+        Assert.True(alphas.Max() > 0.9f);
+    }
+
+    [Fact]
+    public void PauseFreezesTheTableAndItsMenuResumesOrLeavesForTheTitle()
+    {
+        MatchScene s = TwoPlayers();
+        s.Shoot(Vector2.up);
+        Vector3 rolling = s.Shot.rigidbody.velocity;
+        s.Pause.PauseOn();
+        PlayerLoop.RunFrame();
+        Assert.True(s.Board.pausing);
+        Assert.False(s.GM.enabled || s.Rules.enabled || s.Touch.enabled);
+        Assert.Equal(Vector3.zero, s.Shot.rigidbody.velocity);
+        Assert.True(s.Pause.HelpWindow.activeSelf);
+        Assert.True(s.Pause.ResultFade.gameObject.activeSelf);
+        Assert.False(s.Pause.PauseButton.enabled);
+
+        Assert.True(s.PoseMenu.PoseMode[1].activeSelf);            // the rules tab first
+        s.PoseMenu.SoundOn();
+        Assert.Equal(new[] { true, false, false }, s.PoseMenu.PoseMode.Select(p => p.activeSelf));
+        Assert.True(s.PoseMenu.ButtonSpriteChange[0].ButtonOnFlg);
+
+        s.Pause.PauseOff();
+        PlayerLoop.RunSeconds(0.5f);
+        Assert.True(s.GM.enabled && s.Rules.enabled);
+        Assert.Equal(rolling, s.Shot.rigidbody.velocity);
+        Assert.False(s.Pause.HelpWindow.activeSelf);
+        Assert.False(s.Pause.ResultFade.gameObject.activeSelf);
+
+        s.PoseMenu.TitleLoad();
+        Run(1.5f);
+        Assert.Equal("Title", Application.loadedLevelName);
+    }
 }

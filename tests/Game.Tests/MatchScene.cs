@@ -215,7 +215,7 @@ public class MatchScene
         Hud.GameMaster = GM;
         Hud.PlayerIcon = new GameObject[5];
         Hud.PlayerFont = new GameObject[5];
-        var timing = Obj("EightBallButtonTiming").AddComponent<EightBallButtonTiming>();
+        var timing = Obj("EightBallButtonTiming", field).AddComponent<EightBallButtonTiming>();
         timing.Rules = Rules; timing.BallControlUI = Control; timing.GM = GM; timing.BallTouchManager = Touch;
         foreach (int type in new[] { 0, 1 })
         {
@@ -327,7 +327,7 @@ public class MatchScene
         (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
     /// <summary>Gives every still-empty inspector reference of a script a blank object, as a scene's
-    /// unused references would hold some object. Blank scripts of the game stay asleep on an inactive object.</summary>
+    /// unused references would hold some object.</summary>
     static void Fill(Component c)
     {
         if (c.GetType().Assembly != typeof(GameMaster).Assembly) return;
@@ -350,7 +350,10 @@ public class MatchScene
         }
     }
 
-    static bool Blankable(Type t) => typeof(GameObject) == t || typeof(Component).IsAssignableFrom(t) || typeof(Material) == t || typeof(PhysicMaterial) == t || typeof(AudioClip) == t;
+    /// <summary>Objects, engine and tk2d components and assets; the game's own scripts are wired by hand, since some
+    /// are left empty on purpose (a match has no ChallengeMaster).</summary>
+    static bool Blankable(Type t) => typeof(GameObject) == t || typeof(Material) == t || typeof(PhysicMaterial) == t || typeof(AudioClip) == t ||
+        typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(GameMaster).Assembly;
 
     static object Blank(Type t, string name)
     {
@@ -360,8 +363,6 @@ public class MatchScene
         GameObject go = new GameObject(name);
         if (t == typeof(GameObject)) return go;
         if (t == typeof(Transform)) return go.transform;
-        bool game = t.Assembly == typeof(GameMaster).Assembly;
-        if (game) go.SetActive(false);
         return go.AddComponent(t);
     }
 }
