@@ -86,10 +86,10 @@ public class EightBall_AI : MonoBehaviour {
         // Scores only when GameState is 1 and no search has finished yet this turn.
         if (EightBallRules.GameState == 1 && !LowOrHighSearchEnd) {
             if (GameMaster.EightBallRules.OpenTarget) {
-                // Starts at 1 to skip the cue ball and excludes index 8 while groups are still
-                // open.
+                // Starts at 1 to skip the cue ball and excludes the eight ball while groups are
+                // still open.
                 for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                    if (i != 8) {
+                    if (GameMaster.LifeObj[i] != GameMaster.BallObj[8]) {
                         TargetCandidate.Add(GameMaster.LifeObj[i]);
                     }
                 }
@@ -212,7 +212,7 @@ public class EightBall_AI : MonoBehaviour {
         if (!LowOrHighSearchEnd) {
             if (GameMaster.EightBallRules.OpenTarget) {
                 for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                    if (i != 8) {
+                    if (GameMaster.LifeObj[i] != GameMaster.BallObj[8]) {
                         TargetCandidate.Add(GameMaster.LifeObj[i]);
                     }
                 }
@@ -281,11 +281,11 @@ public class EightBall_AI : MonoBehaviour {
     private float MaxWaiteTime = 0.5f;
 
     void Update () {
-        // TargetSet runs only once until Reset clears TargetSet_Exit; later calls would return
-        // early anyway once LowOrHighSearchEnd is set.
+        // TargetSet runs until it has chosen a target (it waits for GameState 1), then not again
+        // until Reset clears TargetSet_Exit.
         if (!TargetSet_Exit) {
             TargetSet();
-            TargetSet_Exit = true;
+            TargetSet_Exit = LowOrHighSearchEnd;
         }
 
         if (!LowOrHighSearchEnd) return;

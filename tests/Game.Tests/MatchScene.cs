@@ -56,6 +56,17 @@ public class MatchScene
         return anim;
     }
 
+    /// <summary>A spot tester for the CPU: inside the table and off every ball.</summary>
+    DummyHit Probe(string name, Transform field)
+    {
+        GameObject go = Obj(name, field);
+        go.AddComponent<SphereCollider>().radius = 25;
+        var hit = go.AddComponent<DummyHit>();
+        hit.GameMaster = GM;
+        hit.AICollider = true;
+        return hit;
+    }
+
     /// <summary>Builds a match of the saved game type; settings come from PlayerPrefs as the title left them.</summary>
     public static MatchScene Build(Action<MatchScene> extra = null)
     {
@@ -135,7 +146,9 @@ public class MatchScene
         GM.CursorAch.gameObject.AddComponent<tk2dSprite>();
 
         // Touch input: a drag on the table aims, its length sets the power.
-        GameObject touchObj = Obj("BallTouchManager", field);
+        // The rules show and hide the whole touch layer; GameMaster hides its BallTouchManager on the CPU's turn.
+        GameObject touchLayer = Obj("TouchManager", field);
+        GameObject touchObj = Obj("BallTouchManager", touchLayer.transform);
         Touch = touchObj.AddComponent<BallTouchManager>();
         touchObj.AddComponent<AudioSource>().clip = AudioClip.Create("shot", 0.5f);
         Touch.Shot = Shot;
@@ -167,7 +180,7 @@ public class MatchScene
         Rules = rulesObj.AddComponent<EightBallRules>();
         Rules.GameMaster = GM;
         Rules.bcum = Control;
-        Rules.TouchManager = touchObj;
+        Rules.TouchManager = touchLayer;
         GM.EightBallRules = Rules;
         foreach (FieldInfo f in typeof(EightBallRules).GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim)))
             f.SetValue(Rules, Banner(f.Name, rulesObj.transform));
@@ -198,13 +211,39 @@ public class MatchScene
         GM.RayScan = Scan;
         Cues = Obj("Cues", field).AddComponent<CuesManagerScript>();
         Cues.WhiteBall = Balls[0];
+        // Its three rays start inside the cue ball (the centre and either side), as the scene's gun objects do.
+        Scan.gunObj = new[] { -0f, -20f, 20f }.Select((x, i) => Obj("gun" + i, aiObj.transform, new Vector3(x, 0, 0)).transform).ToArray();
+        Scan.SetHolecheckGun = new[] { -20f, 20f }.Select((x, i) => Obj("SetHolecheckGun" + i, aiObj.transform, new Vector3(x, 0, 0)).transform).ToArray();
+        Scan.mask = (1 << 11) | 1;
+        Scan.SetHolecheckMask_HoleMask = 1 << 12;
+        Scan.SetHolecheckMask_BallMask = 1 << 11;
+        Scan.HoleColliderMaster = Obj("HoleColliderMaster", field);
+        foreach (GameObject anchor in GM.HoleAnchor)
+        {
+            Obj(anchor.name + "_SetHolecheck", anchor.transform, anchor.transform.position);
+            GameObject check = Obj("HoleCheck", Scan.HoleColliderMaster.transform, anchor.transform.position);
+            check.tag = "HoleCheckColider";
+            check.layer = 12;
+            check.AddComponent<SphereCollider>().radius = 40;
+        }
+        Scan.HoleColliderMaster.SetActive(false);
+        var anchors = Obj("HitAnchorMaster", field).AddComponent<HitAnchorMaster>();
+        anchors.GameMaster = GM;
+        anchors.Anchor = new[] { -20f, 20f }.Select((x, i) => Obj("HitAnchor" + i, anchors.transform, new Vector3(x, 0, 25)).transform.gameObject).ToArray();
+        GM.BallSetSearch_AICollider = Probe("BallSetSearch_AICollider", field);
+        GM.StraightLineSetPosMaster = Obj("StraightLineSetPosMaster", field);
+        GM.SetBallPosObj = Obj("SetBallPosObj", GM.StraightLineSetPosMaster.transform, new Vector3(0, 0, -60));
         EightAI = aiObj.AddComponent<EightBall_AI>();
+        EightAI.HitAnchorMaster = anchors;
+        EightAI.BallSetSearch_AICollider_JumpBallShotSearch = Probe("JumpBallShotSearch", field);
         EightAI.enabled = false;
         EightAI.GameMaster = GM; EightAI.BallShot = Shot; EightAI.BallTouchManager = Touch; EightAI.EightBallRules = Rules;
         EightAI.CuesManagerScript = Cues; EightAI.RayScan = Scan; EightAI.BallControlUIMaster = Control;
         EightAI.RealtimeNotLifeObjSearch = search;
         GM.EightBall_AI = EightAI;
         NineAI = aiObj.AddComponent<NineBall_AI>();
+        NineAI.HitAnchorMaster = anchors;
+        NineAI.BallSetSearch_AICollider_JumpBallShotSearch = EightAI.BallSetSearch_AICollider_JumpBallShotSearch;
         NineAI.enabled = false;
         NineAI.GameMaster = GM; NineAI.BallShot = Shot; NineAI.BallTouchManager = Touch;
         NineAI.CuesManagerScript = Cues; NineAI.RayScan = Scan; NineAI.BallControlUIMaster = Control;
