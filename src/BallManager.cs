@@ -451,6 +451,7 @@ public class BallManager : MonoBehaviour
             if (HitObj.transform.tag == "Ball" && !this.FastHit)
             {
                 FirstHitBallName = HitObj.gameObject.name;
+                this.YoungNumberObjHit = HitObj.gameObject.name == this.GameMaster.YoungNumberObjNameLog;
                 //先頭ボールヒットフラグをオンにする
                 this.FastHit = true;
             }

@@ -18,7 +18,7 @@ public class GameMaster : MonoBehaviour
 
     public bool ChallengeMode = false;
 
-    //0 = NineBall, 1 = EightBall    
+    //0 = NineBall, 1 = EightBall, 2 = OnePocket
     public int GameTypeNumber = 0;
 
     //true = Ready    
@@ -393,7 +393,8 @@ public class GameMaster : MonoBehaviour
                 this.BallTouchManager.gameObject.SetActive(false);
 
                 //Enable CPU Script
-                this.EightBall_AI.enabled = true;
+                this.EightBall_AI.enabled = GameTypeNumber == 1;
+                this.NineBall_AI.enabled = GameTypeNumber == 0;
 
                 switch (GameTypeNumber)
                 {
@@ -416,6 +417,7 @@ public class GameMaster : MonoBehaviour
                 this.BallTouchManager.gameObject.SetActive(true);
 
                 this.EightBall_AI.enabled = false;
+                this.NineBall_AI.enabled = false;
 
                 switch (GameTypeNumber)
                 {
@@ -458,6 +460,10 @@ public class GameMaster : MonoBehaviour
                 break;
             case 1:
                 this.EightBallRules.EightBall();
+
+                break;
+            case 2:
+                this.OnePocketRules.OnePocket();
 
                 break;
         }
@@ -567,9 +573,9 @@ public class GameMaster : MonoBehaviour
 
             if (LifeObj.Count > 1)
             {
-                if (this.EightBall_AI.Target != null)
+                if (GameTypeNumber == 0 || this.EightBall_AI.Target != null)
                 {
-                    YoungNumberObjNameLog = this.EightBall_AI.Target.gameObject.name;
+                    YoungNumberObjNameLog = GameTypeNumber == 0 ? LifeObj[1].gameObject.name : this.EightBall_AI.Target.gameObject.name;
                 }
             }
 

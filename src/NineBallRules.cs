@@ -155,7 +155,7 @@ public class NineBallRules : MonoBehaviour
 				
 				case 1:
 					// Waits until NineBallSet reports the collider has stopped moving.
-					if(!BallGroundOKFlg){
+					if(BallGroundOKFlg){
  	 	 	 	 	 	//ボールの停止処理
 						GameMaster.BallManager[9].StopBall = true;
 					//ボールの復活処理
@@ -198,8 +198,9 @@ public class NineBallRules : MonoBehaviour
 				
 					ProductionFlg = false;
 
-				// In CPU mode the cue ball is not re-placed for player 2.
+				// In CPU mode the CPU places the cue ball itself.
 				if(GameMaster.CPUModeFlg && GameMaster.CurrentPlayer == 2){
+					GameMaster.WhiteBallRelocation_AI();
 				}else{
 					//白球再配置
 					GameMaster.WhiteBallRelocation();

@@ -102,7 +102,7 @@ public class OnePocketRules : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		if(GameMaster.GameTypeNumber == 1){
+		if(GameMaster.GameTypeNumber == 2){
 			for(int i = GameMaster.PlayerNumberPeople; i > 0; i--){
 				PointCollider[i-1].SetActive(true);
 			}

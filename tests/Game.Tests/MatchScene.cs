@@ -47,6 +47,15 @@ public class MatchScene
         return go;
     }
 
+    /// <summary>Every banner of a rules script (start, turn change, fouls, rack, game set), one per player where it is an array.</summary>
+    static void Banners(Component rules)
+    {
+        foreach (FieldInfo f in rules.GetType().GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim)))
+            f.SetValue(rules, Banner(f.Name, rules.transform));
+        foreach (FieldInfo f in rules.GetType().GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim[])))
+            f.SetValue(rules, Enumerable.Range(1, 4).Select(p => Banner(f.Name + p, rules.transform)).ToArray());
+    }
+
     static MultipleAchAnim Banner(string name, Transform parent)
     {
         GameObject go = Obj(name, parent);
@@ -54,6 +63,19 @@ public class MatchScene
         anim.MySprite = new[] { go.AddComponent<tk2dSprite>() };
         go.SetActive(false);
         return anim;
+    }
+
+    /// <summary>A pocket's counter: it takes each ball that leaves its trigger.</summary>
+    PointBallGet PocketCounter(string name, Transform pocket)
+    {
+        GameObject go = Obj(name, pocket, pocket.position);
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        go.AddComponent<AudioSource>();
+        var counter = go.AddComponent<PointBallGet>();
+        counter.GameMaster = GM;
+        counter.OnePocketRules = OneRules;
+        counter.BallCollider = OneRules.BallCollider;
+        return counter;
     }
 
     /// <summary>A spot tester for the CPU: inside the table and off every ball.</summary>
@@ -110,6 +132,7 @@ public class MatchScene
 
         GameObject gmObj = Obj("GameMaster", field);
         GM = gmObj.AddComponent<GameMaster>();
+        GM.GameTypeNumber = PlayerPrefs.GetInt("GameTypeNumber", 0);
         GM.HoleAnchor = Pockets.Select((p, i) => Obj("HoleAnchor_" + i, field, p)).ToArray();
         GM.stageColor = new[] { Color.white };
         GM.stageColor_CPU = new[] { Color.red };
@@ -182,10 +205,7 @@ public class MatchScene
         Rules.bcum = Control;
         Rules.TouchManager = touchLayer;
         GM.EightBallRules = Rules;
-        foreach (FieldInfo f in typeof(EightBallRules).GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim)))
-            f.SetValue(Rules, Banner(f.Name, rulesObj.transform));
-        foreach (FieldInfo f in typeof(EightBallRules).GetFields().Where(f => f.FieldType == typeof(MultipleAchAnim[])))
-            f.SetValue(Rules, Enumerable.Range(1, 4).Select(p => Banner(f.Name + p, rulesObj.transform)).ToArray());
+        Banners(Rules);
         var search = Obj("RealtimeNotLifeObjSearch", field).AddComponent<RealtimeNotLifeObjSearch>();
         search.GameMaster = GM;
         Rules.RealtimeNotLifeObjSearch = search;
@@ -294,15 +314,56 @@ public class MatchScene
             typeof(NineBallResultMaster).GetField(name).SetValue(Result, part);
         }
         result.SetActive(false);
-        Rules.Result = Result;
 
-        // Racks the fifteen balls; made last so its Start follows the rules' Start.
-        var rack = Obj("StartTheBallPlacement_8Ball", field).AddComponent<StartTheBallPlacement_8Ball>();
+        // The triangle of fifteen spots.
         Vector3 apex = new Vector3(0, 25, 330);
         var slots = new List<Vector3>();
         for (int row = 0; row < 5; row++)
             for (int k = 0; k <= row; k++)
                 slots.Add(apex + new Vector3((k - row / 2f) * 52, 0, row * 46));
+
+        // Nine-ball: a diamond of nine spots; the re-spot collider slides off balls on the foot spot.
+        NineRules = Obj("NineBallRules", field).AddComponent<NineBallRules>();
+        NineRules.GameMaster = GM;
+        NineRules.bcum = Control;
+        NineRules.TouchManager = touchLayer;
+        GM.NineBallRules = NineRules;
+        NineAI.NineBallRules = NineRules;
+        Banners(NineRules);
+        Vector3[] diamond = { new Vector3(0, 25, 330), new Vector3(-26, 25, 376), new Vector3(26, 25, 376), new Vector3(-52, 25, 422),
+            new Vector3(52, 25, 422), new Vector3(-26, 25, 468), new Vector3(26, 25, 468), new Vector3(0, 25, 514), new Vector3(0, 25, 422) };
+        NineRules.NineBallStartPosObj = diamond.Select((p, i) => Obj("NineBallStartPos" + i, field, p)).ToArray();
+        NineRules.BallCollider = Obj("NineBallCollider", field);
+        NineRules.BallCollider.AddComponent<SphereCollider>().isTrigger = true;
+        NineRules.BallCollider.AddComponent<NineBallSet>().NineBallRules = NineRules;
+        NineRules.BallCollider.SetActive(false);
+
+        // One-pocket: fifteen start spots, a pocket of each player's own, and the two holes that hold balls pocketed elsewhere.
+        OneRules = Obj("OnePocketRules", field).AddComponent<OnePocketRules>();
+        OneRules.GameMaster = GM;
+        OneRules.TouchManager = touchLayer;
+        GM.OnePocketRules = OneRules;
+        Banners(OneRules);
+        OneRules.OnePocketStartPosObj = slots.Select((p, i) => Obj("OnePocketStartPos" + i, field, p)).ToArray();
+        OneRules.WhiteBallDummy = dummy;
+        OneRules.dummyHit = GM.dummyHit;
+        OneRules.BallCollider = Obj("BallCollider", field);
+        OneRules.BallCollider.AddComponent<SphereCollider>().isTrigger = true;
+        OneRules.BallCollider.AddComponent<BallSet>().OnePocketRules = OneRules;
+        OneRules.BallCollider.SetActive(false);
+        OneRules.PointBallGet = Enumerable.Range(0, 4).Select(i => PocketCounter("PointCollider" + (i + 1), GM.HoleAnchor[i].transform)).ToArray();
+        OneRules.PointCollider = OneRules.PointBallGet.Select(p => p.gameObject).ToArray();
+        foreach (GameObject pocket in OneRules.PointCollider) pocket.SetActive(false);
+        OneRules.HoleCollider = new[] { PocketCounter("Hole", GM.HoleAnchor[4].transform).gameObject, PocketCounter("Hole", GM.HoleAnchor[5].transform).gameObject };
+
+        Rules.Result = NineRules.Result = Result;
+        var contacts = Obj("TriggerContacts").AddComponent<TriggerContacts>();
+        contacts.Balls = Balls;
+        contacts.Probes = new[] { NineRules.BallCollider, OneRules.BallCollider };
+        if (GM.GameTypeNumber != 1) return;
+
+        // Eight-ball racks the fifteen balls; made last so its Start follows the rules' Start.
+        var rack = Obj("StartTheBallPlacement_8Ball", field).AddComponent<StartTheBallPlacement_8Ball>();
         for (int i = 1; i <= 15; i++)
         {
             Balls[i].transform.position = slots[i - 1];
@@ -310,8 +371,12 @@ public class MatchScene
         }
     }
 
+    /// <summary>The running rule set's state and whether it is playing a banner.</summary>
+    public int State => GM.GameTypeNumber == 0 ? NineRules.GameState : GM.GameTypeNumber == 1 ? Rules.GameState : OneRules.GameState;
+    public bool Production => GM.GameTypeNumber == 0 ? NineRules.ProductionFlg : GM.GameTypeNumber == 1 ? Rules.ProductionFlg : OneRules.ProductionFlg;
+
     /// <summary>Every ball stopped, the shooter may shoot and no banner is playing.</summary>
-    public bool Ready => GM.ShotFlg && Rules.GameState == 1 && !Rules.ProductionFlg && Balls[0].activeSelf;
+    public bool Ready => GM.ShotFlg && State == 1 && !Production && Balls[0].activeSelf;
 
     /// <summary>Runs frames until the condition has held for half a second (a banner or a search in between restarts the wait).</summary>
     public void WaitUntil(Func<bool> condition, float timeout = 30f)
@@ -355,7 +420,7 @@ public class MatchScene
     {
         foreach (GameObject b in Balls) b.GetComponent<Rigidbody>().velocity = Vector3.zero;
         PlayerLoop.RunSeconds(0.5f);
-        WaitUntil(until ?? (() => Ready || Rules.GameState == 3 || (Rules.GameState == 0 && !Rules.ProductionFlg)));
+        WaitUntil(until ?? (() => Ready || State == 3 || (State == 0 && !Production)));
     }
 
     /// <summary>Sets an inspector field the script keeps private ([SerializeField]).</summary>
@@ -366,7 +431,7 @@ public class MatchScene
         (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
     /// <summary>Gives every still-empty inspector reference of a script a blank object, as a scene's
-    /// unused references would hold some object.</summary>
+    /// unused references would hold some object, and strings as a scene saves them.</summary>
     static void Fill(Component c)
     {
         if (c.GetType().Assembly != typeof(GameMaster).Assembly) return;
@@ -374,7 +439,8 @@ public class MatchScene
         {
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
             Type t = f.FieldType;
-            if (t.IsArray && Blankable(t.GetElementType()))
+            if (t == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");   // Unity saves a string as empty, never null
+            else if (t.IsArray && Blankable(t.GetElementType()))
             {
                 var array = (Array)f.GetValue(c);
                 if (array == null) f.SetValue(c, array = Array.CreateInstance(t.GetElementType(), 1));
@@ -403,5 +469,26 @@ public class MatchScene
         if (t == typeof(GameObject)) return go;
         if (t == typeof(Transform)) return go.transform;
         return go.AddComponent(t);
+    }
+}
+
+/// <summary>Test stand-in for the physics engine's trigger messages: each physics step a placement probe
+/// (a sphere) gets OnTriggerStay for every ball it overlaps and OnTriggerExit when a ball leaves it.</summary>
+public class TriggerContacts : MonoBehaviour
+{
+    public GameObject[] Balls, Probes;
+    readonly HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
+
+    void FixedUpdate()
+    {
+        foreach (GameObject probe in Probes)
+            foreach (GameObject ball in Balls)
+            {
+                bool now = probe.activeInHierarchy && ball.activeInHierarchy &&
+                    Vector3.Distance(probe.transform.position, ball.transform.position) < 50f;
+                if (now) { touching.Add((probe, ball)); probe.SendMessage("OnTriggerStay", ball.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
+                else if (touching.Remove((probe, ball)) && probe.activeInHierarchy)
+                    probe.SendMessage("OnTriggerExit", ball.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+            }
     }
 }

@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Nine-ball from GameMaster's start with the saved game type 0. Player 2 breaks.</summary>
+public class NineBallTests : Host
+{
+    static MatchScene NineBall(int cpu = 0)
+    {
+        PlayerPrefs.SetInt("GameTypeNumber", 0);
+        PlayerPrefs.SetInt("People", 2);
+        PlayerPrefs.SetInt("CPUMode", cpu);
+        MatchScene s = MatchScene.Build();
+        return s;
+    }
+
+    static void Play(MatchScene s, int first, bool cushion = true, params int[] pocketed)
+    {
+        s.Shoot(Vector2.up);
+        if (first > 0) s.Collide(s.Balls[0], s.Balls[first]);
+        if (cushion) s.Cushion(s.Balls[Mathf.Max(first, 1)]);
+        foreach (int b in pocketed) s.Pocket(s.Balls[b]);
+        s.Settle();
+    }
+
+    static void PlaceCueBall(MatchScene s)
+    {
+        s.GM.WhiteBallDummy.transform.position = new Vector3(0, 7, -300);
+        s.GM.BallReInstallationButtonOn();
+        s.WaitUntil(() => s.Ready);
+    }
+
+    [Fact]
+    public void TheLowestBallFirstKeepsTheTurnWhenABallDropsAndTheNineWins()
+    {
+        MatchScene s = NineBall();
+        s.WaitUntil(() => s.Ready);
+        Assert.Equal(10, s.GM.LifeObj.Count);                      // the cue ball and nine balls
+        Assert.Equal(s.NineRules.NineBallStartPosObj[8].transform.position, s.Balls[9].transform.position);
+        Assert.Equal("biriyadoBall_01", s.GM.YoungNumberObjNameLog);
+
+        Play(s, 1, true, 4);                                     // legal, the 4 drops: player 2 goes on
+        Assert.Equal(2, s.GM.CurrentPlayer);
+        Assert.Equal(0, s.GM.FoulCount[1]);
+        Play(s, 1);                                              // legal miss: the turn passes
+        Assert.Equal(1, s.GM.CurrentPlayer);
+
+        Play(s, 1, true, 9);                                     // the 9 off the 1: player 1 wins
+        Assert.Equal(3, s.NineRules.GameState);
+        s.WaitUntil(() => s.Result.gameObject.activeSelf);
+        Assert.Equal(0, s.Result.RackGetPlayer);
+    }
+
+    [Theory]
+    [InlineData("scratch")]
+    [InlineData("not the lowest ball")]
+    [InlineData("no cushion")]
+    public void EachFoulGivesTheNextPlayerBallInHand(string foul)
+    {
+        MatchScene s = NineBall();
+        s.WaitUntil(() => s.Ready);
+        s.Shoot(Vector2.up);
+        s.Collide(s.Balls[0], s.Balls[foul == "not the lowest ball" ? 3 : 1]);
+        if (foul != "no cushion") s.Cushion(s.Balls[2]);
+        if (foul == "scratch") s.Pocket(s.Balls[0]);
+        s.Settle();
+        Assert.Equal(1, s.GM.FoulCount[1]);
+        Assert.Equal(1, s.GM.CurrentPlayer);
+        Assert.Equal(0, s.NineRules.GameState);
+        Assert.True(s.GM.WhiteBallDummy.activeSelf);
+        PlaceCueBall(s);
+        Assert.Equal(1, s.NineRules.GameState);
+    }
+
+    [Fact]
+    public void ThreeFoulsInARowRetireThatPlayer()
+    {
+        MatchScene s = NineBall();
+        s.WaitUntil(() => s.Ready);
+        for (int shot = 0; shot < 5; shot++)
+        {
+            Play(s, 0, false);                                   // a complete miss each time
+            if (s.NineRules.GameState == 3) break;
+            PlaceCueBall(s);
+        }
+        Assert.Equal(3, s.GM.FoulCount[1]);
+        Assert.True(s.NineRules.Penalty[1]);
+        Assert.True(s.NineRules.ThreeFoulSprite.gameObject.activeSelf);
+        s.WaitUntil(() => s.Result.gameObject.activeSelf);
+        Assert.Equal(0, s.Result.RackGetPlayer);
+    }
+
+    [Fact]
+    public void TheNinePocketedOnAFoulIsRespottedOffTheBallOnItsSpot()
+    {
+        MatchScene s = NineBall();
+        s.WaitUntil(() => s.Ready);
+        Vector3 spot = s.NineRules.NineBallStartPosObj[8].transform.position;
+        s.Balls[2].transform.position = spot;                    // the 2 lies on the nine's spot
+        s.Shoot(Vector2.up);
+        s.Collide(s.Balls[0], s.Balls[1]);
+        s.Cushion(s.Balls[1]);
+        s.Pocket(s.Balls[9]);
+        s.Pocket(s.Balls[0]);
+        s.Settle();
+        s.WaitUntil(() => s.GM.WhiteBallDummy.activeSelf);
+        Assert.True(s.GM.BallManager[9].LifeFlg);
+        Assert.Contains(s.Balls[9], s.GM.LifeObj);
+        Assert.Equal(spot.x, s.Balls[9].transform.position.x);
+        Assert.True(Vector3.Distance(s.Balls[9].transform.position, s.Balls[2].transform.position) >= 50f);
+        Assert.False(s.NineRules.BallCollider.activeSelf);
+        Assert.Equal(1, s.GM.CurrentPlayer);
+    }
+
+    [Fact]
+    public void TheCpuShootsAtTheLowestBallAndPlacesTheCueBallAfterAFoul()
+    {
+        MatchScene s = NineBall(cpu: 1);
+        s.WaitUntil(() => s.Shot.rigidbody.velocity != Vector3.zero, 40f);
+        Assert.True(s.NineAI.enabled);
+        Assert.False(s.EightAI.enabled);
+        Assert.Same(s.Balls[1], s.NineAI.Target);
+        Vector3 v = s.Shot.rigidbody.velocity.normalized, d = s.Balls[1].transform.position - s.Balls[0].transform.position;
+        Assert.True((d - Vector3.Dot(d, v) * v).magnitude < 25f);
+
+        s.Collide(s.Balls[0], s.Balls[1]);                       // legal miss: the player's turn
+        s.Cushion(s.Balls[1]);
+        s.Settle();
+        Assert.Equal(1, s.GM.CurrentPlayer);
+        Play(s, 1, true, 0);                                     // the player scratches
+        s.WaitUntil(() => s.Balls[0].activeSelf && s.NineRules.GameState == 1 && s.GM.CurrentPlayer == 2, 40f);
+        Vector3 placed = s.Balls[0].transform.position;
+        foreach (GameObject ball in s.GM.LifeObj.Skip(1))
+            Assert.True(Vector3.Distance(ball.transform.position, placed) > 50f, ball.name);
+        s.WaitUntil(() => s.Shot.rigidbody.velocity != Vector3.zero, 40f);
+    }
+}
