@@ -98,6 +98,12 @@ public class MatchScene
             s.Make();
             extra?.Invoke(s);
             foreach (Component c in Resources.FindObjectsOfTypeAll(typeof(MonoBehaviour)).Cast<Component>().ToArray()) Fill(c);
+            // The pocket counters' ball slots are filled in play, empty in the scene.
+            foreach (PointBallGet counter in Resources.FindObjectsOfTypeAll(typeof(PointBallGet)))
+            {
+                counter.GetBall = new GameObject[15];
+                counter.GetBallLog = new GameObject[15];
+            }
         });
         return s;
     }
@@ -189,7 +195,7 @@ public class MatchScene
         dummy.AddComponent<MeshRenderer>();
         GM.dummyHit = dummy.AddComponent<DummyHit>();
         GM.dummyHit.GameMaster = GM;
-        GM.dummyHit.StartActive = true;
+        GM.dummyHit.StartActive = false;
         dummy.AddComponent<Splitemove>().enabled = false;
         GM.WhiteBallDummy = dummy;
         GM.OKButton_SpriteMaster = Obj("OKButton_SpriteMaster", field, new Vector3(0, 30, -500));
