@@ -341,7 +341,7 @@ public class ChallengeRules : MonoBehaviour
 		Debug.Log ("ChallengeRules:Reset()");
 		// Set before reloading so Update does not judge again in the meantime.
 		ResetRun = true;															//リセット実行フラグでScriptを非アクティブに
+		SaveLoad.data.tempData.productionSkip = true;								//プロダクションスキップさせる
 		Application.LoadLevel("challenge");											//シーン再ロード
-		PlayerPrefs.SetInt("DirectorSkip",1);										//プロダクションスキップさせる
 	}
 }

@@ -46,13 +46,16 @@ public class Ruler : MonoBehaviour
 	[HideInInspector]
 	public SelectPoket SelectPoketPos;
 	
+	/// <summary>
+	/// Each value is its pocket's bit in the mask SelectHole.Init reads (bit n lights SelectHoleObj[n]).
+	/// </summary>
 	public enum SelectPoket	//上のin_areaポケットへの入射条件が見れるようになる
 	{
-		LeftBack = 0,//左奥
-		LeftCenter = 1,//左中央
-		LeftBefore = 2,//手前側
-		RightBack = 4,//右奥
-		RightCenter = 8,//右中央
-		RightBefore = 16,//手前側
+		LeftBack = 1,//左奥
+		LeftCenter = 2,//左中央
+		LeftBefore = 4,//手前側
+		RightBack = 8,//右奥
+		RightCenter = 16,//右中央
+		RightBefore = 32,//手前側
 	}
 }
