@@ -4,7 +4,8 @@ using UnityEngine;
 
 public class TitleScene
 {
-    public static readonly string[] BgmNames = { "Billiards9_BGM_Menu_0", "Billiards9_BGM_NineBall_0", "Billiards9_BGM_NineBall_1", "Billiards9_BGM_Mission_0" };
+    public static readonly string[] BgmNames = { "Billiards9_BGM_Menu_0", "Billiards9_BGM_NineBall_0", "Billiards9_BGM_NineBall_1", "Billiards9_BGM_NineBall_2",
+        "Billiards9_BGM_Mission_0", "Billiards9_BGM_Mission_1", "Billiards9_BGM_Mission_2" };
     public static readonly string[] SeNames = { "se_ok", "BackButton_2", "pocketIn", "MissionClear", "MissionFailure", "KeyLock", "KeyUnLock" };
 
     public TitleMaster Title;
@@ -29,7 +30,7 @@ public class TitleScene
         return go;
     }
 
-    static tk2dButton Button(string name, Transform parent, GameObject target, string message, float x = 0, float y = 0)
+    public static tk2dButton Button(string name, Transform parent, GameObject target, string message, float x = 0, float y = 0)
     {
         GameObject go = Obj(name, parent, x, y);
         go.AddComponent<tk2dSprite>();
@@ -58,7 +59,30 @@ public class TitleScene
         ads.ADMOB_AD_TOP_ID = "admob-top"; ads.ADMOB_AD_BOTTOM_ID = "admob-bottom";
         ads.ADMOB_AD_RECTANGLE_ID = "admob-rectangle"; ads.ADMOB_AD_INTERSTITIAL_ID = "admob-interstitial";
         ads.BEAD_ID = "bead";
+        ads.mImNativeAdParam.mAdObj = NativePanel("NativeAd", ads.transform);
+        ads.mImNativeAdParam2.mAdObj = NativePanel("NativeAdBanner", ads.transform);
+        ads.mNativeHouseAd = new[] { new Texture2D(1, 1) { name = "house-0" }, new Texture2D(1, 1) { name = "house-1" } };
+        ads.mNativeHouseAdEn = new[] { new Texture2D(1, 1) { name = "house-en-0" }, new Texture2D(1, 1) { name = "house-en-1" } };
         return audio;
+    }
+
+    /// <summary>A native-ad panel under the ad manager: title, description, image, the tap areas and the loading parts.</summary>
+    static NativeAdManager NativePanel(string name, Transform parent)
+    {
+        GameObject go = Obj(name, parent);
+        NativeAdManager panel = go.AddComponent<NativeAdManager>();
+        panel.mAdTitle = Obj("Title", go.transform).AddComponent<UnityEngine.UI.Text>();
+        panel.mAdDescription = Obj("Description", go.transform).AddComponent<UnityEngine.UI.Text>();
+        panel.mAdTex = Obj("Image", go.transform).AddComponent<UnityEngine.UI.RawImage>();
+        panel.mAdTex.gameObject.AddComponent<UnityEngine.UI.Button>();
+        panel.mAdButton = Obj("AdButton", go.transform).AddComponent<UnityEngine.UI.Image>();
+        panel.mAdButton.gameObject.AddComponent<UnityEngine.UI.Button>();
+        panel.mGauge = Obj("Gauge", go.transform).AddComponent<UnityEngine.UI.Image>();
+        foreach (string field in new[] { "mStartButton", "LoadingText_Now", "LoadingText_End" })
+            typeof(NativeAdManager).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(panel, Obj(field, go.transform).AddComponent<UnityEngine.UI.Image>());
+        go.SetActive(false);
+        return panel;
     }
 
     public static TitleScene Build()

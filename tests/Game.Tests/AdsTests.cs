@@ -7,7 +7,7 @@ using Xunit;
 
 public class AdsTests : Host
 {
-    /// <summary>The persistent managers with AdManager's ids, plus the two native-ad panels under it.</summary>
+    /// <summary>The persistent managers with AdManager's ids and its two native-ad panels.</summary>
     internal static AdManager StartAds(SystemLanguage language)
     {
         Application.systemLanguage = language;
@@ -15,35 +15,12 @@ public class AdsTests : Host
         PlayerLoop.BuildScene(() =>
         {
             TitleScene.Managers(out _, out ads);
-            ads.mImNativeAdParam.mAdObj = NativePanel("NativeAd", ads.transform);
-            ads.mImNativeAdParam2.mAdObj = NativePanel("NativeAdBanner", ads.transform);
-            ads.mNativeHouseAd = new[] { new Texture2D(1, 1) { name = "house-0" }, new Texture2D(1, 1) { name = "house-1" } };
-            ads.mNativeHouseAdEn = new[] { new Texture2D(1, 1) { name = "house-en-0" }, new Texture2D(1, 1) { name = "house-en-1" } };
         });
         PlayerLoop.RunFrame();
         return ads;
     }
 
-    static NativeAdManager NativePanel(string name, Transform parent)
-    {
-        GameObject go = TitleScene.Obj(name, parent);
-        NativeAdManager panel = go.AddComponent<NativeAdManager>();
-        panel.mAdTitle = TitleScene.Obj("Title", go.transform).AddComponent<Text>();
-        panel.mAdDescription = TitleScene.Obj("Description", go.transform).AddComponent<Text>();
-        panel.mAdTex = TitleScene.Obj("Image", go.transform).AddComponent<RawImage>();
-        panel.mAdTex.gameObject.AddComponent<Button>();
-        panel.mAdButton = TitleScene.Obj("AdButton", go.transform).AddComponent<Image>();
-        panel.mAdButton.gameObject.AddComponent<Button>();
-        panel.mGauge = TitleScene.Obj("Gauge", go.transform).AddComponent<Image>();
-        foreach (string field in new[] { "mStartButton", "LoadingText_Now", "LoadingText_End" })
-            Set(panel, field, TitleScene.Obj(field, go.transform).AddComponent<Image>());
-        go.SetActive(false);
-        return panel;
-    }
-
-    internal static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-            .SetValue(target, value);
+    internal static void Set(object target, string field, object value) => MatchScene.Set(target, field, value);
 
     [Fact]
     public void EnglishUsesAdMobChartboostAndBeadAfterTheTextPopUp()

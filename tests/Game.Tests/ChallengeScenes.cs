@@ -70,48 +70,15 @@ public class ChallengeGame
         return Play;
     }
 
-    /// <summary>The persistent managers, with the ad manager's two native-ad panels and the mission tracks.</summary>
-    void Managers()
-    {
-        Audio = TitleScene.Managers(out Fade, out Ads);
-        Audio.BGM = Audio.BGM.Concat(new[] { AudioClip.Create("Billiards9_BGM_Mission_1", 60f), AudioClip.Create("Billiards9_BGM_Mission_2", 60f) }).ToArray();
-        Ads.mImNativeAdParam.mAdObj = NativePanel("NativeAd", Ads.transform);
-        Ads.mImNativeAdParam2.mAdObj = NativePanel("NativeAdBanner", Ads.transform);
-        Ads.mNativeHouseAd = new[] { new Texture2D(1, 1) { name = "house-0" } };
-        Ads.mNativeHouseAdEn = new[] { new Texture2D(1, 1) { name = "house-en-0" } };
-    }
+    /// <summary>The persistent managers (sound, fade, ads with their native-ad panels).</summary>
+    void Managers() => Audio = TitleScene.Managers(out Fade, out Ads);
 
-    static NativeAdManager NativePanel(string name, Transform parent)
-    {
-        GameObject go = Obj(name, parent);
-        NativeAdManager panel = go.AddComponent<NativeAdManager>();
-        panel.mAdTitle = Obj("Title", go.transform).AddComponent<Text>();
-        panel.mAdDescription = Obj("Description", go.transform).AddComponent<Text>();
-        panel.mAdTex = Obj("Image", go.transform).AddComponent<RawImage>();
-        panel.mAdTex.gameObject.AddComponent<Button>();
-        panel.mAdButton = Obj("AdButton", go.transform).AddComponent<Image>();
-        panel.mAdButton.gameObject.AddComponent<Button>();
-        foreach (string field in new[] { "mStartButton", "LoadingText_Now", "LoadingText_End" })
-            Set(panel, field, Obj(field, go.transform).AddComponent<Image>());
-        go.SetActive(false);
-        return panel;
-    }
-
-    public static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-            .SetValue(target, value);
+    public static void Set(object target, string field, object value) => MatchScene.Set(target, field, value);
 
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0) => TitleScene.Obj(name, parent, x, y, z);
 
-    public static tk2dButton Button(string name, Transform parent, GameObject target, string message, float x = 0, float y = 0)
-    {
-        GameObject go = Obj(name, parent, x, y);
-        go.AddComponent<tk2dSprite>();
-        tk2dButton button = go.AddComponent<tk2dButton>();
-        button.targetObject = target;
-        button.messageName = message;
-        return button;
-    }
+    public static tk2dButton Button(string name, Transform parent, GameObject target, string message, float x = 0, float y = 0) =>
+        TitleScene.Button(name, parent, target, message, x, y);
 
     public static tk2dSprite Sprite(string name, Transform parent, bool active = true) => SpriteObj(name, parent, active).GetComponent<tk2dSprite>();
 
