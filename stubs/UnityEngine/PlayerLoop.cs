@@ -81,8 +81,7 @@ namespace UnityEngine
         internal static IEnumerable<Object> LiveComponents(Type type)
         {
             if (type == typeof(GameObject)) return LiveObjects().Where(g => g.activeInHierarchy);
-            return objects.Where(g => !g.destroyed && g.activeInHierarchy)
-                .SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+            return AllComponents(type).Cast<Component>().Where(c => c.gameObject.activeInHierarchy).ToArray();
         }
 
         internal static IEnumerable<Object> AllComponents(Type type) =>

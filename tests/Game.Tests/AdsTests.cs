@@ -20,7 +20,6 @@ public class AdsTests : Host
         return ads;
     }
 
-    internal static void Set(object target, string field, object value) => MatchScene.Set(target, field, value);
 
     [Fact]
     public void EnglishUsesAdMobChartboostAndBeadAfterTheTextPopUp()
@@ -170,9 +169,9 @@ public class AdsTests : Host
             title = TitleScene.Obj("Title").AddComponent<Text>();
             title.text = "Native ad for spot native-0";   // 270 wide in a 100 wide box
             NativeAdTextScroll scroll = title.gameObject.AddComponent<NativeAdTextScroll>();
-            Set(scroll, "mText", title);
-            Set(scroll, "SCROLL_SPEED", 100f);
-            Set(scroll, "START_INTERVAL", 1f);
+            MatchScene.Set(scroll, "mText", title);
+            MatchScene.Set(scroll, "SCROLL_SPEED", 100f);
+            MatchScene.Set(scroll, "START_INTERVAL", 1f);
         });
         Run(0.9f);
         Assert.Equal(0f, title.rectTransform.localPosition.x);

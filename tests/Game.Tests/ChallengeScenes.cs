@@ -73,7 +73,6 @@ public class ChallengeGame
     /// <summary>The persistent managers (sound, fade, ads with their native-ad panels).</summary>
     void Managers() => Audio = TitleScene.Managers(out Fade, out Ads);
 
-    public static void Set(object target, string field, object value) => MatchScene.Set(target, field, value);
 
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0) => TitleScene.Obj(name, parent, x, y, z);
 
@@ -240,19 +239,7 @@ public class SelectScene
     }
 
     /// <summary>A finger drag across the screen, a few pixels a frame, then the release.</summary>
-    public static void Drag(float fromX, float toX, int frames = 10)
-    {
-        Input.mousePosition = new Vector3(fromX, 500, 0);
-        Input.SetMouseButton(0, true);
-        PlayerLoop.RunFrame();
-        for (int f = 1; f <= frames; f++)
-        {
-            Input.mousePosition = new Vector3(fromX + (toX - fromX) * f / frames, 500, 0);
-            PlayerLoop.RunFrame();
-        }
-        Input.SetMouseButton(0, false);
-        PlayerLoop.RunFrame();
-    }
+    public static void Drag(float fromX, float toX, int frames = 10) => Host.Drag(new Vector2(fromX, 500), new Vector2(toX, 500), frames);
 }
 
 public class PlayScene
@@ -367,8 +354,8 @@ public class PlayScene
         CueBallLook = look.AddComponent<MeshRenderer>();
         Setting.JumpBallScale = look.AddComponent<JumpBallScale>();
         CueBallDesigns = new[] { new Material { name = "WhiteBall_0" }, new Material { name = "WhiteBall_1" }, new Material { name = "WhiteBall_2" } };
-        ChallengeGame.Set(Production, "biriyadoBall_00_JumpBallDamy_Renderer", CueBallLook);
-        ChallengeGame.Set(Production, "WhiteBallTextures", CueBallDesigns);
+        MatchScene.Set(Production, "biriyadoBall_00_JumpBallDamy_Renderer", CueBallLook);
+        MatchScene.Set(Production, "WhiteBallTextures", CueBallDesigns);
         Setting.WhiteBallCam = ChallengeGame.Obj("WhiteBallCam").AddComponent<Camera>();
         Setting.NormalBallMaterial_mission = new PhysicMaterial("NormalBall");
         Setting.JumpBallMaterial_mission = new PhysicMaterial("JumpBall");
@@ -507,17 +494,9 @@ public class PlayScene
     /// <summary>A drag on the table that pulls back from the cue ball: the shot goes the opposite way.</summary>
     public void Shoot(float dx = 0, float dy = -200)
     {
-        var from = new Vector3(320, 400, 0);
-        Input.mousePosition = from;
-        Input.SetMouseButton(0, true);
-        PlayerLoop.RunFrame();
-        for (int f = 1; f <= 5; f++)
-        {
-            Input.mousePosition = from + new Vector3(dx, dy, 0) * f / 5f;
-            PlayerLoop.RunFrame();
-        }
-        Input.SetMouseButton(0, false);
-        PlayerLoop.RunSeconds(0.1f);
+        var from = new Vector2(320, 400);
+        Host.Drag(from, from + new Vector2(dx, dy));
+        PlayerLoop.RunSeconds(5f / 60f);
     }
 
     /// <summary>The ball drops into a pocket: through the pocket's triggers (the lit one only if lit) and below the table.</summary>

@@ -9,10 +9,7 @@ public class CpuTests : Host
     /// <summary>One frame in (the rack is placed), the table is laid out as given; every other ball is already pocketed.</summary>
     static MatchScene AgainstCpu(Vector3 cue, Dictionary<int, Vector3> balls)
     {
-        PlayerPrefs.SetInt("GameTypeNumber", 1);
-        PlayerPrefs.SetInt("People", 1);
-        PlayerPrefs.SetInt("CPUMode", 1);
-        MatchScene s = MatchScene.Build();
+        MatchScene s = MatchScene.Build(1, 1, 1);
         PlayerLoop.RunFrame();
         s.Balls[0].transform.position = cue;
         for (int i = 1; i <= 15; i++)

@@ -7,11 +7,8 @@ public class EightBallTests : Host
 {
     static MatchScene TwoPlayers(int whiteBallDesign = 0)
     {
-        PlayerPrefs.SetInt("GameTypeNumber", 1);
-        PlayerPrefs.SetInt("People", 2);
-        PlayerPrefs.SetInt("CPUMode", 0);
         PlayerPrefs.SetInt("WhiteBallDesign", whiteBallDesign);
-        MatchScene s = MatchScene.Build();
+        MatchScene s = MatchScene.Build(1, 2, 0);
         s.WaitUntil(() => s.Ready);
         return s;
     }
@@ -23,14 +20,6 @@ public class EightBallTests : Host
         s.Cushion(s.Balls[first]);
         foreach (int b in pocketed) s.Pocket(s.Balls[b]);
         s.Settle();
-    }
-
-    /// <summary>The OK button's message after the dummy was put on a free spot.</summary>
-    static void PlaceCueBall(MatchScene s, Vector3 at)
-    {
-        s.GM.WhiteBallDummy.transform.position = at;
-        s.GM.BallReInstallationButtonOn();
-        s.WaitUntil(() => s.Ready);
     }
 
     static int[] Groups(MatchScene s) => s.Rules.RealtimeNotLifeObjSearch.TargetBallType;
@@ -127,7 +116,7 @@ public class EightBallTests : Host
         Assert.Equal(0, s.Rules.GameState);
         Assert.False(s.Balls[0].activeSelf);
         Assert.True(s.GM.WhiteBallDummy.activeSelf);
-        PlaceCueBall(s, new Vector3(0, 7, -300));
+        s.PlaceCueBall(new Vector3(0, 7, -300));
         Assert.Equal(new Vector3(0, 7, -300), s.Balls[0].transform.position);
         Assert.True(s.GM.BallManager[0].LifeFlg);
     }
@@ -142,7 +131,7 @@ public class EightBallTests : Host
         s.Pocket(s.Balls[2]);
         s.Pocket(s.Balls[0]);
         s.Settle();
-        PlaceCueBall(s, new Vector3(0, 7, -300));
+        s.PlaceCueBall(new Vector3(0, 7, -300));
         Assert.True(s.Rules.OpenTarget);
 
         LegalPocket(s, 9, 9);                            // player 1's first pocket is a stripe
@@ -184,30 +173,16 @@ public class EightBallTests : Host
         Assert.Equal(1, s.GM.CurrentPlayer);
     }
 
-    static void Drag(MatchScene s, Vector2 from, Vector2 to, int steps = 5)
-    {
-        Input.mousePosition = from;
-        Input.SetMouseButton(0, true);
-        PlayerLoop.RunFrame();
-        for (int i = 1; i <= steps; i++)
-        {
-            Input.mousePosition = Vector2.Lerp(from, to, i / (float)steps);
-            PlayerLoop.RunFrame();
-        }
-        Input.SetMouseButton(0, false);
-        PlayerLoop.RunFrame();
-    }
-
     [Fact]
     public void ADragAimsAgainstItsDirectionWithPowerFromItsLength()
     {
         MatchScene s = TwoPlayers();
-        Drag(s, new Vector2(320, 400), new Vector2(320, 340));     // inside the dead zone
+        Drag(new Vector2(320, 400), new Vector2(320, 340));     // inside the dead zone
         PlayerLoop.RunSeconds(0.2f);
         Assert.Equal(0, s.Touch.ShotNumber);
         Assert.Equal(Vector3.zero, s.Shot.rigidbody.velocity);
 
-        Drag(s, new Vector2(320, 400), new Vector2(320, 240));     // 160 pixels toward the player
+        Drag(new Vector2(320, 400), new Vector2(320, 240));     // 160 pixels toward the player
         PlayerLoop.RunSeconds(0.1f);
         Assert.Equal(1, s.Touch.ShotNumber);
         Vector3 v = s.Shot.rigidbody.velocity;
@@ -220,7 +195,7 @@ public class EightBallTests : Host
         s.Cushion(s.Balls[1]);
         s.Settle();
         s.Control.GyroSetting(4);                                  // a back-spin strike, far past the cap
-        Drag(s, new Vector2(100, 100), new Vector2(500, 500));
+        Drag(new Vector2(100, 100), new Vector2(500, 500));
         PlayerLoop.RunSeconds(0.1f);
         Assert.Equal(BallShot.ShotType.BACK_SHOT, s.Shot.shotType);
         v = s.Shot.rigidbody.velocity;
@@ -244,14 +219,14 @@ public class EightBallTests : Host
 
         Vector3 ball1 = s.Balls[1].transform.position;             // onto the 1: refused
         Vector2 screen = s.Cam.WorldToScreenPoint(start);
-        Drag(s, screen, s.Cam.WorldToScreenPoint(new Vector3(ball1.x, 7, ball1.z)), 10);
+        Drag(screen, s.Cam.WorldToScreenPoint(new Vector3(ball1.x, 7, ball1.z)), 10);
         PlayerLoop.RunSeconds(0.2f);
         Assert.Equal(ball1.x, s.GM.WhiteBallDummy.transform.position.x, 0);
         Assert.False(s.GM.dummyHit.InstallationOkFlg);
         Assert.True(s.GM.NotBallIcon.activeSelf);
         Assert.False(s.GM.OKButton_SpriteMaster.activeSelf);
 
-        Drag(s, s.Cam.WorldToScreenPoint(ball1), s.Cam.WorldToScreenPoint(new Vector3(0, 7, -200)), 10);
+        Drag(s.Cam.WorldToScreenPoint(ball1), s.Cam.WorldToScreenPoint(new Vector3(0, 7, -200)), 10);
         PlayerLoop.RunSeconds(0.2f);
         Assert.True(s.GM.dummyHit.InstallationOkFlg);
         Assert.False(s.GM.Dialog.activeSelf);
@@ -279,7 +254,7 @@ public class EightBallTests : Host
         s.Shoot(Vector2.up);                                       // player 2 misses everything
         Assert.Equal(-100f, markers.Single(m => m.EffecType == 0).transform.position.y);
         s.Settle();
-        PlaceCueBall(s, new Vector3(0, 7, -300));
+        s.PlaceCueBall(new Vector3(0, 7, -300));
         Assert.True(fonts[0].activeSelf && !fonts[1].activeSelf);
         LegalPocket(s, 12);                                        // player 1 misses legally
         Assert.True(fonts[1].activeSelf);

@@ -33,6 +33,21 @@ public abstract class Host : IDisposable
 
     protected static void Run(float seconds) => PlayerLoop.RunSeconds(seconds);
 
+    /// <summary>A finger drag: press at from, move to to over the given frames, release, and one more frame.</summary>
+    public static void Drag(Vector2 from, Vector2 to, int steps = 5)
+    {
+        Input.mousePosition = from;
+        Input.SetMouseButton(0, true);
+        PlayerLoop.RunFrame();
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = Vector2.Lerp(from, to, i / (float)steps);
+            PlayerLoop.RunFrame();
+        }
+        Input.SetMouseButton(0, false);
+        PlayerLoop.RunFrame();
+    }
+
     /// <summary>A new run of the player: objects gone, PlayerPrefs read back from what was saved.</summary>
     protected static void Restart()
     {

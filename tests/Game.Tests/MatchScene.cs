@@ -89,6 +89,23 @@ public class MatchScene
         return hit;
     }
 
+    /// <summary>Builds a match with the settings the title saves: game type, players and CPU mode.</summary>
+    public static MatchScene Build(int gameType, int people, int cpuMode)
+    {
+        PlayerPrefs.SetInt("GameTypeNumber", gameType);
+        PlayerPrefs.SetInt("People", people);
+        PlayerPrefs.SetInt("CPUMode", cpuMode);
+        return Build();
+    }
+
+    /// <summary>The OK button's message after the dummy cue ball was put on a free spot; runs until play goes on.</summary>
+    public void PlaceCueBall(Vector3 at)
+    {
+        GM.WhiteBallDummy.transform.position = at;
+        GM.BallReInstallationButtonOn();
+        WaitUntil(() => Ready);
+    }
+
     /// <summary>Builds a match of the saved game type; settings come from PlayerPrefs as the title left them.</summary>
     public static MatchScene Build(Action<MatchScene> extra = null)
     {

@@ -8,11 +8,7 @@ public class NineBallTests : Host
 {
     static MatchScene NineBall(int cpu = 0)
     {
-        PlayerPrefs.SetInt("GameTypeNumber", 0);
-        PlayerPrefs.SetInt("People", 2);
-        PlayerPrefs.SetInt("CPUMode", cpu);
-        MatchScene s = MatchScene.Build();
-        return s;
+        return MatchScene.Build(0, 2, cpu);
     }
 
     static void Play(MatchScene s, int first, bool cushion = true, params int[] pocketed)
@@ -22,13 +18,6 @@ public class NineBallTests : Host
         if (cushion) s.Cushion(s.Balls[Mathf.Max(first, 1)]);
         foreach (int b in pocketed) s.Pocket(s.Balls[b]);
         s.Settle();
-    }
-
-    static void PlaceCueBall(MatchScene s)
-    {
-        s.GM.WhiteBallDummy.transform.position = new Vector3(0, 7, -300);
-        s.GM.BallReInstallationButtonOn();
-        s.WaitUntil(() => s.Ready);
     }
 
     [Fact]
@@ -69,7 +58,7 @@ public class NineBallTests : Host
         Assert.Equal(1, s.GM.CurrentPlayer);
         Assert.Equal(0, s.NineRules.GameState);
         Assert.True(s.GM.WhiteBallDummy.activeSelf);
-        PlaceCueBall(s);
+        s.PlaceCueBall(new Vector3(0, 7, -300));
         Assert.Equal(1, s.NineRules.GameState);
     }
 
@@ -82,7 +71,7 @@ public class NineBallTests : Host
         {
             Play(s, 0, false);                                   // a complete miss each time
             if (s.NineRules.GameState == 3) break;
-            PlaceCueBall(s);
+            s.PlaceCueBall(new Vector3(0, 7, -300));
         }
         Assert.Equal(3, s.GM.FoulCount[1]);
         Assert.True(s.NineRules.Penalty[1]);

@@ -7,10 +7,7 @@ public class OnePocketTests : Host
 {
     static MatchScene OnePocket()
     {
-        PlayerPrefs.SetInt("GameTypeNumber", 2);
-        PlayerPrefs.SetInt("People", 2);
-        PlayerPrefs.SetInt("CPUMode", 0);
-        MatchScene s = MatchScene.Build();
+        MatchScene s = MatchScene.Build(2, 2, 0);
         s.WaitUntil(() => s.Ready);
         return s;
     }
@@ -81,9 +78,7 @@ public class OnePocketTests : Host
         Assert.Equal(1, s.GM.FoulCount[0]);
         Assert.Equal(2, s.GM.CurrentPlayer);
 
-        s.GM.WhiteBallDummy.transform.position = new Vector3(0, 7, -500);
-        s.GM.BallReInstallationButtonOn();                      // placed: player 2 plays on
-        s.WaitUntil(() => s.Ready);
+        s.PlaceCueBall(new Vector3(0, 7, -500));                 // placed: player 2 plays on
         Assert.Equal(new Vector3(0, 7, -500), s.Balls[0].transform.position);
     }
 }
