@@ -12,7 +12,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            if (found == null) found = FindObjectOfType<T>();
+            if (found == null) found = (T)FindObjectOfType(typeof(T));
             if (found == null)
             {
                 var go = new GameObject(typeof(T).Name);
@@ -24,5 +24,5 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     }
 
     /// <summary>Stand-in only: whether a live T exists, without making one.</summary>
-    public static bool HasInstance => found != null || FindObjectOfType<T>() != null;
+    public static bool HasInstance => found != null || (T)FindObjectOfType(typeof(T)) != null;
 }

@@ -16,12 +16,9 @@ namespace UnityEngine
         FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
-    public enum PhysicMaterialCombine { Average, Minimum, Multiply, Maximum }
-
     public class PhysicMaterial : Object
     {
-        public float dynamicFriction, staticFriction, bounciness;
-        public PhysicMaterialCombine frictionCombine, bounceCombine;
+        public float dynamicFriction;
         public PhysicMaterial() { }
         public PhysicMaterial(string name) { this.name = name; }
     }
@@ -32,36 +29,19 @@ namespace UnityEngine
         Vector3 v, av;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
-        public bool useGravity = true;
-        public bool isKinematic;
-        public bool freezeRotation;
-        public float maxAngularVelocity = 7f;
-        public float sleepThreshold = 0.005f;
         public Vector3 centerOfMass;
         public RigidbodyConstraints constraints;
 
         public Vector3 velocity { get => v; set { v = value; if (value != Vector3.zero) sleeping = false; } }
         public Vector3 angularVelocity { get => av; set { av = value; if (value != Vector3.zero) sleeping = false; } }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z), ForceMode.Force);
         public void AddForce(float x, float y, float z, ForceMode mode) => AddForce(new Vector3(x, y, z), mode);
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (isKinematic) return;
-            velocity += Change(force, mode);
-        }
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += Change(force, mode);
         public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
         public void AddTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z), ForceMode.Force);
         public void AddTorque(float x, float y, float z, ForceMode mode) => AddTorque(new Vector3(x, y, z), mode);
-        public void AddTorque(Vector3 torque, ForceMode mode)
-        {
-            if (isKinematic) return;
-            angularVelocity += Change(torque, mode);
-        }
+        public void AddTorque(Vector3 torque, ForceMode mode) => angularVelocity += Change(torque, mode);
         Vector3 Change(Vector3 f, ForceMode mode)
         {
             switch (mode)
@@ -72,7 +52,6 @@ namespace UnityEngine
                 default: return f;
             }
         }
-        public void MovePosition(Vector3 p) => transform.position = p;
         public void Sleep() { v = Vector3.zero; av = Vector3.zero; sleeping = true; }
         public void WakeUp() => sleeping = false;
         public bool IsSleeping() => sleeping;
@@ -83,8 +62,6 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public PhysicMaterial material;
-        public PhysicMaterial sharedMaterial { get => material; set => material = value; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         /// <summary>Distance along the ray to the surface, with the surface normal; false if missed.</summary>
         internal virtual bool Intersect(Ray ray, out float distance, out Vector3 normal)
@@ -120,25 +97,17 @@ namespace UnityEngine
         }
     }
 
-    public class BoxCollider : Collider
-    {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
-    }
-
-    public class MeshCollider : Collider { }
-    public class CapsuleCollider : Collider { public float radius = 0.5f; public float height = 2f; }
+    public class BoxCollider : Collider { }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
 
         internal override bool Intersect(Ray ray, out float distance, out Vector3 normal)
         {
             Vector3 s = transform.lossyScale;
             float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-            Vector3 c = transform.TransformPoint(center), oc = ray.origin - c;
+            Vector3 c = transform.position, oc = ray.origin - c;
             float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
             distance = 0; normal = Vector3.zero;
             if (disc < 0f) return false;
@@ -151,12 +120,6 @@ namespace UnityEngine
         }
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point;
-        public Vector3 normal;
-    }
-
     /// <summary>What OnCollision* receives; a host builds one for the object that was hit.</summary>
     public class Collision
     {
@@ -166,8 +129,6 @@ namespace UnityEngine
         public Collider collider;
         public Transform transform => gameObject.transform;
         public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
-        public Vector3 relativeVelocity;
-        public ContactPoint[] contacts = new ContactPoint[0];
     }
 
     public struct Ray
@@ -186,7 +147,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public struct LayerMask
@@ -194,29 +154,17 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        public static int GetMask(params string[] names) => 0;
-        public static int NameToLayer(string name) => -1;
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) =>
-            Raycast(new Ray(origin, direction), out _, Mathf.Infinity, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) =>
-            Raycast(new Ray(origin, direction), out _, maxDistance, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) =>
-            Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) =>
-            Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
 
         /// <summary>The nearest active, enabled collider on a layer of the mask within maxDistance.</summary>
@@ -233,15 +181,6 @@ namespace UnityEngine
                 hitInfo = new RaycastHit { point = ray.GetPoint(d), normal = n, distance = d, collider = c };
             }
             return found;
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
-            return PlayerLoop.LiveComponents(typeof(Collider)).Cast<Collider>()
-                .Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0)
-                .Select(c => c.Intersect(ray, out float d, out Vector3 n) && d <= maxDistance
-                    ? new RaycastHit { point = ray.GetPoint(d), normal = n, distance = d, collider = c } : (RaycastHit?)null)
-                .Where(h => h.HasValue).Select(h => h.Value).OrderBy(h => h.distance).ToArray();
         }
     }
 }

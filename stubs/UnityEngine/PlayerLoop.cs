@@ -15,11 +15,8 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
-        static readonly List<Invocation> invocations = new List<Invocation>();
+        static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-
-        class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
         /// <summary>Called after a scene load has cleared the old scene, so a host can build the next one.</summary>
         public static event Action<string> SceneLoaded;
@@ -31,12 +28,10 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in Runnable()) Invoke(mb, "FixedUpdate", null);
             foreach (MonoBehaviour mb in Runnable()) Invoke(mb, "Update", null);
-            RunInvocations();
-            RunCoroutines(false);
+            RunCoroutines();
             foreach (MonoBehaviour mb in Runnable()) Invoke(mb, "LateUpdate", null);
-            RunCoroutines(true);
             Input.EndFrame();
-            FlushDestroyQueue(false);
+            FlushDestroyQueue();
         }
 
         /// <summary>Runs frames until the given game time has passed.</summary>
@@ -65,7 +60,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) go.destroyed = true;
             foreach (MonoBehaviour mb in behaviours) mb.destroyed = true;
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); invocations.Clear();
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear();
             SceneLoaded = null;
             Time.Reset();
             Input.Reset();
@@ -175,13 +170,13 @@ namespace UnityEngine
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
             }
-            if (result is IEnumerator routine) StartCoroutine(mb, routine, name);
+            if (result is IEnumerator routine) StartCoroutine(mb, routine);
             return true;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine(owner, routine, name);
+            var co = new Coroutine(owner, routine);
             if (!owner.go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -193,33 +188,24 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name, IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines)
-                if (co.owner == (object)owner && (name == null || co.methodName == name) &&
-                    (routine == null || co.stack.Contains(routine)))
-                    co.done = true;
-        }
-
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
                 if (co.done || co.owner.destroyed || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
-                if (Ready(co, endOfFrame)) Step(co);
+                if (Ready(co)) Step(co);
             }
             coroutines.RemoveAll(c => c.done);
         }
 
-        static bool Ready(Coroutine co, bool endOfFrame)
+        static bool Ready(Coroutine co)
         {
             switch (co.waitFor)
             {
-                case WaitForEndOfFrame _: return endOfFrame;
-                case float until: return !endOfFrame && Time.time >= until - 1e-5f;
-                case Coroutine inner: return !endOfFrame && inner.done;
-                case int frame: return !endOfFrame && Time.frameCount > frame;
-                default: return !endOfFrame;
+                case float until: return Time.time >= until - 1e-5f;
+                case Coroutine inner: return inner.done;
+                case int frame: return Time.frameCount > frame;
+                default: return true;
             }
         }
 
@@ -233,7 +219,6 @@ namespace UnityEngine
                 switch (y)
                 {
                     case WaitForSeconds w: co.waitFor = Time.time + w.seconds; return;
-                    case WaitForEndOfFrame e: co.waitFor = e; return;
                     case Coroutine inner: co.waitFor = inner; return;
                     case IEnumerator nested: co.stack.Push(nested); continue;
                     default: co.waitFor = Time.frameCount; return;
@@ -242,39 +227,16 @@ namespace UnityEngine
             co.done = true;
         }
 
-        internal static void InvokeLater(MonoBehaviour owner, string method, float time, float repeat) =>
-            invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            invocations.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invocations.Any(i => i.owner == (object)owner && i.method == method);
-
-        static void RunInvocations()
+        internal static void QueueDestroy(Object obj)
         {
-            foreach (Invocation i in invocations.ToArray())
-            {
-                if (i.owner.destroyed) { invocations.Remove(i); continue; }
-                if (Time.time < i.at - 1e-5f || !i.owner.isActiveAndEnabled) continue;
-                if (i.repeat > 0f) i.at += i.repeat; else invocations.Remove(i);
-                Invoke(i.owner, i.method, null);
-            }
+            if (!ReferenceEquals(obj, null)) destroyQueue.Add(obj);
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
+        static void FlushDestroyQueue()
         {
-            if (!ReferenceEquals(obj, null)) destroyQueue.Add((obj, Time.time + delay));
-        }
-
-        static void FlushDestroyQueue(bool all)
-        {
-            foreach (var (obj, at) in destroyQueue.ToArray())
-                if (all || Time.time >= at - 1e-5f)
-                {
-                    destroyQueue.RemoveAll(d => ReferenceEquals(d.obj, obj) && d.at == at);
-                    DestroyNow(obj);
-                }
+            Object[] queued = destroyQueue.ToArray();
+            destroyQueue.Clear();
+            foreach (Object obj in queued) DestroyNow(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -314,7 +276,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
-            destroyQueue.RemoveAll(d => d.obj.destroyed);
+            destroyQueue.RemoveAll(d => d.destroyed);
             SceneLoaded?.Invoke(name);
         }
 

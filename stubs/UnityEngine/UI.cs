@@ -10,7 +10,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
@@ -27,13 +26,8 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public Font font;
-        public float lineSpacing = 1f;
-        public TextAnchor alignment;
-        /// <summary>A plain measure: ten units per character of a 14-point font.</summary>
-        public float preferredWidth => (text ?? "").Length * fontSize * 10f / 14f;
-        public float preferredHeight => fontSize * lineSpacing;
+        /// <summary>A plain measure: ten units per character.</summary>
+        public float preferredWidth => (text ?? "").Length * 10f;
     }
 
     public class Image : Graphic
@@ -51,12 +45,7 @@ namespace UnityEngine.UI
         public Texture texture;
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable
+    public class Button : Behaviour
     {
         public class ButtonClickedEvent : Events.UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();

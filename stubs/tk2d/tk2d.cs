@@ -37,7 +37,6 @@ public class tk2dBaseSprite : MonoBehaviour
     public string CurrentSpriteName => Collection.NameOf(spriteId);
 
     public void SetSprite(string spriteName) => spriteId = Collection.GetSpriteIdByName(spriteName);
-    public void SetSprite(int newSpriteId) => spriteId = newSpriteId;
     public void SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)
     {
         collection = newCollection;
@@ -48,7 +47,6 @@ public class tk2dBaseSprite : MonoBehaviour
 }
 
 public class tk2dSprite : tk2dBaseSprite { }
-public class tk2dSlicedSprite : tk2dBaseSprite { }
 
 /// <summary>A tap target: Press sends messageName to targetObject while the button is enabled and active.</summary>
 public class tk2dButton : MonoBehaviour
