@@ -182,11 +182,18 @@ public class TitleScene
         FirstHelpCloseButton = Button("FirstStartHelpClose", FirstStartHelp.transform, titleObj, "FirstStartHelp_Title_CloseUp");
         FirstStartHelp.SetActive(false);
 
-        GameObject dim = Obj("ResultFade");
-        Dimmer = Title.ResultFade = dim.AddComponent<ResultFade>();
-        Dimmer.MySprite = dim.AddComponent<tk2dSprite>();
-        Dimmer.MySprite.color = new Color(0, 0, 0, 0);
-        dim.SetActive(false);
+        Dimmer = Title.ResultFade = FadeOverlay("ResultFade");
+    }
+
+    /// <summary>A dimming overlay (ResultFade on a clear sprite), hidden until a pop-up opens.</summary>
+    public static ResultFade FadeOverlay(string name, Transform parent = null)
+    {
+        GameObject go = Obj(name, parent);
+        ResultFade fade = go.AddComponent<ResultFade>();
+        fade.MySprite = go.AddComponent<tk2dSprite>();
+        fade.MySprite.color = new Color(0, 0, 0, 0);
+        go.SetActive(false);
+        return fade;
     }
 
     static ButtonSpriteChange SpriteChange(tk2dButton button)

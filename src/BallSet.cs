@@ -67,8 +67,9 @@ public class BallSet : MonoBehaviour {
 			RepaymentBall.transform.position = transform.position;
 			RepaymentBall.transform.rotation = Quaternion.Euler (270, 180, 0);
 			RepaymentBall = null;
-			if (Requester.GetComponent<PointBallGet> () != null) {
-				Requester.GetComponent<PointBallGet> ().BallSetCompletion = true;
+			PointBallGet pointBallGet = Requester.GetComponent<PointBallGet> ();
+			if (pointBallGet != null) {
+				pointBallGet.BallSetCompletion = true;
 			} else {
 				Requester.GetComponent<NonPlayerPocketBall> ().BallSetCompletion = true;
 			}

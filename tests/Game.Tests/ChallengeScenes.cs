@@ -379,7 +379,7 @@ public class PlayScene
         Pause = pause.AddComponent<ChallengePauseState>();
         Pause.cp = Production;
         Pause.Pausable = Pausable;
-        PauseDimmer = Pause.ResultFade = Fader("PauseFade", hud);
+        PauseDimmer = Pause.ResultFade = TitleScene.FadeOverlay("PauseFade", hud);
         PauseWindow = Pause.HelpWindow = ChallengeGame.Obj("PauseWindow", hud);
         ResumeButton = ChallengeGame.Button("ResumeButton", PauseWindow.transform, pause, "PauseOff");
         PauseWindow.SetActive(false);
@@ -406,8 +406,8 @@ public class PlayScene
         MissionWindow = Production.ResizeAnimation = window.AddComponent<ResultWindowResize>();
         Setting.MissionText = ChallengeGame.Obj("MissionText", window.transform).AddComponent<TextMesh>();
         Production.ChallengeRule = ChallengeGame.Obj("ChallengeRule", hud);
-        MissionBg = Production.MissionBg = Fader("MissionBg", hud);
-        Dimmer = Production.ResultFade = Fader("ResultFade", hud);
+        MissionBg = Production.MissionBg = TitleScene.FadeOverlay("MissionBg", hud);
+        Dimmer = Production.ResultFade = TitleScene.FadeOverlay("ResultFade", hud);
         GameObject start = ChallengeGame.Obj("GameStart", hud);
         StartAnim = Production.GameStertAnim = start.AddComponent<MultipleAchAnim>();
         StartAnim.MySprite = new[] { ChallengeGame.Sprite("GameStartText", start.transform) };
@@ -448,16 +448,6 @@ public class PlayScene
         foreach (int no in new[] { chosen }.Concat(game.Stages.Keys).Distinct())
             stages.StageObject[no] = ChallengeGame.StagePrefab(no, game.Stages.TryGetValue(no, out Stage s) ? s : new Stage(), prefabs.transform);
         Setting.StageBallObject = stages;
-    }
-
-    static ResultFade Fader(string name, Transform parent)
-    {
-        GameObject go = ChallengeGame.Obj(name, parent);
-        ResultFade fade = go.AddComponent<ResultFade>();
-        fade.MySprite = go.AddComponent<tk2dSprite>();
-        fade.MySprite.color = new Color(0, 0, 0, 0);
-        go.SetActive(false);
-        return fade;
     }
 
     // ---- Playing the scene: the player's taps and drags, and the physics the stand-in does not simulate.

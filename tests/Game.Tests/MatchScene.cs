@@ -37,15 +37,7 @@ public class MatchScene
         new Vector3(345, 0, 0), new Vector3(-330, 0, 660), new Vector3(330, 0, 660),
     };
 
-    static readonly List<GameObject> blanks = new List<GameObject>();
-
-    public static GameObject Obj(string name, Transform parent = null, Vector3 pos = default)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent;
-        go.transform.position = pos;
-        return go;
-    }
+    public static GameObject Obj(string name, Transform parent = null, Vector3 pos = default) => TitleScene.Obj(name, parent, pos.x, pos.y, pos.z);
 
     /// <summary>Every banner of a rules script (start, turn change, fouls, rack, game set), one per player where it is an array.</summary>
     static void Banners(Component rules)
@@ -313,10 +305,7 @@ public class MatchScene
         Pause = pauseObj.AddComponent<GamePauseState>();
         Pause.Pausable = Board;
         Pause.HelpWindow = Obj("PauseWindow");
-        GameObject fade = Obj("ResultFade");
-        Pause.ResultFade = fade.AddComponent<ResultFade>();
-        Pause.ResultFade.MySprite = fade.AddComponent<tk2dSprite>();
-        fade.SetActive(false);
+        Pause.ResultFade = TitleScene.FadeOverlay("ResultFade");
         Pause.PauseButton = timing.Pausebutton = Obj("PauseButton").AddComponent<tk2dButton>();
         Pause.PauseButton.targetObject = pauseObj;
         Pause.PauseButton.messageName = "PauseOn";
