@@ -419,15 +419,15 @@ public class GameMaster : MonoBehaviour
                 this.EightBall_AI.enabled = false;
                 this.NineBall_AI.enabled = false;
 
+                // Resets the CPU's target search (also used for its ball in hand) when the human takes over.
+                this.EightBall_AI.Reset();
+
                 switch (GameTypeNumber)
                 {
                     case 0:
                         TargetMarker.color = stageColor[desgin];
                         break;
                     case 1:
-                        // Resets the eight-ball AI only when the human takes over in eight-ball.
-                        this.EightBall_AI.Reset();
-
                         for (int i = TargetMarker_EightBall.Length - 1; i >= 0; i--)
                         {
                             TargetMarker_EightBall[i].color = stageColor[desgin];
@@ -688,10 +688,10 @@ public class GameMaster : MonoBehaviour
         float differenceMaths2;
         float differenceMaths3;
 
-        // The larger absolute x or y delta is used as the movement size; 5 or less with the button
+        // The larger absolute x or z delta is used as the movement size; 5 or less with the button
         // up counts as the pointer being still.
         differenceMaths1 = (differenceVec.x > 0) ? differenceVec.x : differenceVec.x * -1;
-        differenceMaths2 = (differenceVec.y > 0) ? differenceVec.y : differenceVec.y * -1;
+        differenceMaths2 = (differenceVec.z > 0) ? differenceVec.z : differenceVec.z * -1;
 
         if (differenceMaths1 > differenceMaths2)
         {

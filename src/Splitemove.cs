@@ -109,7 +109,8 @@ public class Splitemove : MonoBehaviour {
         {
             //y値から±ターゲットの到達した値になった
             if (this.transform.position.y <= target.transform.position.y + ArrivalThreshold
-                && this.transform.position.y >= target.transform.position.y - ArrivalThreshold)
+                && this.transform.position.y >= target.transform.position.y - ArrivalThreshold
+                && Mathf.Abs(this.transform.position.z - target.transform.position.z) <= ArrivalThreshold)
             {
                 //到着したターゲットを記録する
                 targetLog = target;

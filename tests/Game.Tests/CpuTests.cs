@@ -31,6 +31,28 @@ public class CpuTests : Host
         return (d - Vector3.Dot(d, v) * v).magnitude;
     }
 
+    /// <summary>Runs through the CPU's ball in hand until play goes on: the cue ball stands on the spot the CPU's
+    /// search chose, on the table and off every ball.</summary>
+    internal static void CpuPlacesTheCueBall(MatchScene s)
+    {
+        Vector3 chosen = new Vector3(float.NaN, 0, 0);
+        s.WaitUntil(() =>
+        {
+            GameObject spot = GameObject.Find("InstantTarget");
+            if (spot != null) chosen = spot.transform.position;
+            return s.Balls[0].activeSelf && s.State == 1 && s.GM.CurrentPlayer == 2;
+        }, 40f);
+        Vector3 placed = s.Balls[0].transform.position;
+        Assert.True(Mathf.Abs(placed.x - chosen.x) <= 0.5f && Mathf.Abs(placed.z - chosen.z) <= 0.5f, $"placed {placed}, chosen {chosen}");
+        foreach (GameObject ball in s.GM.LifeObj.Skip(1))
+            Assert.True(Vector3.Distance(ball.transform.position, placed) > 50f, ball.name);
+        Assert.True(placed.y > 0);
+        Assert.InRange(placed.x, -315f, 315f);
+        Assert.InRange(placed.z, -644f, 644f);
+        Assert.False(s.GM.WhiteBallDummy.activeSelf);
+        Assert.Null(GameObject.Find("InstantTarget"));
+    }
+
     static readonly Vector3 Cue = new Vector3(0, 25, -400);
 
     [Fact]
@@ -79,6 +101,19 @@ public class CpuTests : Host
     }
 
     [Fact]
+    public void WithItsOnlyBallBlockedTheCpuJumps()
+    {
+        MatchScene s = AgainstCpu(Cue, new Dictionary<int, Vector3>
+        {
+            [1] = new Vector3(0, 25, 200), [8] = new Vector3(0, 25, -200),
+        });
+        WaitForCpuShot(s);
+        Assert.Same(s.Balls[1], s.EightAI.Target);
+        Assert.Equal(BallShot.ShotType.JUMP_SHOT, s.Shot.shotType);
+        Assert.Equal(90f, MatchScene.Get<float>(s.EightAI, "ShotForce"));   // the power for a ball within 700
+    }
+
+    [Fact]
     public void OnceGroupsAreSetTheCpuAimsAtItsOwnGroupOnly()
     {
         MatchScene s = AgainstCpu(Cue, new Dictionary<int, Vector3>
@@ -117,14 +152,7 @@ public class CpuTests : Host
         s.Cushion(s.Balls[1]);
         s.Pocket(s.Balls[0]);
         s.Settle(() => s.Rules.GameState == 0 && s.GM.CurrentPlayer == 2);
-        s.WaitUntil(() => s.Balls[0].activeSelf && s.Rules.GameState == 1, 40f);
-        Vector3 placed = s.Balls[0].transform.position;
-        foreach (GameObject ball in s.GM.LifeObj.Skip(1))
-            Assert.True(Vector3.Distance(ball.transform.position, placed) > 50f, ball.name);
-        Assert.InRange(placed.x, -315f, 315f);
-        Assert.InRange(placed.z, -644f, 644f);
-        Assert.False(s.GM.WhiteBallDummy.activeSelf);
-        Assert.Null(GameObject.Find("InstantTarget"));
+        CpuPlacesTheCueBall(s);
 
         WaitForCpuShot(s);
         Assert.True(MissBy(s, s.EightAI.Target) < 25f);

@@ -226,13 +226,13 @@ public class EightBallTests : Host
         Assert.True(s.GM.NotBallIcon.activeSelf);
         Assert.False(s.GM.OKButton_SpriteMaster.activeSelf);
 
-        Drag(s.Cam.WorldToScreenPoint(ball1), s.Cam.WorldToScreenPoint(new Vector3(0, 7, -200)), 10);
+        Drag(s.Cam.WorldToScreenPoint(ball1), s.Cam.WorldToScreenPoint(new Vector3(ball1.x, 7, -200)), 10);   // straight down the table
         PlayerLoop.RunSeconds(0.2f);
         Assert.True(s.GM.dummyHit.InstallationOkFlg);
         Assert.False(s.GM.Dialog.activeSelf);
         Assert.True(s.GM.OKButton.GetComponent<tk2dButton>().Press());
         s.WaitUntil(() => s.Ready);
-        Assert.Equal(0f, s.Balls[0].transform.position.x, 0);
+        Assert.Equal(ball1.x, s.Balls[0].transform.position.x, 0);
         Assert.Equal(-200f, s.Balls[0].transform.position.z, 0);
         Assert.False(s.GM.WhiteBallDummy.activeSelf);
         Assert.Equal(1, s.GM.CurrentPlayer);

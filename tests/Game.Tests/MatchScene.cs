@@ -31,10 +31,11 @@ public class MatchScene
     public FadeManager Fade;
     public Camera Cam;
 
+    /// <summary>The pockets' anchors, at the height of the balls' centres.</summary>
     public static readonly Vector3[] Pockets =
     {
-        new Vector3(-330, 0, -660), new Vector3(330, 0, -660), new Vector3(-345, 0, 0),
-        new Vector3(345, 0, 0), new Vector3(-330, 0, 660), new Vector3(330, 0, 660),
+        new Vector3(-330, 25, -660), new Vector3(330, 25, -660), new Vector3(-345, 25, 0),
+        new Vector3(345, 25, 0), new Vector3(-330, 25, 660), new Vector3(330, 25, 660),
     };
 
     public static GameObject Obj(string name, Transform parent = null, Vector3 pos = default) => TitleScene.Obj(name, parent, pos.x, pos.y, pos.z);
@@ -270,7 +271,11 @@ public class MatchScene
         GM.SetBallPosObj = Obj("SetBallPosObj", GM.StraightLineSetPosMaster.transform, new Vector3(0, 0, -60));
         EightAI = aiObj.AddComponent<EightBall_AI>();
         EightAI.HitAnchorMaster = anchors;
-        EightAI.BallSetSearch_AICollider_JumpBallShotSearch = Probe("JumpBallShotSearch", field);
+        // The jump probe rides on the object the CPU turns from the cue ball to its target, ahead where a jumped ball lands.
+        EightAI.BallSetSearch_JumpBallShotSearch_Rote = Obj("BallSetSearch_JumpBallShotSearch_Rote", field, new Vector3(0, 25, -361));
+        EightAI.BallSetSearch_AICollider_JumpBallShotSearch = Probe("JumpBallShotSearch", EightAI.BallSetSearch_JumpBallShotSearch_Rote.transform);
+        EightAI.BallSetSearch_AICollider_JumpBallShotSearch.transform.localPosition = new Vector3(0, 0, 100);
+        EightAI.BallSetSearch_AICollider_JumpBallShotSearch.StartActive = true;
         EightAI.enabled = false;
         EightAI.GameMaster = GM; EightAI.BallShot = Shot; EightAI.BallTouchManager = Touch; EightAI.EightBallRules = Rules;
         EightAI.CuesManagerScript = Cues; EightAI.RayScan = Scan; EightAI.BallControlUIMaster = Control;
@@ -279,6 +284,7 @@ public class MatchScene
         NineAI = aiObj.AddComponent<NineBall_AI>();
         NineAI.HitAnchorMaster = anchors;
         NineAI.BallSetSearch_AICollider_JumpBallShotSearch = EightAI.BallSetSearch_AICollider_JumpBallShotSearch;
+        NineAI.BallSetSearch_JumpBallShotSearch_Rote = EightAI.BallSetSearch_JumpBallShotSearch_Rote;
         NineAI.enabled = false;
         NineAI.GameMaster = GM; NineAI.BallShot = Shot; NineAI.BallTouchManager = Touch;
         NineAI.CuesManagerScript = Cues; NineAI.RayScan = Scan; NineAI.BallControlUIMaster = Control;

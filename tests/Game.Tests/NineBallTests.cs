@@ -117,11 +117,29 @@ public class NineBallTests : Host
         s.Cushion(s.Balls[1]);
         s.Settle();
         Assert.Equal(1, s.GM.CurrentPlayer);
+        // Only the 1, by a corner pocket, and the 9, far from every pocket, are left.
+        for (int i = 2; i <= 8; i++)
+        {
+            s.Balls[i].transform.position = new Vector3(0, -300, 0);
+            s.GM.BallManager[i].LifeFlg = false;
+        }
+        s.Balls[1].transform.position = new Vector3(200, 25, -500);
+        s.Balls[9].transform.position = new Vector3(0, 25, 300);
         Play(s, 1, true, 0);                                     // the player scratches
-        s.WaitUntil(() => s.Balls[0].activeSelf && s.NineRules.GameState == 1 && s.GM.CurrentPlayer == 2, 40f);
-        Vector3 placed = s.Balls[0].transform.position;
-        foreach (GameObject ball in s.GM.LifeObj.Skip(1))
-            Assert.True(Vector3.Distance(ball.transform.position, placed) > 50f, ball.name);
+        CpuTests.CpuPlacesTheCueBall(s);
+        Assert.Same(s.Balls[1], s.EightAI.Target);               // planned around the 1, by its pocket
+
+        s.WaitUntil(() => s.Shot.rigidbody.velocity != Vector3.zero, 40f);
+        s.Collide(s.Balls[0], s.Balls[1]);                       // the CPU pockets the 1 and goes on
+        s.Pocket(s.Balls[1]);
+        s.Settle();
+        s.WaitUntil(() => s.Shot.rigidbody.velocity != Vector3.zero, 40f);
+        s.Collide(s.Balls[0], s.Balls[9]);                       // a legal miss on the 9
+        s.Cushion(s.Balls[9]);
+        s.Settle();
+        Play(s, 9, true, 0);                                     // the player scratches again
+        CpuTests.CpuPlacesTheCueBall(s);
+        Assert.Same(s.Balls[9], s.EightAI.Target);               // the second plan is around a live ball
         s.WaitUntil(() => s.Shot.rigidbody.velocity != Vector3.zero, 40f);
     }
 }
