@@ -63,6 +63,7 @@ public class BallSet : MonoBehaviour {
 			BallManager ballManager = RepaymentBall.GetComponent<BallManager> ();
 			ballManager.StopBall = true;
 			ballManager.LifeFlg = true;
+			OnePocketRules.GameMaster.NotLifeObjNumberLog--;
 			RepaymentBall.rigidbody.velocity = Vector3.zero;
 			RepaymentBall.transform.position = transform.position;
 			RepaymentBall.transform.rotation = Quaternion.Euler (270, 180, 0);

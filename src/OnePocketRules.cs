@@ -176,6 +176,7 @@ public class OnePocketRules : MonoBehaviour {
 										if(PointBallGet[GameMaster.CurrentPlayer-1].point > 0){
 											PointBallGet[GameMaster.CurrentPlayer-1].GetBall[0].GetComponent<BallManager>().StopBall = true;														 PointBallGet[GameMaster.CurrentPlayer-1].GetBall[0].GetComponent<BallManager>().LifeFlg = true;
 											PointBallGet[GameMaster.CurrentPlayer-1].GetBall[0].rigidbody.velocity = new Vector3(0, 0, 0);						 PointBallGet[GameMaster.CurrentPlayer-1].GetBall[0].transform.position = BallCollider.transform.position;															PointBallGet[GameMaster.CurrentPlayer-1].GetBall[0].transform.rotation = Quaternion.Euler(270, 180, 0);
+											GameMaster.NotLifeObjNumberLog--;
 										}
 										BallCollider.SetActive(false);
 										PointBallGet[GameMaster.CurrentPlayer-1].DownPoint();
@@ -188,8 +189,8 @@ public class OnePocketRules : MonoBehaviour {
 									case 1:
 										if(ReplacementSprite[GameMaster.CurrentPlayer-1].ProcessingCompletion){
 											// If the cue ball was pocketed it is put back first,
-											// and play resumes only once it is live again.
-											if(!GameMaster.BallObj[0].GetComponent<BallManager>().LifeFlg){
+											// and play resumes only once it is placed again.
+											if(!GameMaster.BallObj[0].GetComponent<BallManager>().LifeFlg || WhiteBallDummy.activeSelf){
 												GameMaster.WhiteBallRelocation();
 											}else{
 												Debug.Log("交代演出終了");

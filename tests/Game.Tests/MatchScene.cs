@@ -91,11 +91,14 @@ public class MatchScene
         return Build();
     }
 
-    /// <summary>The OK button's message after the dummy cue ball was put on a free spot; runs until play goes on.</summary>
+    /// <summary>Ball in hand as a player places it: drags the dummy cue ball to a free spot, taps OK once it shows, and
+    /// runs until play goes on.</summary>
     public void PlaceCueBall(Vector3 at)
     {
-        GM.WhiteBallDummy.transform.position = at;
-        GM.BallReInstallationButtonOn();
+        WaitUntil(() => GM.WhiteBallDummy.activeSelf);
+        Host.Drag(Cam.WorldToScreenPoint(GM.WhiteBallDummy.transform.position), Cam.WorldToScreenPoint(at), 10);
+        PlayerLoop.RunSeconds(0.2f);
+        if (!GM.OKButton.GetComponent<tk2dButton>().Press()) throw new InvalidOperationException("the OK button did not show");
         WaitUntil(() => Ready);
     }
 

@@ -40,21 +40,25 @@ public class OnePocketTests : Host
         Assert.Equal(-1, s.OneRules.PointBallGet[1].point);      // the second player starts a ball down
         PointBallGet mine = s.OneRules.PointBallGet[0], hole = s.OneRules.HoleCollider[0].GetComponent<PointBallGet>();
 
-        Shot(s, 1, () => { PocketInto(s, 1, mine); PocketInto(s, 2, mine); PocketInto(s, 3, hole); });
-        Assert.Equal(2, mine.point);
+        Shot(s, 1, () => { foreach (int b in new[] { 1, 2, 4, 5, 6, 7, 8 }) PocketInto(s, b, mine); PocketInto(s, 3, hole); });
+        Assert.Equal(7, mine.point);
         Assert.Equal(1, s.GM.CurrentPlayer);                     // a pocketed ball keeps the turn
         Assert.False(s.GM.BallManager[3].LifeFlg);
 
-        Shot(s, 4);                                              // a legal miss: the 3 comes back, the turn passes
+        Shot(s, 9);                                              // a legal miss: the 3 comes back, the turn passes
         s.WaitUntil(() => s.Ready && s.GM.BallManager[3].LifeFlg);
         Assert.True(s.Balls[3].transform.position.y > 0);
         Assert.Equal(0, hole.point);
         Assert.Equal(2, s.GM.CurrentPlayer);
 
-        Shot(s, 4);                                              // player 2 misses too
+        Shot(s, 9, () => PocketInto(s, 9, hole));                // a pot right after a ball came back keeps the turn
+        Assert.Equal(2, s.GM.CurrentPlayer);
+        Shot(s, 10);                                             // player 2 misses: the 9 comes back
+        s.WaitUntil(() => s.Ready && s.GM.BallManager[9].LifeFlg);
         Assert.Equal(1, s.GM.CurrentPlayer);
-        Shot(s, 4, () => { foreach (int b in new[] { 4, 5, 6, 7, 8, 9 }) PocketInto(s, b, mine); });
+        Shot(s, 10, () => PocketInto(s, 10, mine));              // the eighth point, right after a ball came back, wins at once
         Assert.Equal(8, mine.point);
+        Assert.Equal(3, s.OneRules.GameState);
         s.WaitUntil(() => Application.loadedLevelName == "Title");
     }
 
@@ -78,7 +82,9 @@ public class OnePocketTests : Host
         Assert.Equal(1, s.GM.FoulCount[0]);
         Assert.Equal(2, s.GM.CurrentPlayer);
 
-        s.PlaceCueBall(new Vector3(0, 7, -500));                 // placed: player 2 plays on
+        s.PlaceCueBall(new Vector3(0, 7, -500));                 // dragged and placed: player 2 plays on
         Assert.Equal(new Vector3(0, 7, -500), s.Balls[0].transform.position);
+        Shot(s, 3, () => PocketInto(s, 3, s.OneRules.PointBallGet[1]));   // a pot right after the paid-back ball keeps the turn
+        Assert.Equal(2, s.GM.CurrentPlayer);
     }
 }
