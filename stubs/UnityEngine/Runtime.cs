@@ -232,9 +232,11 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        /// <summary>Makes the name the active scene and destroys every object not kept by DontDestroyOnLoad.</summary>
+        /// <summary>Makes the scene the active one and destroys every object not kept by DontDestroyOnLoad. A name that
+        /// differs only in case from a scene already known loads that scene, under its own name.</summary>
         public static void LoadScene(string name)
         {
+            name = order.Find(known => string.Equals(known, name, StringComparison.OrdinalIgnoreCase)) ?? name;
             if (!order.Contains(name)) order.Add(name);
             active = new Scene { name = name, buildIndex = order.IndexOf(name) };
             PlayerLoop.LoadScene(name);

@@ -22,11 +22,11 @@ public class ChallengePlayTests : ChallengeHost
     public void TheStageIsBuiltTheIntroPlaysAndAPocketedRedClearsItAndIsSaved()
     {
         PlayerPrefs.SetInt("Language", 1);
-        PlayerPrefs.SetInt("WhiteBallDesign", 2);
+        PlayerPrefs.SetInt("WhiteBallDesign", 3);
         Game.Stages[7] = new Stage { Shots = 2, Reds = 2, Black = true };
         PlayScene p = Game.StartChallenge(6);
         Assert.Equal("Billiards9_BGM_Mission_0", Game.Audio.bgmClipName);
-        Assert.Same(p.CueBallDesigns[2], p.CueBallLook.material);          // the cue-ball design chosen in the settings
+        Assert.Same(p.CueBallDesigns[3], p.CueBallLook.material);          // the cue-ball design chosen in the settings
         Assert.False(p.Touch.gameObject.activeSelf);
         Run(0.1f);
         Assert.Equal(1, p.Production.GameState);

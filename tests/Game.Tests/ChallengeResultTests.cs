@@ -37,7 +37,7 @@ public class ChallengeResultTests : ChallengeHost
         Assert.True(p.NextButton.Press());
         Assert.Equal(4, SaveLoad.data.tempData.selectedArrayNum);
         Run(1f);
-        Assert.Equal("Challenge", Application.loadedLevelName);
+        Assert.Equal("challenge", Application.loadedLevelName);    // Next asks for "Challenge": the same scene
         PlayScene next = Game.Play;
         Assert.NotSame(p, next);
         Assert.Equal(5, next.Setting.StageObjectLoad_No);
@@ -52,6 +52,15 @@ public class ChallengeResultTests : ChallengeHost
         Assert.False(NativeAdManager.mIsReservation);
         next.PlayIntro();
         Assert.Equal(4, next.Production.GameState);
+
+        next.WaitForShot();                                           // a miss: the result window's Twitter posts the challenge text
+        next.Shoot();
+        next.Settle();
+        Run(3f);
+        Assert.True(next.TwitterButton.Press());
+        string post = System.Uri.UnescapeDataString(Assert.Single(Application.openedURLs));
+        Assert.StartsWith("http://twitter.com/intent/tweet?text=", post);
+        Assert.Contains("Let's challenge to various missions!", post);
     }
 
     [Theory]

@@ -259,7 +259,7 @@ public class PlayScene
     public ResultFade MissionBg, Dimmer, PauseDimmer;
     public GameObject ResultWindow, PauseWindow;
     public ChallengeResultWindowAnimMaster Result;
-    public tk2dButton PauseButton, ControlButton, ResetButton, ResumeButton, NextButton, RetryButton, SelectButton;
+    public tk2dButton PauseButton, ControlButton, ResetButton, ResumeButton, NextButton, RetryButton, SelectButton, TwitterButton;
     public BallNumberUI ShotsLeft;
     public SelectHole SelectHoles;
     public Collider[] Holes = new Collider[6];
@@ -353,7 +353,7 @@ public class PlayScene
         GameObject look = ChallengeGame.Obj("biriyadoBall_00_JumpBallDamy");
         CueBallLook = look.AddComponent<MeshRenderer>();
         Setting.JumpBallScale = look.AddComponent<JumpBallScale>();
-        CueBallDesigns = new[] { new Material { name = "WhiteBall_0" }, new Material { name = "WhiteBall_1" }, new Material { name = "WhiteBall_2" } };
+        CueBallDesigns = Enumerable.Range(0, 4).Select(i => new Material { name = "WhiteBall_" + i }).ToArray();   // one per design the picker offers
         MatchScene.Set(Production, "biriyadoBall_00_JumpBallDamy_Renderer", CueBallLook);
         MatchScene.Set(Production, "WhiteBallTextures", CueBallDesigns);
         Setting.WhiteBallCam = ChallengeGame.Obj("WhiteBallCam").AddComponent<Camera>();
@@ -429,7 +429,10 @@ public class PlayScene
         Result.buttonRetry = RetryButton.gameObject;
         Result.buttonMission = SelectButton.gameObject;
         Result.buttonLine = ChallengeGame.SpriteObj("LineButton", r);
-        Result.buttonTwitter = ChallengeGame.SpriteObj("TwitterButton", r);
+        GameObject share = ChallengeGame.Obj("ExternalAccessButton", r);
+        share.AddComponent<ExternalAccessButton>();
+        TwitterButton = ChallengeGame.Button("TwitterButton", r, share, "TwitterButtonOn");
+        Result.buttonTwitter = TwitterButton.gameObject;
         Result.buttonTitle = ChallengeGame.SpriteObj("TitleButton", r);
         Result.textMissionClear = ChallengeGame.SpriteObj("MissionClearText", r);
         Result.textMissionFailure = ChallengeGame.SpriteObj("MissionFailureText", r);

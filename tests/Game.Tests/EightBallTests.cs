@@ -27,8 +27,8 @@ public class EightBallTests : Host
     [Fact]
     public void MatchLoopJudgesEachShotAfterEveryBallStops()
     {
-        MatchScene s = TwoPlayers(whiteBallDesign: 2);
-        Assert.Equal("WhiteBall_2", s.GM.WhiteBallDummy.GetComponent<MeshRenderer>().material.name);
+        MatchScene s = TwoPlayers(whiteBallDesign: 3);
+        Assert.Equal("WhiteBall_3", s.GM.WhiteBallDummy.GetComponent<MeshRenderer>().material.name);
         Assert.Equal(Color.green, MatchScene.Get<tk2dSprite>(s.GM, "FloorTexture").color);
         Assert.Equal("Billiards9_BGM_NineBall_0", s.Audio.bgmClipName);
         Assert.Equal(16, s.GM.LifeObj.Count);

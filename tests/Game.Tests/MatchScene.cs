@@ -183,7 +183,7 @@ public class MatchScene
         Shot.GameMaster = GM;
         Shot.BallControlUIMaster = Control;
         Shot.BallCam = Cam;
-        Set(GM, "WhiteBallTextures", new[] { new Material { name = "WhiteBall_0" }, new Material { name = "WhiteBall_1" }, new Material { name = "WhiteBall_2" } });
+        Set(GM, "WhiteBallTextures", Enumerable.Range(0, 4).Select(i => new Material { name = "WhiteBall_" + i }).ToArray());   // one per design the picker offers
         GM.CursorAch = Obj("DummyBall_CursorAch", field).AddComponent<PlayerIconAch>();
         GM.CursorAch.gameObject.AddComponent<tk2dSprite>();
 

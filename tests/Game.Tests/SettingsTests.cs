@@ -39,7 +39,7 @@ public class SettingsTests : Host
     }
 
     /// <summary>An inspector value of a private [SerializeField], as the scene file sets it.</summary>
-    public static void Inspector(object component, string field, object value) =>
+    internal static void Inspector(object component, string field, object value) =>
         component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(component, value);
 
     static tk2dButton Button(string name, Transform parent, string message, GameObject target = null)
