@@ -237,8 +237,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string name)
         {
             name = order.Find(known => string.Equals(known, name, StringComparison.OrdinalIgnoreCase)) ?? name;
-            if (!order.Contains(name)) order.Add(name);
-            active = new Scene { name = name, buildIndex = order.IndexOf(name) };
+            SetActiveSceneName(name);
             PlayerLoop.LoadScene(name);
         }
 

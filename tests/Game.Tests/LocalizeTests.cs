@@ -13,8 +13,8 @@ public class LocalizeTests : Host
         bool active = go.activeSelf;
         go.SetActive(false);
         var c = go.AddComponent<tk2dSpriteController>();
-        SettingsTests.Inspector(c, "mSpriteNameJP", jp);
-        SettingsTests.Inspector(c, "mSpriteNameEN", en);
+        MatchScene.Set(c, "mSpriteNameJP", jp);
+        MatchScene.Set(c, "mSpriteNameEN", en);
         go.SetActive(active);
         return c;
     }
@@ -95,8 +95,8 @@ public class LocalizeTests : Host
             GameObject banner = TitleScene.Obj("Banner");
             image = banner.AddComponent<Image>();
             var localizeImage = banner.AddComponent<LocalizeImage>();
-            SettingsTests.Inspector(localizeImage, "mSpriteJP", jpImage);
-            SettingsTests.Inspector(localizeImage, "mSpriteEN", enImage);
+            MatchScene.Set(localizeImage, "mSpriteJP", jpImage);
+            MatchScene.Set(localizeImage, "mSpriteEN", enImage);
 
             GameObject turn = TitleScene.Obj("Turn");
             sprite = turn.AddComponent<tk2dSprite>();

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -37,10 +36,6 @@ public class SettingsTests : Host
         slider.SendMessage("OnMouseUp");
         PlayerLoop.RunFrame();
     }
-
-    /// <summary>An inspector value of a private [SerializeField], as the scene file sets it.</summary>
-    internal static void Inspector(object component, string field, object value) =>
-        component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(component, value);
 
     static tk2dButton Button(string name, Transform parent, string message, GameObject target = null)
     {
