@@ -274,6 +274,7 @@ public class BallManager : MonoBehaviour
 
         //座標値が変更しようとしているところの、重力系方向を計算する
         diff = (transform.position - Prev).normalized;
+        Prev = transform.position;
 
         //弾速を絶対的な大きさにする
         if (this.rigidbody.velocity.magnitude <= 0.5f)

@@ -85,7 +85,7 @@ public class BallTouchManager : MonoBehaviour
         {
 			TouchDownFlg = true;
             mRay = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(mRay, out mHitObj, Mask))
+            if (Physics.Raycast(mRay, out mHitObj, Mathf.Infinity, Mask))
             {
 				// A press on an object tagged "UI" cancels aiming for the whole drag, so the
 				// release fires no shot.

@@ -120,8 +120,8 @@ public class ChallengeResultWindowAnimMaster : MonoBehaviour
 		effectStardust.SetActive (true);																					//スターダストのエフェクトを有効にする
 		iTween.ColorTo (imgStarWing, iTween.Hash ("a", 1, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));						//スターウィング透明度100にする
 		iTween.ScaleTo (imgStarWing, iTween.Hash ("x", 1, "y", 1, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));						//ウィンングの大きさを1にする
-		// Tweens only z to 546, starting from the -20 set in Awake.
-		iTween.MoveTo (imgStarWing, iTween.Hash ("z",546, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));						//ウィンングをZ方向に移動する
+		// Tweens only y to 546, up from the 517 set in Awake.
+		iTween.MoveTo (imgStarWing, iTween.Hash ("y",546, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));						//ウィンングをY方向に移動する
 		iTween.MoveTo(buttonNext, iTween.Hash("x",288,"time",0.3f, "easetype",iTween.EaseType.easeOutExpo));				//ネクストボタンを左に移動
 		// With no next stage, the next button still slides in but is disabled and greyed to half
 		// brightness.

@@ -340,11 +340,10 @@ public class EightBall_AI : MonoBehaviour {
                                     BallSetSearch_JumpBallShotSearch_Rote.transform.eulerAngles = new Vector3(0, BallSetSearch_JumpBallShotSearch_Rote.transform.eulerAngles.y, 0);
                                     if (BallSetSearch_AICollider_JumpBallShotSearch.InstallationOkFlg) {
                                         BallControlUIMaster.JumpSetting(9, false, true);
-                                        // Power rises with distance to LifeObj[1], not to Target:
-                                        // 90 up to 700, then +23 per 100 up to 205 at 1200, and
-                                        // 250 up to 1300. Beyond 1300 the earlier random power
-                                        // stays.
-                                        float Distance = Vector3.Distance(GameMaster.BallObj[0].transform.position, GameMaster.LifeObj[1].transform.position);
+                                        // Power rises with distance to Target: 90 up to 700,
+                                        // then +23 per 100 up to 205 at 1200, and 250 up to
+                                        // 1300. Beyond 1300 the earlier random power stays.
+                                        float Distance = Vector3.Distance(GameMaster.BallObj[0].transform.position, Target.transform.position);
                                         if (Distance <= 700) {
                                             ShotForce = 90;
                                         } else if (Distance <= 800) {
@@ -444,8 +443,7 @@ public class EightBall_AI : MonoBehaviour {
             if(!RandomAnchorSet) {
                 this.CuesManagerScript.AICues(StraightLineVec, ShotForce);
             } else {
-                // The random anchor is drawn once for the cue and once more for the ball, so both
-                // may differ.
+                // The random anchor is drawn once, for the cue; the ball is shot along the same one.
                 if (!VecSet_Cuse) {
                     Vec = this.HitAnchorMaster.RandomAnchorVecSet();
                     VecSet_Cuse = true;
@@ -466,7 +464,6 @@ public class EightBall_AI : MonoBehaviour {
                         BallShot.ShotInitialVelocity(StraightLineVec, ShotForce);
                     } else {
                         if (!VecSet_BallForce) {
-                            Vec = this.HitAnchorMaster.RandomAnchorVecSet();
                             VecSet_BallForce = true;
                         }
                         BallShot.ShotInitialVelocity(Vec, ShotForce);

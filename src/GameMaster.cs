@@ -481,12 +481,12 @@ public class GameMaster : MonoBehaviour
         //Confirm the ball rigid body
         foreach (BallManager BallManagerSc in this.BallManager)
         {
-            // One moving ball clears AllBallStop at once, but the timer keeps its value; it is
-            // only reset on the next launch or after the stop is confirmed.
+            // One moving ball clears AllBallStop and the timer at once.
             if (BallManagerSc.GetComponent<BallManager>().StopFlag == false)
             {
                 BallStop = false;
                 AllBallStop = false;
+                TimeCounter = 0.0f;
 
                 break;
             }

@@ -242,6 +242,7 @@ public class GameMaster_EightBall : MonoBehaviour {
             if (!BallManagerArray.GetComponent<BallManager>().StopFlag) {
                 a = false;
                 AllBallStop = false;
+                TimeCounter = 0;
                 break;
             }
         }

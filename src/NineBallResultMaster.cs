@@ -129,7 +129,7 @@ public class NineBallResultMaster : MonoBehaviour {
         effectStardust.SetActive(true);
         iTween.ColorTo(imgStarWing, iTween.Hash("a", 1f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
         iTween.ScaleTo(imgStarWing, iTween.Hash("x", 1f, "y", 1f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
-        iTween.MoveTo(imgStarWing, iTween.Hash("z", 546f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
+        iTween.MoveTo(imgStarWing, iTween.Hash("y", 546f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
 
         iTween.MoveTo(buttonRetry, iTween.Hash("x", 198f, "time", 0.3f, "easetype", iTween.EaseType.easeOutExpo));
         yield return new WaitForSeconds(0.1f);

@@ -258,8 +258,9 @@ public class NineBallRules : MonoBehaviour
 				Debug.Log("ネクストピーポー");
 				StartCoroutine("ChangePlayer");
 			}
-		// Set even though the coroutines are still running, so the shot is judged only once.
-		JudgmentStopFlg = true;
+		// Set even though the coroutines are still running, so the shot is judged only once; a rack
+		// win is judged every frame until NineBallRack has racked again.
+		JudgmentStopFlg = RackGetSpriteState == 0;
 		}
 	}
 

@@ -10,6 +10,7 @@ public class NineBallSet : MonoBehaviour
 	public bool ScanStart;
 	public float ElapsedFrame;
 	public Vector3 Distance;
+	private Vector3 Vector3Old;
 
 	void OnTriggerStay (Collider HitObj)
 	{
@@ -21,14 +22,13 @@ public class NineBallSet : MonoBehaviour
 	}
 
 	void Update (){
-		// Taken at the start of this frame, so Distance measures this frame only, not the whole
-		// 0.8 seconds.
-		Vector3 Vector3Old = transform.position;
+		// Vector3Old is the position at the last check, so Distance measures the whole 0.8 seconds.
 		ElapsedFrame += Time.deltaTime;
 		
 		// Checks about every 0.8 seconds; zero movement sets BallGroundOKFlg.
 		if (ElapsedFrame >= 0.8) {
 			Distance = transform.position - Vector3Old;
+			Vector3Old = transform.position;
 			ElapsedFrame = 0f;
 			if (Distance == new Vector3(0f,0f,0f)) {
 				NineBallRules.BallGroundOKFlg = true;

@@ -344,7 +344,6 @@ public class NineBall_AI : MonoBehaviour
                     {
                         if (!VecSet_BallForce)
                         {
-                            Vec = HitAnchorMaster.RandomAnchorVecSet();//2つのアンカーからランダムで飛ばす
                             VecSet_BallForce = true;
                         }
                         BallShot.ShotInitialVelocity(Vec, ShotForce);//２つのアンカーの片方をランダムで飛ばす

@@ -433,7 +433,6 @@ public class OnePocketRules : MonoBehaviour {
 					
 						switch(RackGetSpriteState){
 						case 0:
-							GameState = 1;
 							ProductionFlg = true;
 							RackGetSprite[WinPlayer-1].Initialization();
 							RackGetSpriteState = 1;

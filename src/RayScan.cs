@@ -143,16 +143,6 @@ public class RayScan : MonoBehaviour{
 					}
 				}
 			} else {
-				//0番目と1番目の番地つまりサイドポケットが使用可能だった場合1回目で返す
-				if (i == 0 || i == 1) {
-					NomalHit = SetHolecheck[i];
-					Debug.Log("一番良いルートが検索できたので呼び出し先にreturnで返検索す");
-					//HitColliderを非表示、次の検索場所に移動するから
-					HoleColliderMaster.SetActive(false);
-					//探索完了
-					HoleSearchClose_MinimumRange_Cancel = true;
-					return NomalHit;
-				} 
 				//NomalHitが代入されていなかったらポケットを代入
 				if (NomalHit == null) {
 					//ポケット代入
@@ -356,14 +346,13 @@ public class RayScan : MonoBehaviour{
 				if (hit4.transform.gameObject.tag == "Wall" && Physics.Raycast (hit4.point, vector3, out hit5, Mathf.Infinity,mask) == true) {
 					Vector3 vector4 = Vector3.Reflect (vector3, hit5.normal);
 					if (hit5.transform.gameObject.tag == "Wall" && Physics.Raycast (hit5.point, vector4, out hit6, Mathf.Infinity) == true) {
-						// This distance uses the centre ray's first hit, not this ray's own hit.
-						if (Vector3.Distance (this.transform.position, hit.point) >= 150) {
+						if (Vector3.Distance (this.transform.position, hit4.point) >= 150) {
 							WallHitSearch [1] = true;
 						} else {
 							WallHitSearch [1] = false;
 						}
 						if (hit6.transform.gameObject.tag == "Wall") {
-							if (Vector3.Distance (this.transform.position, hit.point) >= 150) {
+							if (Vector3.Distance (this.transform.position, hit4.point) >= 150) {
 								WallHitSearch [1] = true;
 							} else {
 								WallHitSearch [1] = false;
@@ -410,13 +399,13 @@ public class RayScan : MonoBehaviour{
 				if (hit7.transform.gameObject.tag == "Wall" && Physics.Raycast (hit7.point, vector5, out hit8, Mathf.Infinity,mask) == true) {
 					Vector3 vector6 = Vector3.Reflect (vector5, hit8.normal);
 					if (hit8.transform.gameObject.tag == "Wall" && Physics.Raycast (hit8.point, vector6, out hit9, Mathf.Infinity) == true) {
-						if (Vector3.Distance (this.transform.position, hit.point) >= 150) {
+						if (Vector3.Distance (this.transform.position, hit7.point) >= 150) {
 							WallHitSearch [2] = true;
 						} else {
 							WallHitSearch [2] = false;
 						}
 						if (hit9.transform.gameObject.tag == "Wall") {
-							if (Vector3.Distance (this.transform.position, hit.point) >= 150) {
+							if (Vector3.Distance (this.transform.position, hit7.point) >= 150) {
 								WallHitSearch [2] = true;
 							} else {
 								WallHitSearch [2] = false;
@@ -433,9 +422,11 @@ public class RayScan : MonoBehaviour{
 						}
 						Debug.DrawRay (hit8.point, vector6, Color.cyan);
 					} else if (hit8.transform.gameObject == Target) {
+						WallHitSearch [2] = false;
 						TargetNonHit [2] = false;
 					} else {
 						//当たっていてもターゲットでなければ当たってはいない、にはならないがそんな細かいのは好感度上げた方がいいと思う
+						WallHitSearch [2] = false;
 						TargetNonHit [2] = true;
 						Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 					}

@@ -13,11 +13,11 @@ public class RifrecTest : MonoBehaviour {
 	void Update () {
 		Debug.Log(VecLog);
 		for(int i = 1; i <= 2; i++){
-			PosLog[i-1] = this.transform.position;
+			PosLog[i-1] = i == 1 ? PosLog[1] : this.transform.position;
 		}
-		// Both entries hold the same position, so this is the normalized current position, not the
+		// PosLog[0] keeps the last frame's position and PosLog[1] this frame's, so VecLog is the
 		// direction of motion.
-		VecLog = Vector3.Normalize(PosLog[0] + PosLog[1]);
+		VecLog = Vector3.Normalize(PosLog[1] - PosLog[0]);
 	}
 	/// <summary>
 	/// On a wall hit, the sign of VecLog picks a quadrant, and whichever axis is larger decides

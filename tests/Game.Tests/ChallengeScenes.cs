@@ -310,6 +310,7 @@ public class PlayScene
         table.transform.localScale = new Vector3(800, 10, 1500);
         table.AddComponent<BoxCollider>();
         table.tag = "Yuka";
+        table.layer = 8;                                               // the layer the touch mask takes
         GameObject selectHoles = ChallengeGame.Obj("SelectHoles", board.transform);
         SelectHoles = selectHoles.AddComponent<SelectHole>();
         Setting.SelectHoleSc = SelectHoles;

@@ -105,12 +105,12 @@ public class CpuTests : Host
     {
         MatchScene s = AgainstCpu(Cue, new Dictionary<int, Vector3>
         {
-            [1] = new Vector3(0, 25, 200), [8] = new Vector3(0, 25, -200),
+            [9] = new Vector3(0, 25, 600), [8] = new Vector3(0, 25, -200),
         });
         WaitForCpuShot(s);
-        Assert.Same(s.Balls[1], s.EightAI.Target);
+        Assert.Same(s.Balls[9], s.EightAI.Target);
         Assert.Equal(BallShot.ShotType.JUMP_SHOT, s.Shot.shotType);
-        Assert.Equal(90f, MatchScene.Get<float>(s.EightAI, "ShotForce"));   // the power for a ball within 700
+        Assert.Equal(159f, MatchScene.Get<float>(s.EightAI, "ShotForce"));   // the power for a target 1000 away
     }
 
     [Fact]

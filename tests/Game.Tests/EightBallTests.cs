@@ -71,6 +71,7 @@ public class EightBallTests : Host
         Run(1f);
         Assert.Equal(1, s.Result.RackGetPlayer);
         Assert.Equal("text_result_2P", s.Result.textPlayer.GetComponent<tk2dSprite>().CurrentSpriteName);
+        Assert.Equal(new Vector3(0, 546, -20), s.Result.imgStarWing.transform.position);   // the star wing rises into place
         Assert.Contains("MissionClear", s.Audio.SeSource.played);
         Assert.False(s.Board.gameObject.activeSelf);
         Assert.Contains("text-popup", IMobileSdkAdsUnityPlugin.shownSpots);
@@ -177,6 +178,11 @@ public class EightBallTests : Host
     public void ADragAimsAgainstItsDirectionWithPowerFromItsLength()
     {
         MatchScene s = TwoPlayers();
+        GameObject hud = MatchScene.Obj("HudPanel", null, new Vector3(0, 500, 0));   // a UI panel on a layer the touch mask leaves out
+        hud.tag = "UI";
+        hud.layer = 5;
+        hud.transform.localScale = new Vector3(2000, 1, 2000);
+        hud.AddComponent<BoxCollider>();
         Drag(new Vector2(320, 400), new Vector2(320, 340));     // inside the dead zone
         PlayerLoop.RunSeconds(0.2f);
         Assert.Equal(0, s.Touch.ShotNumber);

@@ -81,12 +81,13 @@ public class NineBallTests : Host
     }
 
     [Fact]
-    public void TheNinePocketedOnAFoulIsRespottedOffTheBallOnItsSpot()
+    public void TheNinePocketedOnAFoulIsRespottedOffTheBallsOnItsSpot()
     {
         MatchScene s = NineBall();
         s.WaitUntil(() => s.Ready);
         Vector3 spot = s.NineRules.NineBallStartPosObj[8].transform.position;
-        s.Balls[2].transform.position = spot;                    // the 2 lies on the nine's spot
+        for (int b = 2; b <= 4; b++)                             // a row of balls from the nine's spot up the table
+            s.Balls[b].transform.position = spot + new Vector3(0, 0, 90 * (b - 2));
         s.Shoot(Vector2.up);
         s.Collide(s.Balls[0], s.Balls[1]);
         s.Cushion(s.Balls[1]);
@@ -97,7 +98,8 @@ public class NineBallTests : Host
         Assert.True(s.GM.BallManager[9].LifeFlg);
         Assert.Contains(s.Balls[9], s.GM.LifeObj);
         Assert.Equal(spot.x, s.Balls[9].transform.position.x);
-        Assert.True(Vector3.Distance(s.Balls[9].transform.position, s.Balls[2].transform.position) >= 50f);
+        for (int b = 2; b <= 4; b++)
+            Assert.True(Vector3.Distance(s.Balls[9].transform.position, s.Balls[b].transform.position) >= 50f);
         Assert.False(s.NineRules.BallCollider.activeSelf);
         Assert.Equal(1, s.GM.CurrentPlayer);
     }
