@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Wakes this rigidbody once the production reaches state 4, then removes itself.
+/// Wakes this rigidbody once the production reaches state 4 (at once where there is no
+/// production), then removes itself.
 /// </summary>
 public class BallWakeUp : MonoBehaviour
 {
@@ -13,8 +14,8 @@ public class BallWakeUp : MonoBehaviour
 				ChallngeSc = GameObject.Find ("GameMaster").GetComponent<ChallengeProduction> ();
 		} catch {
 				Debug.Log ("GameMasterオブジェクトありませんでした");
-				// Without GameMaster, Update would throw on a null reference, so the component
-				// removes itself.
+				// Without GameMaster there is no production to wait for, so the component removes
+				// itself.
 				Destroy (this);
 		}
 
@@ -22,7 +23,7 @@ public class BallWakeUp : MonoBehaviour
 	
 	void Update ()
 	{
-		if (ChallngeSc.GameState == 4) {
+		if (ChallngeSc == null || ChallngeSc.GameState == 4) {
 			rigidbody.WakeUp ();
 			Destroy (this);
 		}	

@@ -72,6 +72,7 @@ public class ChallengeMaster : MonoBehaviour
 				ShotChanceFlg = false;
 			}
 			ShotFlg = false;
+			cnt = 0;
 		}
 	}
 

@@ -84,21 +84,21 @@ public class ChallengeResultWindowAnimMaster : MonoBehaviour
 					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("MissionClear");
 					StartCoroutine ("clearAnimation");
 					Debug.Log("成功");
-					// Review and native ad calls sit outside the try block, so they need a live ad
-					// manager instance.
-					AdManager.Instance.ShowReviewDialog();							//成功時にレビュー依頼が来ていたら出す
+					// Review and native ad calls sit outside the try block, so they check for a live
+					// ad manager instance.
+					if (AdManager.Instance != null) AdManager.Instance.ShowReviewDialog();							//成功時にレビュー依頼が来ていたら出す
 				} else {
 					SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("MissionFailure");
 					StartCoroutine ("failureAnimation");
 					Debug.Log("失敗");
 				}			
-				AdManager.Instance.ShowNativeAd (0,true);							//ネイティブ広告を出す
+				if (AdManager.Instance != null) AdManager.Instance.ShowNativeAd (0,true);							//ネイティブ広告を出す
 			}
 
 			//　OnDestroy
 			void OnDestroy () {
 				// Hides the native ad shown in Start when the window goes away.
-				AdManager.Instance.ShowNativeAd (0,false);							//ネイティブ広告を非表示
+				if (AdManager.Instance != null) AdManager.Instance.ShowNativeAd (0,false);							//ネイティブ広告を非表示
 			}
 			
 			// Update is called once per frame

@@ -196,8 +196,7 @@ public class ChallengeRules : MonoBehaviour
 			JudgementState = 1;																		//判定実行へ
 			break;
 		case 1:																						//判定実行
-			// Sets failure, but judging continues, and a passing rule below can still overwrite it
-			// with clear.
+			// Sets failure; judging continues, but a passing rule below cannot turn it into clear.
 			if(StadiumOutside) {																	//ステージ外にハマっていれば失敗
 				ChallengeProduction.TouchManager.SetActive (false);									//画面タッチ不可
 				ChallengeProduction.GameState=6;													//ゲームオーバーへ変更
@@ -291,7 +290,7 @@ public class ChallengeRules : MonoBehaviour
 				break;
 			}
 
-			if(GameOver){																			//ゲームオーバーフラグがtrueならクリア
+			if(GameOver&&!StadiumOutside){															//ゲームオーバーフラグがtrueならクリア
 				ChallengeProduction.TouchManager.SetActive (false);
 				ChallengeProduction.GameState=5;													//クリア処理にして									
 					

@@ -124,9 +124,13 @@ public class ChallengeSelectManager : MonoBehaviour
 
 				//Androidバックボタン
 				if (Input.GetKeyDown (KeyCode.Escape)) {
-						if (windowState != WindowState.None) {
-								// With any window open, Escape closes it like the No button
-								// instead of leaving the screen.
+						// With a window open, Escape closes it like its own close button
+						// instead of leaving the screen.
+						if (windowState == WindowState.HelpWindow) {
+								HelpClose ();
+						} else if (windowState == WindowState.DialogWindow) {
+								DialogClose ();
+						} else if (windowState != WindowState.None) {
 								NoButtonDown ();
 						} else {
 								BackButtonDown ();

@@ -35,8 +35,8 @@ public class ScreenshotDebug : MonoBehaviour {
 			{
 				SaveLoad.data.tempData.shotType = 0;
 				// Advances the selected index each time, so repeated Escape presses walk through
-				// entries with no upper bound check here.
-				SaveLoad.data.tempData.selectedArrayNum++;
+				// the entries, back to the first after the last.
+				SaveLoad.data.tempData.selectedArrayNum = (SaveLoad.data.tempData.selectedArrayNum + 1) % SaveLoad.StageCount;
 				SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("Challenge", 0.5f);
 			}
 		}

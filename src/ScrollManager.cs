@@ -205,23 +205,20 @@ public class ScrollManager : StateBaseClass {
 
     public void StateAutoScroll()
     {
-        // Only the scrolled axis is moved toward the target; the others keep the current position.
-        if( mScrollTypeVertical == SCROLL_TYPE.UP || mScrollTypeVertical == SCROLL_TYPE.DOWN )
-        {
-            mAutoScrollPos.x = mScrollObj.transform.position.x;
-            mAutoScrollPos.z = mScrollObj.transform.position.z;
-        }
-
-        if( mScrollTypeHorizon == SCROLL_TYPE.LEFT || mScrollTypeHorizon == SCROLL_TYPE.RIGHT )
+        // Only the scrolled axes are moved toward the target; the others keep the current position.
+        if( mScrollTypeVertical == SCROLL_TYPE.NONE )
         {
             mAutoScrollPos.y = mScrollObj.transform.position.y;
-            mAutoScrollPos.z = mScrollObj.transform.position.z;
         }
 
-        if( mScrollTypeDepth == SCROLL_TYPE.FAR || mScrollTypeDepth == SCROLL_TYPE.NEAR )
+        if( mScrollTypeHorizon == SCROLL_TYPE.NONE )
         {
             mAutoScrollPos.x = mScrollObj.transform.position.x;
-            mAutoScrollPos.y = mScrollObj.transform.position.y;
+        }
+
+        if( mScrollTypeDepth == SCROLL_TYPE.NONE )
+        {
+            mAutoScrollPos.z = mScrollObj.transform.position.z;
         }
 
         // Eases toward the target by a fraction of the remaining distance each frame, so it
@@ -438,6 +435,7 @@ public class ScrollManager : StateBaseClass {
         {
             mAutoScrollAnchor[i] = _checkObj[i].transform.position;
         }
+        if( mEndAnchor != null )mEndAnchor.transform.position = mEndPos = mAutoScrollAnchor[mAutoScrollAnchor.Length - 1];
     }
     // 付け替えた時用に
     public void SetAutoScrollAnchor( Vector3[] _checkPos )
@@ -449,6 +447,7 @@ public class ScrollManager : StateBaseClass {
         {
             mAutoScrollAnchor[i] = _checkPos[i];
         }
+        if( mEndAnchor != null )mEndAnchor.transform.position = mEndPos = mAutoScrollAnchor[mAutoScrollAnchor.Length - 1];
     }
 
     // 付け替えた時用に
@@ -462,6 +461,7 @@ public class ScrollManager : StateBaseClass {
         {
             mAutoScrollAnchor[i] = _checkPos[i];
         }
+        if( mEndAnchor != null )mEndAnchor.transform.position = mEndPos = mAutoScrollAnchor[mAutoScrollAnchor.Length - 1];
     }
 
     /// <summary>
@@ -546,9 +546,8 @@ public class ScrollManager : StateBaseClass {
     {
         mAutoScrollPos = _pos; 
 
-        // Only x comes from _pos; y and z come from this component's own transform even when
-        // mScrollObj is another object.
-        mScrollObj.transform.localPosition = new Vector3( _pos.x, transform.localPosition.y, transform.localPosition.z );
+        // Only x comes from _pos; y and z stay where the scrolled object is.
+        mScrollObj.transform.position = new Vector3( _pos.x, mScrollObj.transform.position.y, mScrollObj.transform.position.z );
         SetState( StateAutoScroll , true );
     }
 

@@ -1,6 +1,7 @@
 // Stage play and judging: the stage built from its prefab, the intro, the shot through
-// BallTouchManager and BallShot, and ChallengeRules' verdict for each judge type, the black ball,
-// a scratch, shots left and shots run out; the lit pocket for each SelectPoket value (G13).
+// BallTouchManager and BallShot, and ChallengeRules' verdict for each judge type, a red off the
+// table, the black ball, a scratch, shots left and shots run out; the lit pocket for each
+// SelectPoket value (G13); a ball's wake-up where the game master has no production.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -90,10 +91,11 @@ public class ChallengePlayTests : ChallengeHost
 
     public static TheoryData<string, Stage, int[], int[], bool> Rules() => new TheoryData<string, Stage, int[], int[], bool>
     {
-        // name, stage, red balls pocketed (by index), the pockets they go into, cleared
+        // name, stage, red balls pocketed (by index), the pockets they go into (-1: over the rail, off the table), cleared
         { "Over: enough", new Stage { Judge = Ruler.JudgeType.Over, Target = 2, Reds = 3 }, new[] { 0, 2 }, new[] { 0, 5 }, true },
         { "Over: more than enough", new Stage { Judge = Ruler.JudgeType.Over, Target = 2, Reds = 3 }, new[] { 0, 1, 2 }, new[] { 0, 1, 2 }, true },
         { "Over: too few", new Stage { Judge = Ruler.JudgeType.Over, Target = 2, Reds = 3 }, new[] { 1 }, new[] { 3 }, false },
+        { "Over: enough, but one off the table", new Stage { Judge = Ruler.JudgeType.Over, Target = 1, Reds = 2 }, new[] { 0, 1 }, new[] { 0, -1 }, false },
         { "Just: exactly", new Stage { Judge = Ruler.JudgeType.Just, Target = 1, Only = true, Reds = 2 }, new[] { 1 }, new[] { 4 }, true },
         { "Just: one too many", new Stage { Judge = Ruler.JudgeType.Just, Target = 1, Only = true, Reds = 2 }, new[] { 0, 1 }, new[] { 4, 4 }, false },
         { "SelectPoketIn: the lit pocket", new Stage { Judge = Ruler.JudgeType.SelectPoketIn, Pocket = Ruler.SelectPoket.RightCenter, Reds = 2 }, new[] { 1 }, new[] { 4 }, true },
@@ -110,7 +112,8 @@ public class ChallengePlayTests : ChallengeHost
         p.Shoot();
         for (int i = 0; i < reds.Length; i++)
         {
-            p.Pocket(p.Reds[reds[i]], pockets[i]);
+            if (pockets[i] < 0) p.Reds[reds[i]].transform.position = new Vector3(600, -300, 0);
+            else p.Pocket(p.Reds[reds[i]], pockets[i]);
             Run(0.05f);
         }
         p.Settle();
@@ -225,5 +228,17 @@ public class ChallengePlayTests : ChallengeHost
         p.Pocket(p.Reds[0], hole);
         p.Settle();
         Assert.Equal(5, p.Production.GameState);
+    }
+
+    [Fact]
+    public void ABallWakesAndDropsItsWakeUpWhereTheGameMasterHasNoProduction()
+    {
+        ChallengeGame.Obj("GameMaster");
+        GameObject ball = ChallengeGame.Obj("biriyadoBall_Red");
+        ball.AddComponent<Rigidbody>().Sleep();
+        ball.AddComponent<BallWakeUp>();
+        Run(0.1f);
+        Assert.False(ball.rigidbody.IsSleeping());
+        Assert.Null(ball.GetComponent<BallWakeUp>());
     }
 }

@@ -1,6 +1,7 @@
 // Stage select: the areas and their stars from the saved clears, paging by arrows and by drag,
 // the stage popup (No closes it, Yes loads the stage), the locked area's dialog, the unlock after
-// six clears, Back to the title; and the saved progress across runs.
+// six clears, Back to the title, the back key on the help and dialog; replaced scroll anchors; and
+// the saved progress across runs.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,13 @@ public class ChallengeSelectTests : ChallengeHost
         SelectScene s = Game.StartSelect();
         Run(0.2f);
         return s;
+    }
+
+    static void Escape()
+    {
+        Input.SetKey(KeyCode.Escape, true);
+        PlayerLoop.RunFrame();
+        Input.SetKey(KeyCode.Escape, false);
     }
 
     static bool Star(SelectScene s, int stageNo) => s.StageButtons[(stageNo - 1) / 9][(stageNo - 1) % 9].transform.Find("Challenge_Star").gameObject.activeSelf;
@@ -122,7 +130,10 @@ public class ChallengeSelectTests : ChallengeHost
     [Fact]
     public void BackReturnsToTheTitleAndRemembersTheArea()
     {
-        SelectScene s = StartSelect();
+        SelectScene s = StartSelect(firstVisit: true);
+        Escape();                                             // the back key closes the help, not the screen
+        Assert.False(s.Help.activeSelf);
+        Assert.Equal("Select", Application.loadedLevelName);
         s.NextArrow.Press();
         Run(1.5f);
         Assert.True(s.Back.Press());
@@ -133,6 +144,25 @@ public class ChallengeSelectTests : ChallengeHost
         s = StartSelect();
         Assert.Equal(ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
         Assert.Equal("level_no_02", s.Manager.NumSpriteSingle.CurrentSpriteName);
+    }
+
+    [Fact]
+    public void ReplacedAnchorsBoundTheDragAndTheSnapMovesWithBothAxesScrolled()
+    {
+        SelectScene s = StartSelect();
+        s.Scroll.SetAutoScrollAnchor(s.Scroll.mAutoScrollAnchor, 3);   // three areas from now on
+        s.NextSkip.Press();
+        Run(1.5f);
+        Assert.Equal(2 * ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
+        SelectScene.Drag(500, 100);                                      // on past the last area
+        Assert.True(s.Scroll.transform.position.x <= 2 * ChallengeGame.AreaDistance + 100);
+        Run(1.5f);
+        Assert.Equal(2 * ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
+
+        s.Scroll.mScrollTypeVertical = ScrollManager.SCROLL_TYPE.UP;    // a view that scrolls both ways
+        s.BackArrow.Press();
+        Run(1.5f);
+        Assert.Equal(ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
     }
 
     [Theory]
@@ -176,7 +206,8 @@ public class ChallengeSelectTests : ChallengeHost
         Assert.Contains("KeyUnLock", Game.Audio.SeSource.played);
         Assert.True(s.Dialog.activeSelf);
         Assert.Equal("Area 2 is now unlocked.", s.DialogText.text);
-        s.DialogClose.Press();
+        Escape();                                             // the back key closes the dialog
+        Assert.False(s.Dialog.activeSelf);
         Run(1.5f);
         Assert.False(s.Areas[1].backFadeSprite.gameObject.activeSelf);   // the cover fades away
         Assert.True(s.StageButtons[1][0].Press());
