@@ -221,7 +221,10 @@ public class AdManager : MonoBehaviour
 
                 // クリック時の処理設定。※タップ領域にオブジェクトを指定
                 mImNativeAdParam2.mAdData.setClickListener( mImNativeAdParam2.mAdObj.mAdButton.gameObject );
-                mImNativeAdParam2.mAdData.setClickListener( mImNativeAdParam2.mAdObj.mAdTex.gameObject );
+                if( mImNativeAdParam2.mAdObj.mAdTex != null )
+                {
+                    mImNativeAdParam2.mAdData.setClickListener( mImNativeAdParam2.mAdObj.mAdTex.gameObject );
+                }
 
                 mImNativeAdParam2.mIsAdInit = true;
             }
@@ -598,10 +601,14 @@ public class AdManager : MonoBehaviour
 		case BANNER_POS.TOP:
 			Singleton<AndroidAdMobController >.instance.DestroyBanner( mAdMobBannerTop.id );
 			mAdMobBannerTop = null;
+			mAdMobBannerTopInitFlg = false;
+			mAdMobBannerTopFlg = false;
 			break;
 		case BANNER_POS.BOTTOM:
 			Singleton<AndroidAdMobController >.instance.DestroyBanner( mAdMobBannerBottom.id );
 			mAdMobBannerBottom = null;
+			mAdMobBannerBottomInitFlg = false;
+			mAdMobBannerBottomFlg = false;
 			break;
 		}
 	}

@@ -21,8 +21,8 @@ public class FpsMeasure : MonoBehaviour {
             this.Text.text = "FPS : " + frameCount;
             frameCount = 0;
             // Stepping one second from the previous deadline, not from now, keeps reports from
-            // drifting.
-            ++this.nextTime;
+            // drifting; after a stall it steps past every second already gone.
+            while (Time.time >= this.nextTime) ++this.nextTime;
         }
     }
 }

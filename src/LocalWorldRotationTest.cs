@@ -20,7 +20,7 @@ public class LocalWorldRotationTest : MonoBehaviour {
         // Unparents the child first, so rotating the parent leaves the child's world pose alone.
         // Reparenting afterwards keeps that pose.
         ChildObj.transform.parent = null;
-        ParentObj.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        ParentObj.transform.rotation = Quaternion.identity;
         ChildObj.transform.parent = ParentObj.transform;
     }
 }

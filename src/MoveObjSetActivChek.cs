@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Hides this object once Splitemove has arrived at a target other than ActivObj and shows it in
-/// all other cases; names are compared, not references.
+/// Hides this object's renderer once Splitemove has arrived at a target other than ActivObj and
+/// shows it in all other cases; names are compared, not references. The object stays active, so
+/// this check keeps running while it is hidden.
 /// </summary>
 public class MoveObjSetActivChek : MonoBehaviour
 {
@@ -14,9 +15,9 @@ public class MoveObjSetActivChek : MonoBehaviour
 	{
 		if(!(Splitemove.target.name == this.ActivObj.name) && Splitemove.ArrivalFlg == true)
 		{
-			this.gameObject.SetActive(false);
+			this.renderer.enabled = false;
 		}else{
-			this.gameObject.SetActive(true);
+			this.renderer.enabled = true;
 		}
 	}
 }

@@ -72,7 +72,7 @@ public class PoseManager : MonoBehaviour {
 
     public void ChallengeLoad()
     {
-        AdManager.Instance.ShowBanner(AdManager.BANNER_POS.BOTTOM, false);
+        if (AdManager.Instance != null) AdManager.Instance.ShowBanner(AdManager.BANNER_POS.BOTTOM, false);
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_ok");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("Select", 0.5f);
     }

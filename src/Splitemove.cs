@@ -121,6 +121,11 @@ public class Splitemove : MonoBehaviour {
                 //着きました
                 ArrivalFlg = true;
             }
+            else
+            {
+                //着いていません
+                ArrivalFlg = false;
+            }
         }
         else
         {

@@ -95,7 +95,8 @@ private string FirstStart_Title = "FirstStart_Title";
 	// Update is called once per frame
 	void Update () {
 
-		if (Input.GetKey (KeyCode.A)) {
+		// A development build's key for erasing every saved value; a release build ignores it.
+		if (Debug.isDebugBuild && Input.GetKey (KeyCode.A)) {
 			PlayerPrefs.DeleteAll ();
 		}
 

@@ -48,6 +48,11 @@ public class AdsTests : Host
         Assert.False(bottom.IsVisible);
         ads.ShowRectangle(true);
         Assert.True(admob.banners[1].IsVisible && admob.banners[1].size == GADBannerSize.MEDIUM_RECTANGLE);
+        ads.ShowBanner(AdManager.BANNER_POS.BOTTOM, true);
+        ads.AdmobBannerDestrouy(AdManager.BANNER_POS.BOTTOM);
+        ads.ShowBanner(AdManager.BANNER_POS.BOTTOM, false);   // nothing left to hide
+        ads.ShowBanner(AdManager.BANNER_POS.BOTTOM, true);    // a new banner
+        Assert.True(bottom.destroyed && admob.banners[2].IsVisible && admob.banners[2].anchor == TextAnchor.LowerCenter);
 
         ads.ShowInterstitial(0);
         ads.ShowInterstitial(0);
@@ -86,6 +91,26 @@ public class AdsTests : Host
         ads.ShowInterstitial(1);
         Assert.Equal(new[] { "text-popup", "spot-in-1" }, IMobileSdkAdsUnityPlugin.shownSpots);
         Assert.Empty(ChartboostSDK.Chartboost.interstitialsShown);
+    }
+
+    [Fact]
+    public void ThePauseMenuLeavesForTheChallengesInASceneWithoutAnAdManager()
+    {
+        typeof(AdManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        PoseManager menu = null;
+        PlayerLoop.BuildScene(() =>
+        {
+            AudioManager audio = TitleScene.Obj("AudioManager").AddComponent<AudioManager>();
+            audio.BGM = audio.SE = new AudioClip[0];
+            TitleScene.Obj("FadeManager").AddComponent<FadeManager>();
+            menu = TitleScene.Obj("PoseManager").AddComponent<PoseManager>();
+            menu.PoseMode = new GameObject[0];
+            menu.ButtonSpriteChange = new ButtonSpriteChange[0];
+        });
+        PlayerLoop.RunFrame();
+        menu.ChallengeLoad();
+        Run(1.5f);
+        Assert.Equal("Select", Application.loadedLevelName);
     }
 
     [Fact]

@@ -55,6 +55,46 @@ public class TitleTests : Host
     }
 
     [Fact]
+    public void ABarSlidingStraightDownLocksTheButtonsUntilItArrivesAndAHiddenMarkShowsAgain()
+    {
+        PlayerPrefs.SetInt("FirstStart_Title", 1);
+        TitleScene s = StartTitle();
+        s.Title.TitleButtonEndPos.transform.position = new Vector3(0, -300, 0);   // same x as the start
+        GameObject mark = TitleScene.Obj("BackMark");                             // shown while the back button is in
+        mark.AddComponent<MeshRenderer>();
+        var check = mark.AddComponent<MoveObjSetActivChek>();
+        check.Splitemove = s.Title.BuckButton_Splitemove;
+        check.ActivObj = s.Title.BuckButtonEndPos;
+        PlayerLoop.RunFrame();
+        Assert.False(mark.activeInHierarchy && mark.renderer.enabled);
+
+        Assert.True(s.BattleButton.Press());
+        Run(0.05f);
+        Assert.False(s.ButtonBar.ArrivalFlg);
+        Assert.False(s.HelpButton.enabled);          // locked while the bar moves
+        Run(4f);
+        Assert.True(s.ButtonBar.ArrivalFlg && s.HelpButton.enabled);
+        Assert.True(mark.activeInHierarchy && mark.renderer.enabled);
+        Assert.True(s.BackButton.Press());
+        Run(4f);
+        Assert.False(mark.renderer.enabled);
+    }
+
+    [Fact]
+    public void HoldingAOnTheTitleOfAReleaseBuildKeepsTheSavedData()
+    {
+        PlayerPrefs.SetInt("FirstStart_Title", 1);
+        PlayerPrefs.SetInt("EightBall_Player", 2);
+        UnityEngine.Debug.isDebugBuild = false;
+        StartTitle();
+        Input.SetKey(KeyCode.A, true);
+        Run(0.5f);
+        UnityEngine.Debug.isDebugBuild = true;
+        Assert.Equal(2, PlayerPrefs.GetInt("EightBall_Player"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstStart_Title"));
+    }
+
+    [Fact]
     public void FirstLaunchShowsTheHelpUntilClosedAndTheNextRunSkipsIt()
     {
         TitleScene s = StartTitle(SystemLanguage.Japanese);
