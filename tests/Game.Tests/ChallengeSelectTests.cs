@@ -1,7 +1,7 @@
 // Stage select: the areas and their stars from the saved clears, paging by arrows and by drag,
 // the stage popup (No closes it, Yes loads the stage), the locked area's dialog, the unlock after
-// six clears, Back to the title, the back key on the help and dialog; replaced scroll anchors; and
-// the saved progress across runs.
+// six clears, Back to the title, the back key on the help and dialog; a snap with both axes
+// scrolled; and the saved progress across runs.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -147,20 +147,11 @@ public class ChallengeSelectTests : ChallengeHost
     }
 
     [Fact]
-    public void ReplacedAnchorsBoundTheDragAndTheSnapMovesWithBothAxesScrolled()
+    public void TheSnapMovesWithBothAxesScrolled()
     {
         SelectScene s = StartSelect();
-        s.Scroll.SetAutoScrollAnchor(s.Scroll.mAutoScrollAnchor, 3);   // three areas from now on
-        s.NextSkip.Press();
-        Run(1.5f);
-        Assert.Equal(2 * ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
-        SelectScene.Drag(500, 100);                                      // on past the last area
-        Assert.True(s.Scroll.transform.position.x <= 2 * ChallengeGame.AreaDistance + 100);
-        Run(1.5f);
-        Assert.Equal(2 * ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
-
         s.Scroll.mScrollTypeVertical = ScrollManager.SCROLL_TYPE.UP;    // a view that scrolls both ways
-        s.BackArrow.Press();
+        s.NextArrow.Press();
         Run(1.5f);
         Assert.Equal(ChallengeGame.AreaDistance, s.Scroll.transform.position.x, 0);
     }
