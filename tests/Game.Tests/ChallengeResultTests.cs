@@ -32,6 +32,7 @@ public class ChallengeResultTests : ChallengeHost
         Assert.Equal(288f, p.NextButton.transform.position.x, 0);
         Assert.Equal(750f, p.RetryButton.transform.position.x, 0);
         Assert.True(p.NextButton.enabled);
+        Assert.Equal(new Vector3(0, 546, -20), p.Result.imgStarWing.transform.localPosition);   // the star wing rises into place
         Assert.True(p.Dimmer.ProcessingCompletion);
 
         Assert.True(p.NextButton.Press());
