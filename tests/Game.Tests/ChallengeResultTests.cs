@@ -160,9 +160,7 @@ public class ChallengeResultTests : ChallengeHost
         Assert.True(p.PauseButton.enabled);
 
         // The back key pauses too; a pause does not outlast the result.
-        Input.SetKey(KeyCode.Escape, true);
-        PlayerLoop.RunFrame();
-        Input.SetKey(KeyCode.Escape, false);
+        Escape();
         Assert.True(p.Pausable.pausing);
         p.Production.GameState = ChallengeProduction.State.exit;
         PlayerLoop.RunFrame();

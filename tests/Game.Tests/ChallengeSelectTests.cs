@@ -17,6 +17,14 @@ public abstract class ChallengeHost : Host
         Game = new ChallengeGame();
     }
 
+    /// <summary>The Android back key, pressed for one frame.</summary>
+    protected static void Escape()
+    {
+        Input.SetKey(KeyCode.Escape, true);
+        PlayerLoop.RunFrame();
+        Input.SetKey(KeyCode.Escape, false);
+    }
+
     /// <summary>Clears the given stages (1-based) and saves, as clearing them in play would.</summary>
     protected static void Cleared(params int[] stages)
     {
@@ -42,13 +50,6 @@ public class ChallengeSelectTests : ChallengeHost
         SelectScene s = Game.StartSelect();
         Run(0.2f);
         return s;
-    }
-
-    static void Escape()
-    {
-        Input.SetKey(KeyCode.Escape, true);
-        PlayerLoop.RunFrame();
-        Input.SetKey(KeyCode.Escape, false);
     }
 
     static bool Star(SelectScene s, int stageNo) => s.StageButtons[(stageNo - 1) / 9][(stageNo - 1) % 9].transform.Find("Challenge_Star").gameObject.activeSelf;
