@@ -97,18 +97,18 @@ public class EightBall_AI : MonoBehaviour {
                 switch (RealtimeNotLifeObjSearch.TargetBallType[GameMaster.CurrentPlayer - 1]) {
                     case 0:
                         for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                            int num = 0;
+                            int ballNumber = 0;
                             string TargetBallName = GameMaster.LifeObj[i].name;
                             // Reads the ball number from the object name: a '1' at position 13 is
                             // taken as a two-digit number from 13 and 14, otherwise the single
                             // digit at 14 is used. Names must follow that layout or int.Parse
                             // throws.
                             if (int.Parse(TargetBallName.Substring(13, 1)) == 1) {
-                                num = int.Parse(TargetBallName.Substring(13, 2));
+                                ballNumber = int.Parse(TargetBallName.Substring(13, 2));
                             } else {
-                                num = int.Parse(TargetBallName.Substring(14, 1));
+                                ballNumber = int.Parse(TargetBallName.Substring(14, 1));
                             }
-                            if (num <= 7) TargetCandidate.Add(GameMaster.LifeObj[i]);
+                            if (ballNumber <= 7) TargetCandidate.Add(GameMaster.LifeObj[i]);
                         }
                         // When no ball of the group is left, the eight ball becomes the only
                         // candidate.
@@ -116,14 +116,14 @@ public class EightBall_AI : MonoBehaviour {
                         break;
                     case 1:
                         for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                            int num = 0;
+                            int ballNumber = 0;
                             string TargetBallName = GameMaster.LifeObj[i].name;
                             if (int.Parse(TargetBallName.Substring(13, 1)) == 1) {
-                                num = int.Parse(TargetBallName.Substring(13, 2));
+                                ballNumber = int.Parse(TargetBallName.Substring(13, 2));
                             } else {
-                                num = int.Parse(TargetBallName.Substring(14, 1));
+                                ballNumber = int.Parse(TargetBallName.Substring(14, 1));
                             }
-                            if (num >= 9) TargetCandidate.Add(GameMaster.LifeObj[i]);
+                            if (ballNumber >= 9) TargetCandidate.Add(GameMaster.LifeObj[i]);
                         }
                         if (TargetCandidate.Count == 0) TargetCandidate.Add(GameMaster.BallObj[8]);
                         break;
@@ -220,27 +220,27 @@ public class EightBall_AI : MonoBehaviour {
                 switch (RealtimeNotLifeObjSearch.TargetBallType[GameMaster.CurrentPlayer - 1]) {
                     case 0:
                         for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                            int num = 0;
+                            int ballNumber = 0;
                             string TargetBallName = GameMaster.LifeObj[i].name;
                             if (int.Parse(TargetBallName.Substring(13, 1)) == 1) {
-                                num = int.Parse(TargetBallName.Substring(13, 2));
+                                ballNumber = int.Parse(TargetBallName.Substring(13, 2));
                             } else {
-                                num = int.Parse(TargetBallName.Substring(14, 1));
+                                ballNumber = int.Parse(TargetBallName.Substring(14, 1));
                             }
-                            if (num <= 7) TargetCandidate.Add(GameMaster.LifeObj[i]);
+                            if (ballNumber <= 7) TargetCandidate.Add(GameMaster.LifeObj[i]);
                         }
                         if (TargetCandidate.Count == 0) TargetCandidate.Add(GameMaster.BallObj[8]);
                         break;
                     case 1:
                         for (int i = 1; i <= GameMaster.LifeObj.Count - 1; i++) {
-                            int num = 0;
+                            int ballNumber = 0;
                             string TargetBallName = GameMaster.LifeObj[i].name;
                             if (int.Parse(TargetBallName.Substring(13, 1)) == 1) {
-                                num = int.Parse(TargetBallName.Substring(13, 2));
+                                ballNumber = int.Parse(TargetBallName.Substring(13, 2));
                             } else {
-                                num = int.Parse(TargetBallName.Substring(14, 1));
+                                ballNumber = int.Parse(TargetBallName.Substring(14, 1));
                             }
-                            if (num >= 9) TargetCandidate.Add(GameMaster.LifeObj[i]);
+                            if (ballNumber >= 9) TargetCandidate.Add(GameMaster.LifeObj[i]);
                         }
                         if (TargetCandidate.Count == 0) TargetCandidate.Add(GameMaster.BallObj[8]);
                         break;
