@@ -250,8 +250,7 @@ public class EightBall_AI : MonoBehaviour {
 
 
             for (int i = 0; i <= TargetCandidate.Count - 1; i++) {
-                GameObject HoleSearch_Target_Hole = null;
-                HoleSearch_Target_Hole = GameMaster.HoleSearchClose_MinimumRange(TargetCandidate[i]);
+                GameObject HoleSearch_Target_Hole = GameMaster.HoleSearchClose_MinimumRange(TargetCandidate[i]);
                 if (HoleSearch_Target_Hole != null &&
                     Vector3.Distance(TargetCandidate[i].transform.position, GameMaster.BallObj[8].transform.position) >= 200) {
                     TwoPointBall.Add(TargetCandidate[i]);
@@ -375,16 +374,16 @@ public class EightBall_AI : MonoBehaviour {
                     } else {
                         if (GameMaster.HoleSearchClose_MinimumRange(Target) != null &&
                             !RayScan.HoleSearchClose_MinimumRange_Cancel) {
-                            Vector3 Vec = this.RayScan.gameObject.transform.forward;
+                            Vector3 aimDir = this.RayScan.gameObject.transform.forward;
                             bool ForVec_X = false, ForVec_Z = false;
                             // The aim and the target-to-pocket vector must point the same way on
                             // both x and z before spin type 4 at full power is used.
-                            if ((GameMaster.Target_Hole_Vec.x < 0 && Vec.x < 0) ||
-                                (GameMaster.Target_Hole_Vec.x > 0 && Vec.x > 0)) {
+                            if ((GameMaster.Target_Hole_Vec.x < 0 && aimDir.x < 0) ||
+                                (GameMaster.Target_Hole_Vec.x > 0 && aimDir.x > 0)) {
                                 ForVec_X = true;
                             }
-                            if ((GameMaster.Target_Hole_Vec.z < 0 && Vec.z < 0) ||
-                                (GameMaster.Target_Hole_Vec.z > 0 && Vec.z > 0)) {
+                            if ((GameMaster.Target_Hole_Vec.z < 0 && aimDir.z < 0) ||
+                                (GameMaster.Target_Hole_Vec.z > 0 && aimDir.z > 0)) {
                                 ForVec_Z = true;
                             }
 
