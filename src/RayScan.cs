@@ -285,12 +285,12 @@ public class RayScan : MonoBehaviour{
 			if (Physics.Raycast(gunObj [0].position, gunObj [0].forward, out hit, Mathf.Infinity, mask) == true) {
 				RaycastHit hit2;
 				RaycastHit hit3;
-				Vector3 angle = hit.point - gunObj [0].position;
-				Vector3 vector = Vector3.Reflect (angle, hit.normal);
+				Vector3 incomingDir = hit.point - gunObj [0].position;
+				Vector3 bounceDir = Vector3.Reflect (incomingDir, hit.normal);
 				Debug.DrawLine(gunObj [0].position,hit.point,Color.red);
-				if (hit.transform.gameObject.tag == "Wall" && Physics.Raycast (hit.point, vector, out hit2, Mathf.Infinity, mask) == true) {
-					Vector3 vector2 = Vector3.Reflect (vector, hit2.normal);
-					if (hit2.transform.gameObject.tag == "Wall" && Physics.Raycast (hit2.point, vector2, out hit3, Mathf.Infinity) == true) {
+				if (hit.transform.gameObject.tag == "Wall" && Physics.Raycast (hit.point, bounceDir, out hit2, Mathf.Infinity, mask) == true) {
+					Vector3 secondBounceDir = Vector3.Reflect (bounceDir, hit2.normal);
+					if (hit2.transform.gameObject.tag == "Wall" && Physics.Raycast (hit2.point, secondBounceDir, out hit3, Mathf.Infinity) == true) {
 						// 150 is the minimum distance from the ball to the first cushion hit for
 						// this ray to count as a wall route.
 						if (Vector3.Distance (this.transform.position, hit.point) >= 150) {
@@ -314,7 +314,7 @@ public class RayScan : MonoBehaviour{
 							TargetNonHit [0] = true;
 							Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 						}
-						Debug.DrawRay (hit2.point, vector2, Color.cyan);
+						Debug.DrawRay (hit2.point, secondBounceDir, Color.cyan);
 					} else if (hit2.transform.gameObject == Target) {
 						WallHitSearch [0] = false;
 						TargetNonHit [0] = false;
@@ -325,7 +325,7 @@ public class RayScan : MonoBehaviour{
 						Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 					}
 					Debug.Log ("HitObjName:" + hit2.transform.gameObject.name);
-					Debug.DrawRay (hit.point, vector, Color.green);
+					Debug.DrawRay (hit.point, bounceDir, Color.green);
 				} else if (hit.transform.gameObject == Target) {
 					WallHitSearch [0] = false;
 					TargetNonHit [0] = false;
@@ -340,12 +340,12 @@ public class RayScan : MonoBehaviour{
 			if (Physics.Raycast (gunObj [1].position, gunObj [1].forward, out hit4, Mathf.Infinity, mask) == true) {
 				RaycastHit hit5;
 				RaycastHit hit6;
-				Vector3 angle2 = hit4.point - gunObj [1].position;
-				Vector3 vector3 = Vector3.Reflect (angle2, hit4.normal);
+				Vector3 incomingDir = hit4.point - gunObj [1].position;
+				Vector3 bounceDir = Vector3.Reflect (incomingDir, hit4.normal);
 				Debug.DrawLine(gunObj [1].position,hit4.point,Color.red);
-				if (hit4.transform.gameObject.tag == "Wall" && Physics.Raycast (hit4.point, vector3, out hit5, Mathf.Infinity,mask) == true) {
-					Vector3 vector4 = Vector3.Reflect (vector3, hit5.normal);
-					if (hit5.transform.gameObject.tag == "Wall" && Physics.Raycast (hit5.point, vector4, out hit6, Mathf.Infinity) == true) {
+				if (hit4.transform.gameObject.tag == "Wall" && Physics.Raycast (hit4.point, bounceDir, out hit5, Mathf.Infinity,mask) == true) {
+					Vector3 secondBounceDir = Vector3.Reflect (bounceDir, hit5.normal);
+					if (hit5.transform.gameObject.tag == "Wall" && Physics.Raycast (hit5.point, secondBounceDir, out hit6, Mathf.Infinity) == true) {
 						if (Vector3.Distance (this.transform.position, hit4.point) >= 150) {
 							WallHitSearch [1] = true;
 						} else {
@@ -367,7 +367,7 @@ public class RayScan : MonoBehaviour{
 							TargetNonHit [1] = true;
 							Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 						}
-						Debug.DrawRay (hit5.point, vector4, Color.cyan);
+						Debug.DrawRay (hit5.point, secondBounceDir, Color.cyan);
 					} else if (hit5.transform.gameObject == Target) {
 						WallHitSearch [1] = false;
 						TargetNonHit [1] = false;
@@ -378,7 +378,7 @@ public class RayScan : MonoBehaviour{
 						Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 					}
 					Debug.Log ("HitObjName:" + hit5.transform.gameObject.name);
-					Debug.DrawRay (hit4.point, vector3, Color.green);
+					Debug.DrawRay (hit4.point, bounceDir, Color.green);
 				} else if (hit4.transform.gameObject == Target) {
 					WallHitSearch [1] = false;
 					TargetNonHit [1] = false;
@@ -393,12 +393,12 @@ public class RayScan : MonoBehaviour{
 			if (Physics.Raycast (gunObj [2].position, gunObj [2].forward, out hit7, Mathf.Infinity,mask) == true) {
 				RaycastHit hit8;
 				RaycastHit hit9;
-				Vector3 angle3 = hit7.point - gunObj [2].position;
-				Vector3 vector5 = Vector3.Reflect (angle3, hit7.normal);
+				Vector3 incomingDir = hit7.point - gunObj [2].position;
+				Vector3 bounceDir = Vector3.Reflect (incomingDir, hit7.normal);
 				Debug.DrawLine(gunObj [2].position,hit7.point,Color.red);
-				if (hit7.transform.gameObject.tag == "Wall" && Physics.Raycast (hit7.point, vector5, out hit8, Mathf.Infinity,mask) == true) {
-					Vector3 vector6 = Vector3.Reflect (vector5, hit8.normal);
-					if (hit8.transform.gameObject.tag == "Wall" && Physics.Raycast (hit8.point, vector6, out hit9, Mathf.Infinity) == true) {
+				if (hit7.transform.gameObject.tag == "Wall" && Physics.Raycast (hit7.point, bounceDir, out hit8, Mathf.Infinity,mask) == true) {
+					Vector3 secondBounceDir = Vector3.Reflect (bounceDir, hit8.normal);
+					if (hit8.transform.gameObject.tag == "Wall" && Physics.Raycast (hit8.point, secondBounceDir, out hit9, Mathf.Infinity) == true) {
 						if (Vector3.Distance (this.transform.position, hit7.point) >= 150) {
 							WallHitSearch [2] = true;
 						} else {
@@ -420,7 +420,7 @@ public class RayScan : MonoBehaviour{
 							TargetNonHit [2] = true;
 							Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 						}
-						Debug.DrawRay (hit8.point, vector6, Color.cyan);
+						Debug.DrawRay (hit8.point, secondBounceDir, Color.cyan);
 					} else if (hit8.transform.gameObject == Target) {
 						WallHitSearch [2] = false;
 						TargetNonHit [2] = false;
@@ -431,7 +431,7 @@ public class RayScan : MonoBehaviour{
 						Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 					}
 					Debug.Log ("HitObjName:" + hit8.transform.gameObject.name);
-					Debug.DrawRay (hit7.point, vector5, Color.green);
+					Debug.DrawRay (hit7.point, bounceDir, Color.green);
 				} else if (hit7.transform.gameObject == Target) {
 					WallHitSearch [2] = false;
 					TargetNonHit [2] = false;
@@ -480,10 +480,10 @@ public class RayScan : MonoBehaviour{
 		RaycastHit hit;
 		if (Physics.Raycast (gunObj [0].position, gunObj [0].forward, out hit, Mathf.Infinity,mask) == true) {
 			RaycastHit hit2;
-			Vector3 angle = hit.point - gunObj [0].position;
-			Vector3 vector = Vector3.Reflect (angle, hit.normal);
+			Vector3 incomingDir = hit.point - gunObj [0].position;
+			Vector3 bounceDir = Vector3.Reflect (incomingDir, hit.normal);
 			Debug.DrawLine(gunObj [0].position,hit.point,Color.red);
-			if (hit.transform.gameObject.tag == "Wall" && Physics.Raycast (hit.point, vector, out hit2, Mathf.Infinity,mask) == true) {
+			if (hit.transform.gameObject.tag == "Wall" && Physics.Raycast (hit.point, bounceDir, out hit2, Mathf.Infinity,mask) == true) {
 				if (hit2.transform.gameObject == TargetBall) {
 					TargetNonHit [0] = false;
 				} else {
@@ -491,7 +491,7 @@ public class RayScan : MonoBehaviour{
 					Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 				}
 				Debug.Log ("HitObjName:" + hit2.transform.gameObject.name);
-				Debug.DrawRay (hit.point, vector, Color.green);
+				Debug.DrawRay (hit.point, bounceDir, Color.green);
 			} else if (hit.transform.gameObject == TargetBall) {
 				TargetNonHit [0] = false;
 			} else {
@@ -501,10 +501,10 @@ public class RayScan : MonoBehaviour{
 		RaycastHit hit4;
 		if (Physics.Raycast (gunObj [1].position, gunObj [1].forward, out hit4, Mathf.Infinity,mask) == true) {
 			RaycastHit hit5;
-			Vector3 angle2 = hit4.point - gunObj [1].position;
-			Vector3 vector3 = Vector3.Reflect (angle2, hit4.normal);
+			Vector3 incomingDir = hit4.point - gunObj [1].position;
+			Vector3 bounceDir = Vector3.Reflect (incomingDir, hit4.normal);
 			Debug.DrawLine(gunObj [1].position,hit4.point,Color.red);
-			if (hit4.transform.gameObject.tag == "Wall" && Physics.Raycast (hit4.point, vector3, out hit5, Mathf.Infinity,mask) == true) {
+			if (hit4.transform.gameObject.tag == "Wall" && Physics.Raycast (hit4.point, bounceDir, out hit5, Mathf.Infinity,mask) == true) {
 				if (hit5.transform.gameObject == TargetBall) {
 					TargetNonHit [1] = false;
 				} else {
@@ -512,7 +512,7 @@ public class RayScan : MonoBehaviour{
 					Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 				}
 				Debug.Log ("HitObjName:" + hit5.transform.gameObject.name);
-				Debug.DrawRay (hit4.point, vector3, Color.green);
+				Debug.DrawRay (hit4.point, bounceDir, Color.green);
 			} else if (hit4.transform.gameObject == TargetBall) {
 				TargetNonHit [1] = false;
 			} else {
@@ -523,10 +523,10 @@ public class RayScan : MonoBehaviour{
 		RaycastHit hit6;
 		if (Physics.Raycast (gunObj [2].position, gunObj [2].forward, out hit6, Mathf.Infinity,mask) == true) {
 			RaycastHit hit7;
-			Vector3 angle3 = hit6.point - gunObj [2].position;
-			Vector3 vector5 = Vector3.Reflect (angle3, hit6.normal);
+			Vector3 incomingDir = hit6.point - gunObj [2].position;
+			Vector3 bounceDir = Vector3.Reflect (incomingDir, hit6.normal);
 			Debug.DrawLine(gunObj [2].position,hit6.point,Color.red);
-			if (hit6.transform.gameObject.tag == "Wall" && Physics.Raycast (hit6.point, vector5, out hit7, Mathf.Infinity,mask) == true) {
+			if (hit6.transform.gameObject.tag == "Wall" && Physics.Raycast (hit6.point, bounceDir, out hit7, Mathf.Infinity,mask) == true) {
 				if (hit7.transform.gameObject == TargetBall) {
 					TargetNonHit [2] = false;
 				} else {
@@ -534,7 +534,7 @@ public class RayScan : MonoBehaviour{
 					Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 				}
 				Debug.Log ("HitObjName:" + hit7.transform.gameObject.name);
-				Debug.DrawRay (hit6.point, vector5, Color.green);
+				Debug.DrawRay (hit6.point, bounceDir, Color.green);
 			} else if (hit6.transform.gameObject == TargetBall) {
 				TargetNonHit [2] = false;
 			} else {
