@@ -67,9 +67,9 @@ public class RayScan : MonoBehaviour{
 
 		for(int i = 0; i <= SetHolecheck.Length - 1;i ++){
 			Debug.Log ("for文内には入ってはいる　回数:"+i);
-			bool[] BallHit = new bool[2]{true,true};
+			bool[] pathClear = new bool[2]{true,true};
 			bool Check = false;
-			bool[] NotBall = new bool[2];
+			bool[] holeReached = new bool[2];
 
 			// The LookAt is flattened to yaw only so the rays stay level with the balls whatever
 			// the pocket height.
@@ -92,33 +92,33 @@ public class RayScan : MonoBehaviour{
 			if(Physics.Raycast(SetHolecheckGun[0].position,SetHolecheckGun[0].forward,out Ray_hit[0],Mathf.Infinity,SetHolecheckMask_HoleMask) == true){
 				if(Ray_hit[0].transform.gameObject.tag == "HoleCheckColider"){
 					Debug.Log ("SetHolecheckGun [0]でHoleCheckColiderにヒット");
-					NotBall[0] = true;
+					holeReached[0] = true;
 				}
 			}
 			if(Physics.Raycast(SetHolecheckGun[1].position,SetHolecheckGun[1].forward,out Ray_hit[1],Mathf.Infinity,SetHolecheckMask_HoleMask) == true){
 				if(Ray_hit[1].transform.gameObject.tag == "HoleCheckColider"){
 					Debug.Log ("SetHolecheckGun [1]でHoleCheckColiderにヒット");
-					NotBall[1] = true;
+					holeReached[1] = true;
 				}
 			}
 			//ターゲットのポールまでの間に他のポールや壁がないかを確認
 			if(Physics.Raycast(SetHolecheckGun[0].position,SetHolecheckGun[0].forward,out Ray_hit[2],Mathf.Infinity,SetHolecheckMask_BallMask) == true){
 				if(Ray_hit[2].transform.gameObject.tag == "Ball"){
 					Debug.Log ("道中にボール有り");
-					BallHit[0] = false;
+					pathClear[0] = false;
 				}
 			}
 			if(Physics.Raycast(SetHolecheckGun[1].position,SetHolecheckGun[1].forward,out Ray_hit[3],Mathf.Infinity,SetHolecheckMask_BallMask) == true){
 				if(Ray_hit[3].transform.gameObject.tag == "Ball"){
 					Debug.Log ("道中にボール有り");
-					BallHit[1] = false;
+					pathClear[1] = false;
 				}
 			}
 			//RayHitチェック
 			//NGだった場合次のポケットへ入る
-			if(NotBall[0] == false || NotBall[1] == false){continue;}
+			if(holeReached[0] == false || holeReached[1] == false){continue;}
 			//ターゲットポケットチェック
-			if (BallHit [0] == true && BallHit [1] == true) {
+			if (pathClear [0] == true && pathClear [1] == true) {
 				Check = true;
 			}
 
@@ -189,7 +189,7 @@ public class RayScan : MonoBehaviour{
 		// The aim from WhiteHitBall is overwritten by the later move to TargetBall, so only the
 		// target-to-pocket line is tested.
 		this.transform.position = WhiteHitBall.transform.position;
-		bool[] BallHitWhite = new bool[2];
+		bool[] holeReached = new bool[2];
 		this.transform.LookAt (SetHolecheck.transform);
 		//レイをプレイヤーがいる高さに一先ず移動させる
 		this.transform.eulerAngles = new Vector3 (0, this.transform.eulerAngles.y, 0f);
@@ -225,17 +225,17 @@ public class RayScan : MonoBehaviour{
 		if(Physics.Raycast(SetHolecheckGun[0].position,SetHolecheckGun[0].forward,out Ray_hit[0],Mathf.Infinity,SetHolecheckMask_HoleMask) == true){
 			if(Ray_hit[0].transform.gameObject.tag == "HoleCheckColider"){
 				Debug.Log ("SetHolecheckGun [0]でHoleCheckColiderにヒット");
-				BallHitWhite[0] = true;
+				holeReached[0] = true;
 			}
 		}
 		if(Physics.Raycast(SetHolecheckGun[1].position,SetHolecheckGun[1].forward,out Ray_hit[1],Mathf.Infinity,SetHolecheckMask_HoleMask) == true){
 			if(Ray_hit[1].transform.gameObject.tag == "HoleCheckColider"){
 				Debug.Log ("SetHolecheckGun [1]でHoleCheckColiderにヒット");
-				BallHitWhite[1] = true;
+				holeReached[1] = true;
 			}
 		}
 		//RayHitチェック
-		if(BallHitWhite[0] == false || BallHitWhite[1] == false){Check = false;}else{Check = true;}
+		if(holeReached[0] == false || holeReached[1] == false){Check = false;}else{Check = true;}
 
 		//探索完了
 		//HitColliderを非表示、次の検索場所に移動するから
