@@ -328,9 +328,9 @@ public class GameMaster : MonoBehaviour
 
         // The saved design numbers index the texture, material and color arrays directly, so every
         // array must have an entry for each design number that can be saved, or Start throws.
-        int desgin2 = PlayerPrefs.GetInt("WhiteBallDesign", 0);
-        biriyadoBall_00_JumpBallDamy_Renderer.material = WhiteBallTextures[desgin2];
-        WhiteBallDummy.GetComponent<MeshRenderer>().material = WhiteBallTextures[desgin2];
+        int whiteBallDesign = PlayerPrefs.GetInt("WhiteBallDesign", 0);
+        biriyadoBall_00_JumpBallDamy_Renderer.material = WhiteBallTextures[whiteBallDesign];
+        WhiteBallDummy.GetComponent<MeshRenderer>().material = WhiteBallTextures[whiteBallDesign];
 
         // 【修正】納品時にデザインＮｏ．変更
         desgin = PlayerPrefs.GetInt("Design", 0);
@@ -684,27 +684,27 @@ public class GameMaster : MonoBehaviour
 
 
         //---------------------------
-        float differenceMaths1;
-        float differenceMaths2;
-        float differenceMaths3;
+        float absDeltaX;
+        float absDeltaZ;
+        float moveSize;
 
         // The larger absolute x or z delta is used as the movement size; 5 or less with the button
         // up counts as the pointer being still.
-        differenceMaths1 = (differenceVec.x > 0) ? differenceVec.x : differenceVec.x * -1;
-        differenceMaths2 = (differenceVec.z > 0) ? differenceVec.z : differenceVec.z * -1;
+        absDeltaX = (differenceVec.x > 0) ? differenceVec.x : differenceVec.x * -1;
+        absDeltaZ = (differenceVec.z > 0) ? differenceVec.z : differenceVec.z * -1;
 
-        if (differenceMaths1 > differenceMaths2)
+        if (absDeltaX > absDeltaZ)
         {
-            differenceMaths3 = differenceMaths1;
+            moveSize = absDeltaX;
         }
         else
         {
-            differenceMaths3 = differenceMaths2;
+            moveSize = absDeltaZ;
         }
         //---------------------------
 
 
-        if (!Input.GetMouseButton(0) && differenceMaths3 <= 5f)
+        if (!Input.GetMouseButton(0) && moveSize <= 5f)
         {
             // With a valid spot after a drag and the pointer still, the OK button shows and the
             // ball is placed automatically once MaxTime (10 seconds) passes.
@@ -756,7 +756,7 @@ public class GameMaster : MonoBehaviour
             OKButton_SpriteMaster.transform.position.z + 1.0f * 80 > MousePoint.z &&
             OKButton_SpriteMaster.transform.position.z - 1.0f * 80 < MousePoint.z)))
         {
-            if (differenceMaths3 > 0)
+            if (moveSize > 0)
             {
                 TouchCnt = 1;
 
