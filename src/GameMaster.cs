@@ -839,7 +839,7 @@ public class GameMaster : MonoBehaviour
 
 
 
-        bool SetCheck2 = false;
+        bool spotPlaced = false;
 
         if (StraightLineSetSearchEnd == false)
         {
@@ -858,9 +858,9 @@ public class GameMaster : MonoBehaviour
                 InitialSettingEnd = true;
             }
 
-            if (SetCheck2 == false)
+            if (spotPlaced == false)
             {
-                SetCheck2 = true;
+                spotPlaced = true;
 
 
                 StraightLineSetPosMaster.transform.position = BallPosLog;
@@ -881,7 +881,7 @@ public class GameMaster : MonoBehaviour
                 StayTimer = 0.0f;
 
 
-                SetCheck2 = false;
+                spotPlaced = false;
 
 
                 // The line search stops after four valid spots or at the first blocked one; with
@@ -907,7 +907,7 @@ public class GameMaster : MonoBehaviour
                 StayTimer = 0.0f;
 
 
-                SetCheck2 = false;
+                spotPlaced = false;
 
 
                 StraightLineSetSearchEnd = true;
@@ -985,44 +985,44 @@ public class GameMaster : MonoBehaviour
                     //Hole Search Minimum Range
                     if (HoleSearchClose_MinimumRange(this.EightBall_AI.Target) != null)
                     {
-                        Vector3 APos = this.NineBall_AI.RayScan.gameObject.transform.forward;
+                        Vector3 aimDir = this.NineBall_AI.RayScan.gameObject.transform.forward;
 
-                        bool Check1 = false;
+                        bool sameSignX = false;
 
-                        bool Check2 = false;
+                        bool sameSignZ = false;
 
 
-                        if (Target_Hole_Vec.x < 0.0f && APos.x < 0.0f || Target_Hole_Vec.x > 0.0f && APos.x > 0.0f)
+                        if (Target_Hole_Vec.x < 0.0f && aimDir.x < 0.0f || Target_Hole_Vec.x > 0.0f && aimDir.x > 0.0f)
                         {
-                            Check1 = true;
+                            sameSignX = true;
                         }
 
-                        if (Target_Hole_Vec.z < 0.0f && APos.z < 0.0f || Target_Hole_Vec.z > 0.0f && APos.z > 0.0f)
+                        if (Target_Hole_Vec.z < 0.0f && aimDir.z < 0.0f || Target_Hole_Vec.z > 0.0f && aimDir.z > 0.0f)
                         {
-                            Check2 = true;
+                            sameSignZ = true;
                         }
 
 
 
-                        if (Check1 == true && Check2 == true)
+                        if (sameSignX == true && sameSignZ == true)
                         {
-                            bool Check3 = false;
+                            bool closeX = false;
 
-                            bool Check4 = false;
+                            bool closeZ = false;
 
 
-                            if (Target_Hole_Vec.x - HoleSearchDistance2 <= APos.x && Target_Hole_Vec.x + HoleSearchDistance2 >= APos.x)
+                            if (Target_Hole_Vec.x - HoleSearchDistance2 <= aimDir.x && Target_Hole_Vec.x + HoleSearchDistance2 >= aimDir.x)
                             {
-                                Check3 = true;
+                                closeX = true;
                             }
 
-                            if (Target_Hole_Vec.z - HoleSearchDistance2 <= APos.z && Target_Hole_Vec.z + HoleSearchDistance2 >= APos.z)
+                            if (Target_Hole_Vec.z - HoleSearchDistance2 <= aimDir.z && Target_Hole_Vec.z + HoleSearchDistance2 >= aimDir.z)
                             {
-                                Check4 = true;
+                                closeZ = true;
                             }
 
 
-                            if (Check3 == true && Check4 == true)
+                            if (closeX == true && closeZ == true)
                             {
                                 //Position storage.
                                 BallSetPoint_Point3.Add(BallSetSearch_AICollider.gameObject.transform.position);
