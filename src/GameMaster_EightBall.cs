@@ -237,10 +237,10 @@ public class GameMaster_EightBall : MonoBehaviour {
     /// </summary>
     public void TimingSearch() {
 
-        bool a = true;
+        bool allStopped = true;
         foreach (BallManager BallManagerArray in BallManager) {
             if (!BallManagerArray.GetComponent<BallManager>().StopFlag) {
-                a = false;
+                allStopped = false;
                 AllBallStop = false;
                 TimeCounter = 0;
                 break;
@@ -248,7 +248,7 @@ public class GameMaster_EightBall : MonoBehaviour {
         }
 
         //止まっているとき
-        if (a) {
+        if (allStopped) {
             TimeCounter += Time.deltaTime;
             if (TimeCounter > Interval) {
                 RigitStopper();
@@ -758,8 +758,7 @@ public class GameMaster_EightBall : MonoBehaviour {
     /// button only, leaving the cursor alpha as it was.
     /// </summary>
     public void OKButtonActive(bool ActiveFlg) {
-        bool b = ActiveFlg;
-        switch (b) {
+        switch (ActiveFlg) {
             case false: {
                 OKButton_Cursor.color = new Color(OKButton_Cursor.color.r,
                                                        OKButton_Cursor.color.g,
