@@ -354,7 +354,7 @@ public class GameMaster_EightBall : MonoBehaviour {
         BallManager[0].LifeFlg = true;
         float xMax = 315;
         float zMax = 644;
-        float yMax = 7;
+        float dummyY = 7;
 
         Vector3 mp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector3 diff = mp - beforePos;
@@ -415,7 +415,7 @@ public class GameMaster_EightBall : MonoBehaviour {
         // then is clamped to the table. The x limit narrows from 315 to 271 once the dummy is at
         // |z| >= 610, so the allowed area is cut in near both z ends.
         mp.z = Mathf.Clamp(WhiteBallDummy.transform.position.z + diff.z, -zMax, zMax);
-        mp.y = yMax;
+        mp.y = dummyY;
 
         WhiteBallDummy.transform.position = mp;
 
@@ -508,7 +508,7 @@ public class GameMaster_EightBall : MonoBehaviour {
             Timer += Time.deltaTime;
             float xMax = 315;
             float zMax = 644;
-            float yMax = 7;
+            float dummyY = 7;
 
             Vector3 mp = LifeObj[1].transform.position;
 
@@ -527,7 +527,7 @@ public class GameMaster_EightBall : MonoBehaviour {
             // SetBallRange + 1], for example [-250, 251] with the default range.
             mp.x = Mathf.Clamp(LifeObj[1].transform.position.x + UnityEngine.Random.Range(-SetBallRange, SetBallRange + 1), -xMax, xMax);
             mp.z = Mathf.Clamp(LifeObj[1].transform.position.z + UnityEngine.Random.Range(-SetBallRange, SetBallRange + 1), -zMax, zMax);
-            mp.y = yMax;
+            mp.y = dummyY;
 
             // Each sample waits 0.015 s so the collider's InstallationOkFlg reflects the position
             // set at the end of the last pass. The result read here belongs to that earlier
@@ -542,32 +542,32 @@ public class GameMaster_EightBall : MonoBehaviour {
                         // below read. It must run before them.
                         if (HoleSearchClose_MinimumRange(LifeObj[1]) != null) {//近くに穴があるとき
                             Vector3 Line = NineBall_AI.RayScan.gameObject.transform.forward; //エイミングラインベクトルを取得している
-                            bool CalCheck02 = false;//計算チェック2回目用フラグ
-                            bool CalCheck03 = false;//計算チェック３回目用フラグ
+                            bool sameSignX = false;//計算チェック2回目用フラグ
+                            bool sameSignZ = false;//計算チェック３回目用フラグ
 
                             // A spot ranks 2 when the aiming line and the ball-to-hole direction
                             // have the same sign on both x and z. It ranks 3 when each component
                             // is also within 0.025. If either sign differs, the spot is recorded
                             // in no list.
                             if(Target_Hole_Vec.x < 0 && Line.x < 0 || Target_Hole_Vec.x > 0 && Line.x > 0) {
-                                CalCheck02 = true;
+                                sameSignX = true;
                             }
                             if(Target_Hole_Vec.z < 0 && Line.z < 0 || Target_Hole_Vec.z > 0 && Line.z > 0) {
-                                CalCheck03 = true;
+                                sameSignZ = true;
                             }
                             
-                            if(CalCheck02 && CalCheck03) {
-                                bool a = false; //X軸の数値チェック３回目用フラグ
-                                bool b = false; //Z軸の数値チェック３回目用フラグ
+                            if(sameSignX && sameSignZ) {
+                                bool closeX = false; //X軸の数値チェック３回目用フラグ
+                                bool closeZ = false; //Z軸の数値チェック３回目用フラグ
 
                                 if(Target_Hole_Vec.x - 0.025f <= Line.x && Target_Hole_Vec.x + 0.025f >= Line.x) {
-                                    a = true;
+                                    closeX = true;
                                 }
                                 if(Target_Hole_Vec.z - 0.025f <= Line.z && Target_Hole_Vec.z + 0.025f >= Line.z) {
-                                    b = true;
+                                    closeZ = true;
                                 }
 
-                                if(a && b) {
+                                if(closeX && closeZ) {
                                     BallSetPoint_Point3.Add(BallSetSearch_AICollider.gameObject.transform.position);
                                     Debug.Log("サーチボールと的球のベクトルとポケットと的球のベクトルがほぼ同じ:3点検索");
                                 }else {
