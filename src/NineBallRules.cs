@@ -480,17 +480,17 @@ public class NineBallRules : MonoBehaviour
 			}
 		}
 		
-		int PenaltyPeople = 0;
+		int NotPenaltyPlayerNum = 0;
 		int Winner = 0;
 		for(int i=0;i<GameMaster.PlayerNumberPeople;i++){
 			if(!Penalty[i]){
 		    	Winner = i;
-				PenaltyPeople++;
+				NotPenaltyPlayerNum++;
 			}
 		}
-		Debug.Log("生存者人数" + PenaltyPeople);
+		Debug.Log("生存者人数" + NotPenaltyPlayerNum);
 	// When only one player is left without a penalty, that player wins.
-	if(PenaltyPeople == 1)
+	if(NotPenaltyPlayerNum == 1)
 	{
 		Debug.Log((Winner + 1) + "Pの勝利!!");
 		VictoryPlayer = Winner;
