@@ -163,8 +163,7 @@ public class BallTouchManager : MonoBehaviour
                         {
                             LineManager.SetActive(true);
                             Distance = Vector2.Distance(swaipPos, StartPos) - NotShotMaxDistance;
-                            float Ran = Distance+10.5f;
-                            Distance = Mathf.Min(Ran, MaxDistance);
+                            Distance = Mathf.Min(Distance+10.5f, MaxDistance);
                         }
                         else
                         {
