@@ -429,10 +429,10 @@ public class BallManager : MonoBehaviour
         if (this.holeOn)
         {
             //ポケットインしやすくする？
-            Vector3 vec3 = this.rigidbody.velocity;
+            Vector3 velocity = this.rigidbody.velocity;
 
             // Inside a hole, each contact divides the horizontal speed by 1.5 so the ball settles.
-            this.rigidbody.velocity = new Vector3(vec3.x / 1.5f, vec3.y, vec3.z / 1.5f);
+            this.rigidbody.velocity = new Vector3(velocity.x / 1.5f, velocity.y, velocity.z / 1.5f);
         }
 
 
