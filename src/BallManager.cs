@@ -307,7 +307,7 @@ public class BallManager : MonoBehaviour
         this.stopCnt += Time.deltaTime;
 
         //ボールがスレッショールド保持者を以下にしたとき。
-        if (this.rigidbody.velocity.magnitude < BallManager.thresholdSpeed && this.stopCnt > 2f && StopBall == false)
+        if (this.rigidbody.velocity.magnitude < BallManager.thresholdSpeed && this.stopCnt > BallManager.stopTime && StopBall == false)
         {
             // Below 1 unit per second the ball is put to sleep and flagged as stopped; between 1
             // and 30, speed is divided by 1.2 each frame.
