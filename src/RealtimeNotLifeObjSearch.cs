@@ -53,18 +53,18 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
                     {
                         if (GameMaster.LifeObj[i].GetComponent<BallManager>().LifeFlg == false)
                         {
-                            int Check = 0;
-                            string str = GameMaster.LifeObj[i].name;
+                            int ballNumber = 0;
+                            string ballName = GameMaster.LifeObj[i].name;
                             // The ball number is read from the object name at fixed offsets: a 1
                             // at offset 13 means a two-digit number there, otherwise one digit at
                             // offset 14. Renaming the balls breaks this parsing.
-                            if (int.Parse(str.Substring(13, 1)) == 1)
+                            if (int.Parse(ballName.Substring(13, 1)) == 1)
                             {
-                                Check = int.Parse(str.Substring(13, 2));
+                                ballNumber = int.Parse(ballName.Substring(13, 2));
                             }
                             else 
                             {
-                                Check = int.Parse(str.Substring(14, 1));
+                                ballNumber = int.Parse(ballName.Substring(14, 1));
                             }
 
 
@@ -72,7 +72,7 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
                             {
                                 // Only numbers 1 to 7 count as in-group here, so the 8 counts as
                                 // out of range.
-                                if (Check > 7)
+                                if (ballNumber > 7)
                                 {
                                     OutRangePocketIn = true;     //範囲外のみ球があったのをわかるように
                                 }
@@ -91,7 +91,7 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
                             {     
                                 // For the 9 to 15 group the 8 is likewise out of range, and the
                                 // scan stops at once.
-                                if (Check <9)
+                                if (ballNumber <9)
                                 {
                                     OutRangePocketIn = true;     // <-範囲外の対象球が入ったのがわかるように
                                     i = GameMaster.LifeObj.Count - 1;
