@@ -100,18 +100,18 @@ public class PlayerDateUI_EightBall : MonoBehaviour {
             GameMaster.LifeObj[1] != null &&
             GameMaster.GameTypeNumber == 0)
         {
-            int r;
+            int nextIndex;
             if (GameMaster.LifeObj.Count >= 3)
             {
-                r = GameMaster.LifeObj[2].GetComponent<BallNumberData>().BallNumber - 1;
+                nextIndex = GameMaster.LifeObj[2].GetComponent<BallNumberData>().BallNumber - 1;
             }
-            else { r = 8; }
-            int next = GameMaster.LifeObj[1].GetComponent<BallNumberData>().BallNumber - 1;
+            else { nextIndex = 8; }
+            int currentIndex = GameMaster.LifeObj[1].GetComponent<BallNumberData>().BallNumber - 1;
             // Stops before 0, so NextNumberBall[0] is never switched here.
             for (int i = NextNumberBall.Length - 1; i > 0; i--)
             {
                 // No preview is shown while the current target is index 8.
-                if (r == i && next != 8)
+                if (nextIndex == i && currentIndex != 8)
                 {
                     NextNumberBall[i].SetActive(true);
                 }
@@ -121,9 +121,9 @@ public class PlayerDateUI_EightBall : MonoBehaviour {
                 }
             }
             // Compares by name, so two badges with the same name would never flip.
-            if (BeforeTarget.name != NumberBall[next].name)
+            if (BeforeTarget.name != NumberBall[currentIndex].name)
             {
-                NumberBallActive(next);
+                NumberBallActive(currentIndex);
             }
         }
         // CurrentPlayer is 1-based; FoulCount is 0-based, and the +1 means a count of 0 already
