@@ -112,15 +112,15 @@ public class PlayerDateUI : MonoBehaviour {
 		//球のデータ受け渡し
 		if(GameMaster.LifeObj.Count > 1 && GameMaster.LifeObj[1]!= null && GameMaster.GameTypeNumber == 0){
 		
-			int number = 0;
+			int nextNumber = 0;
 			
 			//球世代を数えて1足されてる分を引く(ナインボールのみ)
 			if(GameMaster.LifeObj.Count >= 3)
 			{
-				number = GameMaster.LifeObj[2].GetComponent<BallNumberData>().BallNumber - 1;
+				nextNumber = GameMaster.LifeObj[2].GetComponent<BallNumberData>().BallNumber - 1;
 			}
 			else{
-				number = 8;
+				nextNumber = 8;
 			}
 
 			//現在の球番号
@@ -130,7 +130,7 @@ public class PlayerDateUI : MonoBehaviour {
 			for(int i = NextNumberBall.Length - 1; i > 0;i --){
 				
 				// The next-ball marker is hidden once the current target is index 8.
-				if(number == i && thisnumber !=8){
+				if(nextNumber == i && thisnumber !=8){
 
 					NextNumberBall[i].SetActive(true);
 				}
