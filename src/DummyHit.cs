@@ -43,18 +43,18 @@ public class DummyHit : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		bool HitObj = false;
+		bool blocked = false;
 
 		if (AICollider == true)
 		{
 			// The bounds check runs only for the AI marker; others are tested against balls alone.
 			if (gameObject.transform.position.x < 313 && gameObject.transform.position.x > -313 && gameObject.transform.position.z < 646 && gameObject.transform.position.z > -646)
 			{
-				HitObj = false;
+				blocked = false;
 			}
 			else
 			{
-				HitObj = true;
+				blocked = true;
 			}
 		}
 
@@ -68,13 +68,13 @@ public class DummyHit : MonoBehaviour
 				(gameObject.transform.position.z - ball [i].transform.position.z) * (gameObject.transform.position.z - ball [i].transform.position.z))
 				<= (ball [i].GetComponent<SphereCollider>().radius + GetComponent<SphereCollider>().radius) * (ball [i].GetComponent<SphereCollider>().radius + GetComponent<SphereCollider>().radius))
 			{
-				HitObj = true;
+				blocked = true;
 				Debug.Log ("ボール同士がHit");
 			}
 		}
 		
 		
-		if (HitObj)
+		if (blocked)
 		{
 			InstallationOkFlg = false;
 		}
