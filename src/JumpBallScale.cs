@@ -28,12 +28,12 @@ public class JumpBallScale : MonoBehaviour {
 
             // Heights below 50 count as resting on the table. Scaling starts at a step of about
             // 1.11 at y = 50.
-            float pos = transform.position.y < 50f ? 0f : transform.position.y;
+            float height = transform.position.y < 50f ? 0f : transform.position.y;
             // Scale rises linearly with height: y 115 gives 1 + 0.5 × 0.5 = 1.25, and y 230 or
             // more caps at 1.5.
-            var clampTo01 = Mathf.Clamp01(pos / MaxJump);
-            var m = PMax * clampTo01;
-            transform.localScale = new Vector3(1 * (1 + m), 1 * (1 + m), 1 * (1 + m));
+            var jumpRate = Mathf.Clamp01(height / MaxJump);
+            var growth = PMax * jumpRate;
+            transform.localScale = new Vector3(1 * (1 + growth), 1 * (1 + growth), 1 * (1 + growth));
 
             // The copy is drawn only while the followed ball is active.
             if (Ball.gameObject.activeSelf)
