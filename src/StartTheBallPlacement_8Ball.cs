@@ -43,12 +43,12 @@ public class StartTheBallPlacement_8Ball : MonoBehaviour {
 		// 15).
 		int r = Random.Range (0, 7);
 		ParameterRewriting (Num [r], Ball [r], Ballvec [10]);
-		Vector3 m1 = (Ballvec [10]);
+		Vector3 lowBallSlot = (Ballvec [10]);
 
 		int r2 = Random.Range (8, 15);
 		Debug.Log ("ランダムの値2" + r2);
 		ParameterRewriting (Num [r2], Ball [r2], Ballvec[14]);
-		Vector3 m2 = (Ballvec [14]);
+		Vector3 highBallSlot = (Ballvec [14]);
 
 		// Removing by value removes the three placed numbers; r+1 turns an index into a ball
 		// number.
@@ -58,8 +58,8 @@ public class StartTheBallPlacement_8Ball : MonoBehaviour {
 		// Positions are removed by value, so two identical slot positions would remove the wrong
 		// entry.
 		Ballvec.Remove (Ballvec [4]);
-		Ballvec.Remove (m1);
-		Ballvec.Remove (m2);
+		Ballvec.Remove (lowBallSlot);
+		Ballvec.Remove (highBallSlot);
 
 
 		while(Num.Count != 0)
