@@ -13,34 +13,34 @@ public class SelectHole : MonoBehaviour
 	/// Bit 0 maps to element 0 up to bit 5 to element 5; higher bits are ignored. Nothing is
 	/// switched off, so earlier calls stay active. An entry for a set bit must be assigned.
 	/// </summary>
-	public void Init (int nm)
+	public void Init (int holeMask)
 	{
-	    if ((nm & (1 << 0)) != 0)
+	    if ((holeMask & (1 << 0)) != 0)
 	    {
 	        SelectHoleObj[0].SetActive(true);
             Debug.Log("左おく");
 	    }
-	    if ((nm & (1 << 1)) != 0)
+	    if ((holeMask & (1 << 1)) != 0)
 	    {
 	        SelectHoleObj[1].SetActive(true);
             Debug.Log("左");
 	    }
-	    if ((nm & (1 << 2)) != 0)
+	    if ((holeMask & (1 << 2)) != 0)
 	    {
 	        SelectHoleObj[2].SetActive(true);
             Debug.Log("左まえ");
 	    }
-	    if ((nm & (1 << 3)) != 0)
+	    if ((holeMask & (1 << 3)) != 0)
 	    {
 	        SelectHoleObj[3].SetActive(true);
             Debug.Log("右おく");
         }
-	    if ((nm & (1 << 4)) != 0)
+	    if ((holeMask & (1 << 4)) != 0)
 	    {
 	        SelectHoleObj[4].SetActive(true);
             Debug.Log("右");
 	    }
-	    if ((nm & (1 << 5)) != 0)
+	    if ((holeMask & (1 << 5)) != 0)
 	    {
 	        SelectHoleObj[5].SetActive(true);
             Debug.Log("右まえ");
