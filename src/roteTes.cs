@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class roteTes : MonoBehaviour {
 
-	float temp = 25f;
+	float torqueStep = 25f;
 	float temp2 = 5000f;
 	// Use this for initialization
 	void Start () {
@@ -18,7 +18,7 @@ public class roteTes : MonoBehaviour {
 			rigidbody.AddTorque (rigidbody.velocity.x, temp2, rigidbody.velocity.z, ForceMode.Impulse);
 
 			// The spin impulse shrinks by 25 each physics step, reaching zero after 200 steps.
-			temp2 -= temp;
+			temp2 -= torqueStep;
 
 		} else {
 			// A zero torque has no effect; the body keeps its spin until damping slows it.
