@@ -3,7 +3,7 @@ using System.Collections;
 
 public class BallSetSearch : MonoBehaviour {
 
-    int Len;
+    int SpotIndex;
 
     bool Error;
 
@@ -32,12 +32,12 @@ public class BallSetSearch : MonoBehaviour {
     public IEnumerator SetPosSearch()
     {
         // A fresh search starts only when DummyHit is inactive; otherwise the loop resumes at the
-        // current Len.
+        // current SpotIndex.
         if (!DummyHit.gameObject.activeInHierarchy)
         {
             SearchEnd = false;
             Error = false;
-            Len = 0;
+            SpotIndex = 0;
 
             DummyHit.gameObject.transform.position = SetPos[0].position;
             PosLog = SetPos[0].position;
@@ -47,7 +47,7 @@ public class BallSetSearch : MonoBehaviour {
 
         while (DummyHit.InstallationOkFlg == false)
         {
-            DummyHit.gameObject.transform.position = SetPos[Len].position;
+            DummyHit.gameObject.transform.position = SetPos[SpotIndex].position;
 
             // Waits so DummyHit can update InstallationOkFlg at the new spot before it is checked.
             yield return new WaitForSeconds(0.01f);
@@ -56,12 +56,12 @@ public class BallSetSearch : MonoBehaviour {
             {
                 // After the last spot fails, the search stops and PosLog falls back to the first
                 // spot.
-                if (Len == SetPos.Length - 1)
+                if (SpotIndex == SetPos.Length - 1)
                 {
                     Error = true;
                     break;
                 }
-                Len++;
+                SpotIndex++;
             }
             yield return 0;
         }
@@ -74,7 +74,7 @@ public class BallSetSearch : MonoBehaviour {
         }
         else
         {
-            PosLog = SetPos[Len].position;
+            PosLog = SetPos[SpotIndex].position;
             DummyHit.gameObject.SetActive(false);
             SearchEnd = true;
         }       
