@@ -148,14 +148,14 @@ public class EightBallTargetMaercer : MonoBehaviour {
     /// </summary>
     public bool AllPocketIn_HightCheck() {
         bool Check = false;
-        int Cnt = this.GameMaster.BallObj.Length-1;
+        int ballIndex = this.GameMaster.BallObj.Length-1;
         for (int i = 6; i >= 0; i--) {
-            if (this.GameMaster.BallObj[Cnt].GetComponent<BallManager>().LifeFlg) {
+            if (this.GameMaster.BallObj[ballIndex].GetComponent<BallManager>().LifeFlg) {
                 Check = false;
                 i = 0;
             } else {
                 Check = true;
-                Cnt--;
+                ballIndex--;
             }
         }
         // Latches AllPocketIn_Hight to true; only the return value can go back to false.
