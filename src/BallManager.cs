@@ -263,7 +263,7 @@ public class BallManager : MonoBehaviour
 
         // Gyro type 9 on the control UI releases all constraints on the cue ball;
         // BallControlUIMaster is set only when this object has BallShot.
-        if (ThisBallWhiteBall && BallControlUIMaster.MasterGyroType == 9 && this.rigidbody.constraints != RigidbodyConstraints.None)
+        if (ThisBallWhiteBall && BallControlUIMaster.MasterGyroType == (int)BallShot.ShotType.JUMP_SHOT && this.rigidbody.constraints != RigidbodyConstraints.None)
         {
             this.rigidbody.constraints = RigidbodyConstraints.None;
         }
