@@ -263,7 +263,7 @@ public class BallManager : MonoBehaviour
 
         // Gyro type 9 on the control UI releases all constraints on the cue ball;
         // BallControlUIMaster is set only when this object has BallShot.
-        if (ThisBallWhiteBall && BallControlUIMaster.MasterGyroType == 9 && this.rigidbody.constraints != RigidbodyConstraints.None)
+        if (ThisBallWhiteBall && BallControlUIMaster.MasterGyroType == (int)BallShot.ShotType.JUMP_SHOT && this.rigidbody.constraints != RigidbodyConstraints.None)
         {
             this.rigidbody.constraints = RigidbodyConstraints.None;
         }
@@ -307,7 +307,7 @@ public class BallManager : MonoBehaviour
         this.stopCnt += Time.deltaTime;
 
         //ボールがスレッショールド保持者を以下にしたとき。
-        if (this.rigidbody.velocity.magnitude < BallManager.thresholdSpeed && this.stopCnt > 2f && StopBall == false)
+        if (this.rigidbody.velocity.magnitude < BallManager.thresholdSpeed && this.stopCnt > BallManager.stopTime && StopBall == false)
         {
             // Below 1 unit per second the ball is put to sleep and flagged as stopped; between 1
             // and 30, speed is divided by 1.2 each frame.
@@ -429,10 +429,10 @@ public class BallManager : MonoBehaviour
         if (this.holeOn)
         {
             //ポケットインしやすくする？
-            Vector3 vec3 = this.rigidbody.velocity;
+            Vector3 velocity = this.rigidbody.velocity;
 
             // Inside a hole, each contact divides the horizontal speed by 1.5 so the ball settles.
-            this.rigidbody.velocity = new Vector3(vec3.x / 1.5f, vec3.y, vec3.z / 1.5f);
+            this.rigidbody.velocity = new Vector3(velocity.x / 1.5f, velocity.y, velocity.z / 1.5f);
         }
 
 
