@@ -1,7 +1,7 @@
 // Stage play and judging: the stage built from its prefab, the intro, the shot through
 // BallTouchManager and BallShot, and ChallengeRules' verdict for each judge type, a red off the
 // table, the black ball, a scratch, shots left and shots run out; the lit pocket for each
-// SelectPoket value (G13); a ball's wake-up where the game master has no production.
+// SelectPoket value; a ball's wake-up where the game master has no production.
 using System.Linq;
 using UnityEngine;
 using Xunit;

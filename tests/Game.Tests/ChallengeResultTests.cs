@@ -1,6 +1,6 @@
 // Result, next, retry, reset and pause: the clear and fail windows, Next (greyed where
 // tempData.nextButton is false) to the following stage behind the native ad, Retry and Reset
-// restarting the stage without the intro (G12), the pause board, and the way back to Select.
+// restarting the stage without the intro, the pause board, and the way back to Select.
 using System.Linq;
 using UnityEngine;
 using Xunit;
