@@ -23,7 +23,7 @@ public class BallWakeUp : MonoBehaviour
 	
 	void Update ()
 	{
-		if (ChallngeSc == null || ChallngeSc.GameState == 4) {
+		if (ChallngeSc == null || ChallngeSc.GameState == ChallengeProduction.State.play) {
 			rigidbody.WakeUp ();
 			Destroy (this);
 		}	

@@ -153,7 +153,7 @@ public class ChallengeProduction : MonoBehaviour
 				SaveLoad.data.tempData.productionSkip = false;
 				// Skipping jumps straight to play, bypassing the resize, the tap to zoom and the
 				// start animation.
-				GameState = 4;
+				GameState = State.play;
 			} else {																//しないならリサイズ開始
 				TouchManager.SetActive(false);										//タッチマネージャーOFF
 				ChallengeRule.SetActive(false);										//ルール OFF
@@ -201,12 +201,12 @@ public class ChallengeProduction : MonoBehaviour
 					TouchManager.SetActive(true);
 					// Touch is turned on here, but from state 4 on it follows the gyro condition
 					// every frame.
-					GameState = 4;
+					GameState = State.play;
 				}
 				break;			
 			} 			
 			break;
-		case 4 /*ゲーム中 */:
+		case State.play /*ゲーム中 */:
 			//--------------------------------------------------
 			//ゲーム中
 			//--------------------------------------------------
@@ -239,7 +239,7 @@ public class ChallengeProduction : MonoBehaviour
 					TouchManager.SetActive(false);
 			}
 			break;
-		case 5 /*成功 */:
+		case State.clear /*成功 */:
 			//--------------------------------------------------
 			//成功
 			//--------------------------------------------------
@@ -271,7 +271,7 @@ public class ChallengeProduction : MonoBehaviour
 				break;
 			}
 			break;
-		case 6 /*失敗 */:
+		case State.exit /*失敗 */:
 			//--------------------------------------------------
 			//失敗
 			//--------------------------------------------------
@@ -330,7 +330,7 @@ public class ChallengeProduction : MonoBehaviour
 			UIButton [1].enabled = false;
 			UIButton [2].enabled = false;
 			break;
-		case 4:
+		case State.play:
 			bool PauseActive = pausable.pausing;
 			
 			if(!PauseActive){
@@ -361,12 +361,12 @@ public class ChallengeProduction : MonoBehaviour
 				UIButton [2].enabled = false;
 			} 
 			break;
-		case 5:
+		case State.clear:
 			UIButton [0].enabled = false;
 			UIButton [1].enabled = false;
 			UIButton [2].enabled = false;
 			break;
-		case 6:
+		case State.exit:
 			UIButton [0].enabled = false;
 			UIButton [1].enabled = false;
 			UIButton [2].enabled = false;

@@ -94,8 +94,8 @@ public class ChallengeRules : MonoBehaviour
 		// Judging stops once the result state is reached, so a result is set only once.
 		if (!ChallengeMaster.RetryButtonOn) {								//リトライがなければ判定実行
 			switch (ChallengeProduction.GameState) {
-			case 5:
-			case 6:
+			case ChallengeProduction.State.clear:
+			case ChallengeProduction.State.exit:
 				return;
 			}
 			
@@ -115,7 +115,7 @@ public class ChallengeRules : MonoBehaviour
 				break;
 			case true:															//黒球に触れていたら
 				ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-				ChallengeProduction.GameState=6;								//失敗に
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 				Debug.Log("黒球に触れてしまった!!ゲームオーバー");
 				break;
 			}
@@ -124,7 +124,7 @@ public class ChallengeRules : MonoBehaviour
 			// does not override it.
 			if (!ChallengeMaster.BallManager [0].LifeFlg&&JudgementState!=2) {	//ゲーム開始時は0番目の玉はtrueだが、ゲーム開始後にfalseになるとファールが確定＝＞ゲームオーバー
 				ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-				ChallengeProduction.GameState=6;								//失敗に
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 				Debug.Log("白球が落ちてしまった!!ゲームオーバー");
 			}
 
@@ -134,7 +134,7 @@ public class ChallengeRules : MonoBehaviour
 					if(!ChallengeMaster.BallManager[i].LifeFlg&&JudgementState!=2&&!ChallengeMaster.BallManager[i].SelectPoketInFlag){	//落としていいポケットインの玉にいれていないかどうか
 						//指定したポケット以外に玉が入っていれば失敗
 						ChallengeProduction.TouchManager.SetActive (false);			//タッチマネージャーOFF
-						ChallengeProduction.GameState=6;							//失敗に
+						ChallengeProduction.GameState=ChallengeProduction.State.exit;							//失敗に
 						Debug.Log("違うポケットに落ちてしまった!!ゲームオーバー");
 					}
 				}
@@ -160,7 +160,7 @@ public class ChallengeRules : MonoBehaviour
 			OrderBallNum++;													//格納したので玉の数を加算
 		} else {		//ポケットに入った玉の順番が違ったら
 			ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-			ChallengeProduction.GameState=6;								//失敗に
+			ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 			Debug.Log("順番に落ちなかった!!ゲームオーバー");
 		}
 	}
@@ -199,7 +199,7 @@ public class ChallengeRules : MonoBehaviour
 			// Sets failure; judging continues, but a passing rule below cannot turn it into clear.
 			if(StadiumOutside) {																	//ステージ外にハマっていれば失敗
 				ChallengeProduction.TouchManager.SetActive (false);									//画面タッチ不可
-				ChallengeProduction.GameState=6;													//ゲームオーバーへ変更
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;													//ゲームオーバーへ変更
 				Debug.Log("全て落とせなかった（ゲームオーバー）");
 			}
 
@@ -292,7 +292,7 @@ public class ChallengeRules : MonoBehaviour
 
 			if(GameOver&&!StadiumOutside){															//ゲームオーバーフラグがtrueならクリア
 				ChallengeProduction.TouchManager.SetActive (false);
-				ChallengeProduction.GameState=5;													//クリア処理にして									
+				ChallengeProduction.GameState=ChallengeProduction.State.clear;													//クリア処理にして									
 					
 				// selectedStage is 1-based, so stage 1 is stored at index 0.
 				int StateNum = SaveLoad.data.tempData.selectedStage-1;								//クリア記録用セーブデータへ
@@ -301,7 +301,7 @@ public class ChallengeRules : MonoBehaviour
 				Debug.Log("全て落とせた(クリア)");		
 			}else{																					//そうでないならゲームオーバー
 				ChallengeProduction.TouchManager.SetActive (false);
-				ChallengeProduction.GameState=6;													//失敗処理にして
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;													//失敗処理にして
 				Debug.Log("全て落とせなかった（ゲームオーバー）");
 			}
 
