@@ -109,8 +109,7 @@ public class ChallengeRules : MonoBehaviour
 				JudgmentStopFlg = false;	//もう一度判定実行しないように非アクティブに
 			}
 			
-			bool BlackBall =  ChallengeMaster.BlackBallHit;
-			switch (BlackBall) {
+			switch (ChallengeMaster.BlackBallHit) {
 			case false:
 				break;
 			case true:															//黒球に触れていたら
@@ -128,7 +127,7 @@ public class ChallengeRules : MonoBehaviour
 				Debug.Log("白球が落ちてしまった!!ゲームオーバー");
 			}
 
-			if(JudgeType==4){														//指定したポケットに指定個数以上の玉を落とさないといけない時
+			if(JudgeType==(int)Ruler.JudgeType.SelectPoketIn){														//指定したポケットに指定個数以上の玉を落とさないといけない時
 				// Index 0 is the white ball, so rule 4 checks pockets from index 1 on.
 				for(int i=1;i<ChallengeMaster.BallManager.Count;++i){				//１番目以降の玉から判定
 					if(!ChallengeMaster.BallManager[i].LifeFlg&&JudgementState!=2&&!ChallengeMaster.BallManager[i].SelectPoketInFlag){	//落としていいポケットインの玉にいれていないかどうか
@@ -206,7 +205,7 @@ public class ChallengeRules : MonoBehaviour
 			bool GameOver=false;																	//ゲームオーバーフラグ
 
 			switch (JudgeType) {																	//判定タイプでの分岐
-			case 0:								    												//0:指定個数以上
+			case (int)Ruler.JudgeType.Over:								    												//0:指定個数以上
 				Debug.Log("ルール00:決められた個数以上赤玉を入れろの判定中");
 				Debug.Log(RedBallSpecifiedNumber + "個以上落とす" + DeadRedBallCnt + "個落とした");
 				// GameOver true here means clear, not failure.
@@ -220,7 +219,7 @@ public class ChallengeRules : MonoBehaviour
 					return;
 				}
 				break;
-			case 1:																					//1:指定個数のみ
+			case (int)Ruler.JudgeType.Just:																					//1:指定個数のみ
 				Debug.Log("ルール01:決められた個数赤玉を入れろの判定中");
 				Debug.Log(RedBallSpecifiedNumber + "個だけ落とす" + DeadRedBallCnt + "個落とした");
 				if( DeadRedBallCnt==RedBallSpecifiedNumber ){										//指定した数のみの玉が入っていればチェック
@@ -231,7 +230,7 @@ public class ChallengeRules : MonoBehaviour
 					return;
 				}
 				break;
-			case 4:
+			case (int)Ruler.JudgeType.SelectPoketIn:
 				Debug.Log("ルール04:決められたポケットに赤玉を入れろの判定中");					//4:指定したポケットに指定個数以上
 				// Breaking with GameOver false makes any ball outside the chosen pocket a failure.
 				if(DeadRedBallCnt != SelectPoketInBallNum){										//落とす玉全てが指定ポケットに入っていなければ失敗
@@ -247,7 +246,7 @@ public class ChallengeRules : MonoBehaviour
 				}
 				
 				break;
-			case 5:
+			case (int)Ruler.JudgeType.BallInOrder:
 				Debug.Log("ルール05:決められた順にポケットに赤玉を入れろの判定中");					//5:指定した順番にポケットイン
 				int OrderCnt = 0;
 				for(int i=0;i<DedBallOrderBall.Count;++i){
@@ -267,8 +266,7 @@ public class ChallengeRules : MonoBehaviour
 				if(OrderCnt!=-1){								//追加判定用
 					// Remaining balls in the order: 0 hides the marker, 1 marks the next ball, 2
 					// or more marks the next two.
-					int OrderCntTemp = DedBallOrder.Count-OrderCnt;
-					switch(OrderCntTemp){
+					switch(DedBallOrder.Count-OrderCnt){
 					case 0 :									//追加判定時のエフェクト表示処理
 						OrderEffect.ActiveChenge(false);
 					break;
@@ -295,8 +293,8 @@ public class ChallengeRules : MonoBehaviour
 				ChallengeProduction.GameState=ChallengeProduction.State.clear;													//クリア処理にして									
 					
 				// selectedStage is 1-based, so stage 1 is stored at index 0.
-				int StateNum = SaveLoad.data.tempData.selectedStage-1;								//クリア記録用セーブデータへ
-				SaveLoad.data.stageData.stageClearFlag[StateNum]=true;
+				int stageIndex = SaveLoad.data.tempData.selectedStage-1;								//クリア記録用セーブデータへ
+				SaveLoad.data.stageData.stageClearFlag[stageIndex]=true;
 				SaveLoad.Save ();
 				Debug.Log("全て落とせた(クリア)");		
 			}else{																					//そうでないならゲームオーバー
