@@ -15,8 +15,8 @@ public class ChallengeSelectManager : MonoBehaviour
 		const int BACK_BUTTON_NO = 0;
 		const int NEXT_BUTTON_NO = 1;
 
-		const int DIGIT_01 = 0;
-		const int DIGIT_10 = 1;
+		const int DIGIT_10 = 0;
+		const int DIGIT_01 = 1;
 
 		const float POPUP_TIME = 0.5f;
 		const float POPCLOSE_TIME = 0.5f;
@@ -48,7 +48,7 @@ public class ChallengeSelectManager : MonoBehaviour
 		/// <summary>
 		/// 90 entries, 9 stages for each of 10 slots, filled by each ChallengeLevel in Awake.
 		/// </summary>
-		public int[] stageNoList = new int[90];
+		public int[] stageNoList = new int[SaveLoad.StageCount];
 		public ChallengeLevel[] challengeList = new ChallengeLevel[9];
 
 		Vector3 POPUP_POS = Vector3.zero;
@@ -192,10 +192,10 @@ public class ChallengeSelectManager : MonoBehaviour
 				}
 				AudioManager.Instance.PlaySE ("se_ok");
 				// Jumps 5 areas, clamped to the last anchor, e.g. from 6 of 0..8 to 8.
-				int preOneAreaCount = nowLevelNo + 5 >= scrollObj.mAutoScrollAnchor.Length ? scrollObj.mAutoScrollAnchor.Length - 1 : nowLevelNo + 5;
-				scrollObj.ForcingMove (scrollObj.mAutoScrollAnchor [preOneAreaCount]);
+				int targetAreaNo = nowLevelNo + 5 >= scrollObj.mAutoScrollAnchor.Length ? scrollObj.mAutoScrollAnchor.Length - 1 : nowLevelNo + 5;
+				scrollObj.ForcingMove (scrollObj.mAutoScrollAnchor [targetAreaNo]);
 				LevelNumberCheck ();
-				PlayerPrefs.SetInt (SAVE_LEVEL_NO, preOneAreaCount);
+				PlayerPrefs.SetInt (SAVE_LEVEL_NO, targetAreaNo);
 		}
 
 		public void BackStageArrowSkip ()
@@ -204,17 +204,17 @@ public class ChallengeSelectManager : MonoBehaviour
 						return;
 				}
 				AudioManager.Instance.PlaySE ("se_ok");
-				int preOneAreaCount = nowLevelNo - 5 < 0 ? 0 : nowLevelNo - 5;
-				scrollObj.ForcingMove (scrollObj.mAutoScrollAnchor [preOneAreaCount]);
+				int targetAreaNo = nowLevelNo - 5 < 0 ? 0 : nowLevelNo - 5;
+				scrollObj.ForcingMove (scrollObj.mAutoScrollAnchor [targetAreaNo]);
 				LevelNumberCheck ();
-				PlayerPrefs.SetInt (SAVE_LEVEL_NO, preOneAreaCount);
+				PlayerPrefs.SetInt (SAVE_LEVEL_NO, targetAreaNo);
 		}
 
 		public void StageButtonDown (int _stageNo, GameObject buttonObj, tk2dSprite _sprite)
 		{
 				// The global index divided by 9 gives the button's area; a button on an area not
 				// centred within 1.5 units is ignored, so taps during scrolling do nothing.
-				int targetAreaNo = System.Array.IndexOf (stageNoList, _stageNo) / 9;
+				int targetAreaNo = System.Array.IndexOf (stageNoList, _stageNo) / SaveLoad.StagePerArea;
 				if (Mathf.Abs (scrollObj.mAutoScrollAnchor [targetAreaNo].x - scrollObj.transform.position.x) > SCROLL_LENGH_MAX) {
 						return;
 				}
@@ -235,13 +235,13 @@ public class ChallengeSelectManager : MonoBehaviour
 
 				//プレビュー背景を表示、ポップアップウィンドウも
 				string t_name = _sprite.GetTextureName ();
-				int num = _sprite.GetSpriteIdByName (t_name);
+				int spriteId = _sprite.GetSpriteIdByName (t_name);
 				tk2dSpriteCollectionData data = _sprite.Collection;
 
 				selectFadeBackSprite.gameObject.SetActive (true);
 				popupObj.SetActive (true);
 
-				stageSprite.SetSprite (data, num);
+				stageSprite.SetSprite (data, spriteId);
 
 				///ポップアップウィンドウの拡大処理
 				isScaleTween = true;
@@ -395,10 +395,9 @@ public class ChallengeSelectManager : MonoBehaviour
 				// Two-digit string, e.g. area index 11 gives "12"; a leading "0" selects the
 				// single-digit sprite.
 				string numStr = (nowLevelNo + 1).ToString ("00");
-				// The names are swapped: num_01 holds the ones digit and num_10 holds the tens
-				// digit.
-				string num_01 = NUM_SPRITE_STR + numStr.Substring (DIGIT_10, 1);
-				string num_10 = NUM_SPRITE_STR + numStr.Substring (DIGIT_01, 1);
+				// num_01 holds the ones digit and num_10 holds the tens digit.
+				string num_01 = NUM_SPRITE_STR + numStr.Substring (DIGIT_01, 1);
+				string num_10 = NUM_SPRITE_STR + numStr.Substring (DIGIT_10, 1);
 
 				bool isDigit = num_10 != NUM_SPRITE_STR + "0" ? true : false;
 
@@ -542,7 +541,7 @@ public class ChallengeSelectManager : MonoBehaviour
 
 		public void ReleaseArea ()
 		{
-				for (int i = (nowLevelNo * 9); i < (nowLevelNo * 9) + 9; i++) {
+				for (int i = (nowLevelNo * SaveLoad.StagePerArea); i < (nowLevelNo * SaveLoad.StagePerArea) + SaveLoad.StagePerArea; i++) {
 						// Here stageNoList values are used as indexes directly, without the -1
 						// offset that ChallengeLevel applies.
 						SaveLoad.data.stageData.stageClearFlag [stageNoList [i]] = true;
@@ -565,7 +564,7 @@ public class ChallengeSelectManager : MonoBehaviour
 						SaveLoad.data.stageData.areaReleaseFlag [i] = false;
 				}
 				//チャレンジステージのクリアフラグ配列
-				for (int i = 0; i < 90; i++) {
+				for (int i = 0; i < SaveLoad.StageCount; i++) {
 						SaveLoad.data.stageData.stageClearFlag [i] = false;
 				}
 
