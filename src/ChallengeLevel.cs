@@ -33,14 +33,14 @@ public class ChallengeLevel : MonoBehaviour
 						int stageNo = challengeButton [i].GetComponent<ThisStageNoSet> ().StageNo;
 						// Global slot of this button, e.g. area 2, button 4 gives 4 + 2*9 = 22;
 						// this assumes at most 9 buttons per area.
-						int temp_StageNo = i + (levelNo * STAGE_NUM);
+						int slot = i + (levelNo * STAGE_NUM);
 						//クリア本数をカウント
 						if (SaveLoad.data.stageData.stageClearFlag [(stageNo - 1)]) {
 								clearCnt++;
 						}
 						//セーブデータ格納
-						SaveLoad.data.tempData.StageNumArray [temp_StageNo] = stageNo;
-						challengeSelectManager.stageNoList [temp_StageNo] = stageNo;
+						SaveLoad.data.tempData.StageNumArray [slot] = stageNo;
+						challengeSelectManager.stageNoList [slot] = stageNo;
 						//クリアしたらスターのやつ表示
 						Transform trans = challengeButton [i].transform.FindChild ("Challenge_Star");
 						// StageNo is 1-based, so the clear flag sits at StageNo - 1.

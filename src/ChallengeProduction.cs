@@ -88,9 +88,9 @@ public class ChallengeProduction : MonoBehaviour
 			PlayerPrefs.SetInt ("challengeBGM_No", BGM_ID);
 		}
 
-		int NO = PlayerPrefs.GetInt("WhiteBallDesign",0);							//白球テクスチャー変更	
+		int designNo = PlayerPrefs.GetInt("WhiteBallDesign",0);							//白球テクスチャー変更	
 		// The stored design index must lie within WhiteBallTextures, or this throws.
-		biriyadoBall_00_JumpBallDamy_Renderer.material = WhiteBallTextures[NO];
+		biriyadoBall_00_JumpBallDamy_Renderer.material = WhiteBallTextures[designNo];
 
 		// Gameplay scripts and input start disabled so no shot or judgement can happen before
 		// state 4 turns them back on.
