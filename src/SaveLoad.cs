@@ -77,7 +77,7 @@ public class SaveLoad{
                 Debug.Log("selectedArea::" + selectedArea);
 				// The guard keeps selectedArea+1 at 9 or below, the last index of the 10-entry
 				// area array that Load enforces.
-				return (selectedArea < StagePerArea) && SaveLoad.data.stageData.areaReleaseFlag[selectedArea+1];      //9だとアサートで落とされる
+				return (selectedArea < AreaCount - 1) && SaveLoad.data.stageData.areaReleaseFlag[selectedArea+1];      //9だとアサートで落とされる
 			}
 		}
 

@@ -247,7 +247,7 @@ public class ScrollManager : StateBaseClass {
     /// </summary>
     private bool IsOutScrollArea()
     {
-        mOverFlg = 0;
+        mOverFlg = (int)SCROLL_TYPE.NONE;
 
         // Writes into the shared TouchManager scratch vector, so its previous value is lost.
         SingletonCustom<TouchManager>.Instance.mCalcVector3 = mScrollObj.transform.position;
