@@ -94,8 +94,8 @@ public class ChallengeRules : MonoBehaviour
 		// Judging stops once the result state is reached, so a result is set only once.
 		if (!ChallengeMaster.RetryButtonOn) {								//リトライがなければ判定実行
 			switch (ChallengeProduction.GameState) {
-			case 5:
-			case 6:
+			case ChallengeProduction.State.clear:
+			case ChallengeProduction.State.exit:
 				return;
 			}
 			
@@ -109,13 +109,12 @@ public class ChallengeRules : MonoBehaviour
 				JudgmentStopFlg = false;	//もう一度判定実行しないように非アクティブに
 			}
 			
-			bool BlackBall =  ChallengeMaster.BlackBallHit;
-			switch (BlackBall) {
+			switch (ChallengeMaster.BlackBallHit) {
 			case false:
 				break;
 			case true:															//黒球に触れていたら
 				ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-				ChallengeProduction.GameState=6;								//失敗に
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 				Debug.Log("黒球に触れてしまった!!ゲームオーバー");
 				break;
 			}
@@ -124,17 +123,17 @@ public class ChallengeRules : MonoBehaviour
 			// does not override it.
 			if (!ChallengeMaster.BallManager [0].LifeFlg&&JudgementState!=2) {	//ゲーム開始時は0番目の玉はtrueだが、ゲーム開始後にfalseになるとファールが確定＝＞ゲームオーバー
 				ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-				ChallengeProduction.GameState=6;								//失敗に
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 				Debug.Log("白球が落ちてしまった!!ゲームオーバー");
 			}
 
-			if(JudgeType==4){														//指定したポケットに指定個数以上の玉を落とさないといけない時
+			if(JudgeType==(int)Ruler.JudgeType.SelectPoketIn){														//指定したポケットに指定個数以上の玉を落とさないといけない時
 				// Index 0 is the white ball, so rule 4 checks pockets from index 1 on.
 				for(int i=1;i<ChallengeMaster.BallManager.Count;++i){				//１番目以降の玉から判定
 					if(!ChallengeMaster.BallManager[i].LifeFlg&&JudgementState!=2&&!ChallengeMaster.BallManager[i].SelectPoketInFlag){	//落としていいポケットインの玉にいれていないかどうか
 						//指定したポケット以外に玉が入っていれば失敗
 						ChallengeProduction.TouchManager.SetActive (false);			//タッチマネージャーOFF
-						ChallengeProduction.GameState=6;							//失敗に
+						ChallengeProduction.GameState=ChallengeProduction.State.exit;							//失敗に
 						Debug.Log("違うポケットに落ちてしまった!!ゲームオーバー");
 					}
 				}
@@ -160,7 +159,7 @@ public class ChallengeRules : MonoBehaviour
 			OrderBallNum++;													//格納したので玉の数を加算
 		} else {		//ポケットに入った玉の順番が違ったら
 			ChallengeProduction.TouchManager.SetActive (false);				//タッチマネージャーOFF
-			ChallengeProduction.GameState=6;								//失敗に
+			ChallengeProduction.GameState=ChallengeProduction.State.exit;								//失敗に
 			Debug.Log("順番に落ちなかった!!ゲームオーバー");
 		}
 	}
@@ -199,14 +198,14 @@ public class ChallengeRules : MonoBehaviour
 			// Sets failure; judging continues, but a passing rule below cannot turn it into clear.
 			if(StadiumOutside) {																	//ステージ外にハマっていれば失敗
 				ChallengeProduction.TouchManager.SetActive (false);									//画面タッチ不可
-				ChallengeProduction.GameState=6;													//ゲームオーバーへ変更
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;													//ゲームオーバーへ変更
 				Debug.Log("全て落とせなかった（ゲームオーバー）");
 			}
 
 			bool GameOver=false;																	//ゲームオーバーフラグ
 
 			switch (JudgeType) {																	//判定タイプでの分岐
-			case 0:								    												//0:指定個数以上
+			case (int)Ruler.JudgeType.Over:								    												//0:指定個数以上
 				Debug.Log("ルール00:決められた個数以上赤玉を入れろの判定中");
 				Debug.Log(RedBallSpecifiedNumber + "個以上落とす" + DeadRedBallCnt + "個落とした");
 				// GameOver true here means clear, not failure.
@@ -220,7 +219,7 @@ public class ChallengeRules : MonoBehaviour
 					return;
 				}
 				break;
-			case 1:																					//1:指定個数のみ
+			case (int)Ruler.JudgeType.Just:																					//1:指定個数のみ
 				Debug.Log("ルール01:決められた個数赤玉を入れろの判定中");
 				Debug.Log(RedBallSpecifiedNumber + "個だけ落とす" + DeadRedBallCnt + "個落とした");
 				if( DeadRedBallCnt==RedBallSpecifiedNumber ){										//指定した数のみの玉が入っていればチェック
@@ -231,7 +230,7 @@ public class ChallengeRules : MonoBehaviour
 					return;
 				}
 				break;
-			case 4:
+			case (int)Ruler.JudgeType.SelectPoketIn:
 				Debug.Log("ルール04:決められたポケットに赤玉を入れろの判定中");					//4:指定したポケットに指定個数以上
 				// Breaking with GameOver false makes any ball outside the chosen pocket a failure.
 				if(DeadRedBallCnt != SelectPoketInBallNum){										//落とす玉全てが指定ポケットに入っていなければ失敗
@@ -247,7 +246,7 @@ public class ChallengeRules : MonoBehaviour
 				}
 				
 				break;
-			case 5:
+			case (int)Ruler.JudgeType.BallInOrder:
 				Debug.Log("ルール05:決められた順にポケットに赤玉を入れろの判定中");					//5:指定した順番にポケットイン
 				int OrderCnt = 0;
 				for(int i=0;i<DedBallOrderBall.Count;++i){
@@ -267,8 +266,7 @@ public class ChallengeRules : MonoBehaviour
 				if(OrderCnt!=-1){								//追加判定用
 					// Remaining balls in the order: 0 hides the marker, 1 marks the next ball, 2
 					// or more marks the next two.
-					int OrderCntTemp = DedBallOrder.Count-OrderCnt;
-					switch(OrderCntTemp){
+					switch(DedBallOrder.Count-OrderCnt){
 					case 0 :									//追加判定時のエフェクト表示処理
 						OrderEffect.ActiveChenge(false);
 					break;
@@ -292,16 +290,16 @@ public class ChallengeRules : MonoBehaviour
 
 			if(GameOver&&!StadiumOutside){															//ゲームオーバーフラグがtrueならクリア
 				ChallengeProduction.TouchManager.SetActive (false);
-				ChallengeProduction.GameState=5;													//クリア処理にして									
+				ChallengeProduction.GameState=ChallengeProduction.State.clear;													//クリア処理にして									
 					
 				// selectedStage is 1-based, so stage 1 is stored at index 0.
-				int StateNum = SaveLoad.data.tempData.selectedStage-1;								//クリア記録用セーブデータへ
-				SaveLoad.data.stageData.stageClearFlag[StateNum]=true;
+				int stageIndex = SaveLoad.data.tempData.selectedStage-1;								//クリア記録用セーブデータへ
+				SaveLoad.data.stageData.stageClearFlag[stageIndex]=true;
 				SaveLoad.Save ();
 				Debug.Log("全て落とせた(クリア)");		
 			}else{																					//そうでないならゲームオーバー
 				ChallengeProduction.TouchManager.SetActive (false);
-				ChallengeProduction.GameState=6;													//失敗処理にして
+				ChallengeProduction.GameState=ChallengeProduction.State.exit;													//失敗処理にして
 				Debug.Log("全て落とせなかった（ゲームオーバー）");
 			}
 
