@@ -20,40 +20,40 @@ public class ExternalAccessButton : MonoBehaviour {
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("se_ok");
 
 			//投稿する文章
-			string text1 = "「ビリヤード８」変化球を駆使してポケットイン!";
-			string text2 = "";
+			string tagline = "「ビリヤード８」変化球を駆使してポケットイン!";
+			string storeUrl = "";
 			
 			// On platforms other than Android and iPhone the store link stays empty, so the post
 			// carries two spaces in a row.
 			if(Application.platform == RuntimePlatform.Android){
-				text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+				storeUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer){
-				text2 = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
+				storeUrl = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
 			}
 			
-			string text3 = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
-			string text4 = "http://studio.example";
+			string studioLine = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
+			string homepageUrl = "http://studio.example";
 
 			// English replaces the tagline, the store link and the studio line, but the homepage
-			// link in text4 is shared by both languages.
+			// link in homepageUrl is shared by both languages.
 			if(Define.IsEnglishLanguage())
 			{
-				text1 = "「Billiards8」Come on Let's Play!";
+				tagline = "「Billiards8」Come on Let's Play!";
 
 				if(Application.platform == RuntimePlatform.Android){
-					text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+					storeUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 				}
 				else if (Application.platform == RuntimePlatform.IPhonePlayer){
-					text2 = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
+					storeUrl = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
 				}
 
-				text3 = "Studio Example:";
+				studioLine = "Studio Example:";
 			}
 			
 			// Parts are joined with single spaces in a fixed order: tagline, store link, studio
 			// line, homepage.
-			AdManager.Instance.ShowShare ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty);
+			AdManager.Instance.ShowShare ((tagline + " " + storeUrl + " " + studioLine + " " + homepageUrl), string.Empty);
 		}
 	}
 
@@ -67,78 +67,78 @@ public class ExternalAccessButton : MonoBehaviour {
 		case "EightBall":
 
 			//投稿する文章
-			string text1 = "「ビリヤード８」８ボールで白熱バトル!";
+			string eightBallTagline = "「ビリヤード８」８ボールで白熱バトル!";
 
-			string text5 = "ビリヤード８";
+			string eightBallHashtag = "ビリヤード８";
 
-			string text2 = "";
+			string eightBallStoreUrl = "";
 			
 			if(Application.platform == RuntimePlatform.Android){
-				text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+				eightBallStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer){
-				text2 = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
+				eightBallStoreUrl = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
 			}
 			
-			string text3 = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
-			string text4 = "http://studio.example";
+			string eightBallStudioLine = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
+			string eightBallHomepageUrl = "http://studio.example";
 			
 			if(Define.IsEnglishLanguage())
 			{
-				text1 = "「Billiards8」Come on Let's EightBall!";
+				eightBallTagline = "「Billiards8」Come on Let's EightBall!";
 
-				text5 = "Billiards8";
+				eightBallHashtag = "Billiards8";
 
 				if(Application.platform == RuntimePlatform.Android){
-					text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+					eightBallStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 				}
 				else if (Application.platform == RuntimePlatform.IPhonePlayer){
-					text2 = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
+					eightBallStoreUrl = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
 				}
 				
-				text3 = "Studio Example:";
+				eightBallStudioLine = "Studio Example:";
 			}
 			
 			// The third argument is the short game title, localized separately from the post body.
-			AdManager.Instance.ShowShareTwitter ((text1 + " " + text2 + " " + text3 + " " + text4), string.Empty,text5);
+			AdManager.Instance.ShowShareTwitter ((eightBallTagline + " " + eightBallStoreUrl + " " + eightBallStudioLine + " " + eightBallHomepageUrl), string.Empty,eightBallHashtag);
 
 			break;
 		case "challenge":
 			
 			//投稿する文章
-			string text6 = "「ビリヤード８」様々なミッションに挑戦しよう!";
+			string challengeTagline = "「ビリヤード８」様々なミッションに挑戦しよう!";
 			
-			string text7 = "ビリヤード８";
+			string challengeHashtag = "ビリヤード８";
 			
-			string text8 = "";
+			string challengeStoreUrl = "";
 			
 			if(Application.platform == RuntimePlatform.Android){
-				text8 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+				challengeStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer){
-				text8 = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
+				challengeStoreUrl = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
 			}
 			
-			string text9 = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
-			string text10 = "http://studio.example";
+			string challengeStudioLine = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
+			string challengeHomepageUrl = "http://studio.example";
 			
 			if(Define.IsEnglishLanguage())
 			{
-				text6 = "「Billiards8」Let's challenge to various missions!";
+				challengeTagline = "「Billiards8」Let's challenge to various missions!";
 				
-				text7 = "Billiards8";
+				challengeHashtag = "Billiards8";
 				
 				if(Application.platform == RuntimePlatform.Android){
-					text8 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+					challengeStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 				}
 				else if (Application.platform == RuntimePlatform.IPhonePlayer){
-					text8 = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
+					challengeStoreUrl = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
 				}
 				
-				text9 = "Studio Example:";
+				challengeStudioLine = "Studio Example:";
 			}
 			
-			AdManager.Instance.ShowShareTwitter ((text6 + " " + text8 + " " + text9 + " " + text10), string.Empty,text7);
+			AdManager.Instance.ShowShareTwitter ((challengeTagline + " " + challengeStoreUrl + " " + challengeStudioLine + " " + challengeHomepageUrl), string.Empty,challengeHashtag);
 			
 			break;
 		}
@@ -156,69 +156,69 @@ public class ExternalAccessButton : MonoBehaviour {
 		case "EightBall":
 			
 			//投稿する文章
-			string text1 = "「ビリヤード８」８ボールで白熱バトル!";
+			string eightBallTagline = "「ビリヤード８」８ボールで白熱バトル!";
 			
-			string text2 = "";
+			string eightBallStoreUrl = "";
 			
 			if(Application.platform == RuntimePlatform.Android){
-				text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+				eightBallStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer){
-				text2 = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
+				eightBallStoreUrl = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
 			}
 			
-			string text3 = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
-			string text4 = "http://studio.example";
+			string eightBallStudioLine = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
+			string eightBallHomepageUrl = "http://studio.example";
 			
 			if(Define.IsEnglishLanguage())
 			{
-				text1 = "「Billiards8」Come on Let's EightBall!";
+				eightBallTagline = "「Billiards8」Come on Let's EightBall!";
 				
 				if(Application.platform == RuntimePlatform.Android){
-					text2 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+					eightBallStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 				}
 				else if (Application.platform == RuntimePlatform.IPhonePlayer){
-					text2 = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
+					eightBallStoreUrl = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
 				}
 				
-				text3 = "Studio Example:";
+				eightBallStudioLine = "Studio Example:";
 			}
 			
-			AdManager.Instance.ShowShareLine ((text1 + " " + text2 + " " + text3 + " " + text4));
+			AdManager.Instance.ShowShareLine ((eightBallTagline + " " + eightBallStoreUrl + " " + eightBallStudioLine + " " + eightBallHomepageUrl));
 
 			break;
 		case "challenge":
 			
 			//投稿する文章
-			string text5 = "「ビリヤード８」様々なミッションに挑戦しよう!";
+			string challengeTagline = "「ビリヤード８」様々なミッションに挑戦しよう!";
 			
-			string text6 = "";
+			string challengeStoreUrl = "";
 			
 			if(Application.platform == RuntimePlatform.Android){
-				text6 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+				challengeStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer){
-				text6 = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
+				challengeStoreUrl = "https://itunes.apple.com/jp/app/billiards8-8-ball-mission/id1101562772";
 			}
 			
-			string text7 = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
-			string text8 = "http://studio.example";
+			string challengeStudioLine = "文房具系アプリでおなじみのStudio Example！ホームページもチェック！";
+			string challengeHomepageUrl = "http://studio.example";
 			
 			if(Define.IsEnglishLanguage())
 			{
-				text5 = "「Billiards8」Let's challenge to various missions!";
+				challengeTagline = "「Billiards8」Let's challenge to various missions!";
 				
 				if(Application.platform == RuntimePlatform.Android){
-					text6 = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
+					challengeStoreUrl = "https://play.google.com/store/apps/details?id=jp.example.Billiards8";
 				}
 				else if (Application.platform == RuntimePlatform.IPhonePlayer){
-					text6 = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
+					challengeStoreUrl = "https://itunes.apple.com/us/app/billiards8-8-ball-mission/id1101562772";
 				}
 				
-				text7 = "Studio Example:";
+				challengeStudioLine = "Studio Example:";
 			}
 			
-			AdManager.Instance.ShowShareLine ((text5 + " " + text6 + " " + text7 + " " + text8));
+			AdManager.Instance.ShowShareLine ((challengeTagline + " " + challengeStoreUrl + " " + challengeStudioLine + " " + challengeHomepageUrl));
 			
 			break;
 		}
