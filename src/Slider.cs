@@ -159,7 +159,7 @@ public class Slider : MonoBehaviour {
                 switch (AnchorPosAdjustmentType)
                 {
                     //X軸
-                    case 0:
+                    case AnchorPosAdjustments.XandY:
                         // Type 0 also takes Y from the left marker, so the handle snaps onto the
                         // marker's height.
                         this.transform.position = new Vector3(SliderObjPos[S_MinPos].position.x, SliderObjPos[S_MinPos].position.y, this.transform.position.z);
@@ -169,7 +169,7 @@ public class Slider : MonoBehaviour {
                         break;
 
                     //Z軸
-                    case 1:
+                    case AnchorPosAdjustments.OnlyX:
                         this.transform.position = new Vector3(SliderObjPos[S_MinPos].position.x, this.transform.position.y, SliderObjPos[S_MinPos].position.z);
 
                         //スライダーが、左端にある
@@ -185,7 +185,7 @@ public class Slider : MonoBehaviour {
                 switch (AnchorPosAdjustmentType)
                 {
                     //X軸
-                    case 0:
+                    case AnchorPosAdjustments.XandY:
                         this.transform.position = new Vector3(SliderObjPos[S_MaxPos].position.x, SliderObjPos[S_MinPos].position.y, this.transform.position.z);
 
                         //スライダーが、右端にある
@@ -193,7 +193,7 @@ public class Slider : MonoBehaviour {
                         break;
 
                     //Z軸
-                    case 1:
+                    case AnchorPosAdjustments.OnlyX:
                         this.transform.position = new Vector3(SliderObjPos[S_MaxPos].position.x, this.transform.position.y, SliderObjPos[S_MinPos].position.z);
 
                         //スライダーが、右端にある
