@@ -754,13 +754,11 @@ public class AdManager : MonoBehaviour
 
     private bool IsVerticallyLongAspectRatio(float width, float height)
     {
-        float screenDpi = 0;
-        float screenSizeDpi = 0;
-        screenDpi = getDensitySize(Screen.width);
-        screenSizeDpi = getDensitySize(Screen.height);
+        float screenWidthDp = getDensitySize(Screen.width);
+        float screenHeightDp = getDensitySize(Screen.height);
 
-        float original = (float)width / (float)height;
-        float device = screenDpi * 1.0f / screenSizeDpi;
+        float original = width / height;
+        float device = screenWidthDp * 1.0f / screenHeightDp;
         float result = device / original;
         if (result <= 1)
         {
