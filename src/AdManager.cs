@@ -233,8 +233,8 @@ public class AdManager : MonoBehaviour
         IMobileSdkAdsUnityPlugin.addObserver( gameObject.name );  // インタースティシャルの表示タイミングをコールバックで取得
         
         // Bead
-        UnityBeadSDK player = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
-        player.initializeBead480AD(BEAD_ID);
+        UnityBeadSDK bead = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
+        bead.initializeBead480AD(BEAD_ID);
 
 
         mIsAdInit = true;
@@ -649,8 +649,8 @@ public class AdManager : MonoBehaviour
     {
         if( !IsAdActive() ) { return; }        
 
-        UnityBeadSDK player = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
-        player.show480AD();
+        UnityBeadSDK bead = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
+        bead.show480AD();
     }
 
     public void ShowBanner( BANNER_POS _pos, bool _flg )
