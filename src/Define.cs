@@ -128,8 +128,8 @@ public class Define : MonoBehaviour
     /// </summary>
     public static bool IsEnglishLanguage()
     {
-        string str = Application.systemLanguage.ToString();
+        string language = Application.systemLanguage.ToString();
 
-        return "Japanese" != str;
+        return "Japanese" != language;
     }
 }
