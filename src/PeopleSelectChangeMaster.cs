@@ -30,10 +30,10 @@ public class PeopleSelectChangeMaster : MonoBehaviour
         if (ChangeEnd == false)
         {
             // When nothing is saved yet, the default of 0 selects the first object.
-            int Number = PlayerPrefs.GetInt("GameTypeNumber", 0);
+            int gameTypeNumber = PlayerPrefs.GetInt("GameTypeNumber", 0);
             for (int i = 0; i <= NumberOfPeopleMasterObj.LongLength - 1; i++)
             {
-                if (Number == i)
+                if (gameTypeNumber == i)
                 {
                     NumberOfPeopleMasterObj[i].SetActive(true);
                 }
