@@ -19,8 +19,7 @@ public class WhiteButtonChangeMaster : MonoBehaviour {
         // BallDesignButton.
         NowDesign = PlayerPrefs.GetInt("WhiteBallDesign",0);
 
-        int Nums = BallDesignButton.Length - 1;
-        for (int i = Nums; i >= 0; i--)
+        for (int i = BallDesignButton.Length - 1; i >= 0; i--)
         {
             if (NowDesign == i)
             {  
@@ -39,8 +38,7 @@ public class WhiteButtonChangeMaster : MonoBehaviour {
     public void ButtonSpriteChange(GameObject CallObj)
     {
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_ok");
-        int Nums = BallDesignButton.Length - 1;
-        for (int i = Nums; i >= 0; i--)
+        for (int i = BallDesignButton.Length - 1; i >= 0; i--)
         {
             // The pressed button is matched by GameObject name, so button names must be unique.
             if (CallObj.name == BallDesignButton[i].gameObject.name)
