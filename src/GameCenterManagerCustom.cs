@@ -193,7 +193,7 @@ public class GameCenterManagerCustom : MonoBehaviour{
 	{
 		"\"",
 	};
-	private static string[] showText;
+	private static string[] lineParts;
 	/// <summary>
 	/// Splits each line of ids.xml on double quotes. Every piece that contains "achievement_" is
 	/// written back quoted and comma-terminated, one per line, ready to paste into an array
@@ -205,10 +205,10 @@ public class GameCenterManagerCustom : MonoBehaviour{
 		path  = Application.dataPath+"/Manager/GoogleManager/achievementdata.txt";
 		StreamWriter writer = new StreamWriter(path);
 		for(int i = 0; i < allText.Length; i++){
-			showText = allText[i].Split(KUGIRI_STR, System.StringSplitOptions.RemoveEmptyEntries);
-			for(int j = 0; j < showText.Length; j++){
-				if(showText[j].IndexOf("achievement_")  >= 0){
-					writer.WriteLine("\""+showText[j]+"\",");
+			lineParts = allText[i].Split(KUGIRI_STR, System.StringSplitOptions.RemoveEmptyEntries);
+			for(int j = 0; j < lineParts.Length; j++){
+				if(lineParts[j].IndexOf("achievement_")  >= 0){
+					writer.WriteLine("\""+lineParts[j]+"\",");
 				}
 			}
 		}
