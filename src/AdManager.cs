@@ -233,8 +233,8 @@ public class AdManager : MonoBehaviour
         IMobileSdkAdsUnityPlugin.addObserver( gameObject.name );  // インタースティシャルの表示タイミングをコールバックで取得
         
         // Bead
-        UnityBeadSDK player = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
-        player.initializeBead480AD(BEAD_ID);
+        UnityBeadSDK bead = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
+        bead.initializeBead480AD(BEAD_ID);
 
 
         mIsAdInit = true;
@@ -649,8 +649,8 @@ public class AdManager : MonoBehaviour
     {
         if( !IsAdActive() ) { return; }        
 
-        UnityBeadSDK player = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
-        player.show480AD();
+        UnityBeadSDK bead = new UnityBeadSDK();  // UnityBeadSDK クラスをインスタンス化
+        bead.show480AD();
     }
 
     public void ShowBanner( BANNER_POS _pos, bool _flg )
@@ -754,13 +754,11 @@ public class AdManager : MonoBehaviour
 
     private bool IsVerticallyLongAspectRatio(float width, float height)
     {
-        float screenDpi = 0;
-        float screenSizeDpi = 0;
-        screenDpi = getDensitySize(Screen.width);
-        screenSizeDpi = getDensitySize(Screen.height);
+        float screenWidthDp = getDensitySize(Screen.width);
+        float screenHeightDp = getDensitySize(Screen.height);
 
-        float original = (float)width / (float)height;
-        float device = screenDpi * 1.0f / screenSizeDpi;
+        float original = width / height;
+        float device = screenWidthDp * 1.0f / screenHeightDp;
         float result = device / original;
         if (result <= 1)
         {
