@@ -108,8 +108,8 @@ public class NineBall_AI : MonoBehaviour
                                         // random spin.
                                         BallControlUIMaster.MasterGyroType = 0;
                                         BallControlUIMaster.GyroSetting(BallControlUIMaster.MasterGyroType);
-                                        // Overrides the straight line for this frame, because line
-                                        // 254 recomputes it every frame.
+                                        // Overrides the straight line for this frame, because it is
+                                        // recomputed above every frame.
                                         StraightLineVec = new Vector2(RayScan.ShotVec.x, RayScan.ShotVec.z);
                                         AIShot();
                                         Debug.Log("ルートが確保されました");
